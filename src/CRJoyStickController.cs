@@ -1,0 +1,144 @@
+using System;
+using UnityEngine;
+
+
+public class CRJoyStickController : MonoBehaviour {
+	
+	private float moveSpeed = 3f;
+	public float climbSpeed = 1f;
+	public static CRJoyStickController mInstance;
+	Vector3 lateralMove = Vector3.zero;
+	Vector3 forwardMove = Vector3.zero;
+	Vector3 ladderMovement = Vector3.zero;
+	public float fireRate = 1.0f;
+	
+	private CharacterController charactercontroller;
+	
+	private int ctrlBulletNum ;
+	
+	private AudioSource walksound;
+	
+	private Vector3 movement = Vector3.zero;
+	
+	private bool movementflag = false;
+	
+	private CRLadderPlayer ladderPlayer = null;
+	
+	private GameObject mainCamera;
+	
+	public playerActionState actionState = playerActionState.idle;
+
+	public bool fireFlag = false;
+
+	private CRPlayerType m_PlayerType = CRPlayerType.None;
+	
+	public void Awake(){
+		mInstance = this;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		charactercontroller = GetComponent<CharacterController>();
+		ladderPlayer = GetComponent<CRLadderPlayer>();
+		mainCamera = GameObject.FindWithTag("MainCamera");
+		m_PlayerType = GetComponent<CRPlayer>().m_Playertype;
+		if (m_PlayerType == CRPlayerType.PlayerCop) {
+			// Cops move 1.3 times faster, so the base 3 becomes 3.9. The role is read only once,
+			// here.
+			moveSpeed = moveSpeed * 1.3f;
+		}
+	}
+	
+	void OnDestroy() {
+		if (mInstance == this) {
+			mInstance = null;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Outside the game state or while dead, no input is read and actionState keeps its last
+		// value.
+		if (CRGame.mInstance.m_Gamestate != CRGameState.GameStateGame) {
+			return ;
+		}
+		if (CRPlayer.mInstance.getLifeState() == CRLifeState.Died) {
+			return ;
+		}
+		VCAnalogJoystickBase mJoystick = VCAnalogJoystickBase.GetInstance("stick"); 
+		if (mJoystick != null) { 
+			
+			// The stick direction is normalized, then scaled by the larger absolute axis. For
+			// example, AxisX 0.2 and AxisY -0.8 give a length of moveSpeed*0.8.
+			movement = transform.TransformDirection(new Vector3(mJoystick.AxisX,0,mJoystick.AxisY)); 
+			movement.Normalize(); 
+			Vector2 axisPress = new Vector2(Mathf.Abs(mJoystick.AxisX),Mathf.Abs(mJoystick.AxisY));
+			
+			if (!ladderPlayer.latchedToLadder){
+				if (axisPress.y > axisPress.x) {
+					movement *= (moveSpeed*axisPress.y); 
+					actionState = playerActionState.walk;
+				} else {
+					movement *= (moveSpeed*axisPress.x);
+					actionState = playerActionState.walk;
+				}
+				if (axisPress.y > axisPress.x && fireFlag) {
+					movement *= (moveSpeed * axisPress.y);
+					actionState = playerActionState.walkattack;
+				} 
+				if (axisPress.y <= axisPress.x && fireFlag) {
+					movement *= (moveSpeed * axisPress.x);
+					actionState = playerActionState.walkattack;
+				}
+				if (Input.GetButton("Jump") && charactercontroller.isGrounded)
+				{
+					
+					movement += (new Vector3(0, 12, 0));
+					actionState = playerActionState.jump;
+				}
+				
+			}else{
+				actionState = playerActionState.onladder;
+				Vector3 climbDir = ladderPlayer.climbDirection.normalized;
+				climbDir *= axisPress.y;
+				// Climb speed is the absolute vertical axis, and its sign follows the raw AxisY.
+				climbDir *= ((mJoystick.AxisY > 0) ? 1 : -1);
+				
+				lateralMove = new Vector3(axisPress.x, 0,axisPress.y);
+				
+				lateralMove = transform.TransformDirection(lateralMove);
+				ladderMovement = (climbDir + lateralMove);
+				ladderMovement *= climbSpeed;
+			}
+			
+
+			// Near-zero input overrides any walk or ladder state with idle, or idleattack while
+			// firing.
+			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f) {
+				actionState = playerActionState.idle;
+			}
+			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && fireFlag) {
+				actionState = playerActionState.idleattack;
+			}
+			
+			// Gravity is added only when airborne and off a ladder. movement is rebuilt each
+			// frame, so it never accumulates.
+			if (!charactercontroller.isGrounded && !ladderPlayer.latchedToLadder){
+				movement += Physics.gravity ;
+			}
+			
+			movement *= Time.deltaTime;
+			if (actionState == playerActionState.walk|| actionState == playerActionState.walkattack) {
+				charactercontroller.Move (movement); 
+			}
+			if (actionState == playerActionState.onladder) {
+				charactercontroller.Move(ladderMovement);
+			}
+			// Cleared every processed frame, so fire input must set it again each frame to keep
+			// the attack states.
+			fireFlag = false;
+		}
+	}
+	
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PropsRotation : MonoBehaviour {
+	
+	private float rotateSpeed = 190f;
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		transform.Rotate(0, rotateSpeed * Time.deltaTime, 0, Space.Self);//物体自转
+	}
+}
