@@ -59,7 +59,7 @@ public class CRJoyStickController : MonoBehaviour {
 	void Update () {
 		// Outside the game state or while dead, no input is read and actionState keeps its last
 		// value.
-		if (CRGame.mInstance.m_Gamestate != CRGameState.GameStateGame) {
+		if (CRGame.mInstance.m_Gamestate != CRGameState.InGame) {
 			return ;
 		}
 		if (CRPlayer.mInstance.getLifeState() == CRLifeState.Died) {

@@ -309,7 +309,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 		Debug.Log("ServerDisconnet begin");
 		if(serverPeerId==peerId) {	//server disconnect
 			Debug.Log("ServerDisconnet end");
-			if (CRGame.mInstance.m_Gamestate == CRGameStatus.Running) {
+			if (CRGame.mInstance.m_Gamestate == CRGameState.InGame) {
 				mInstance.SetRobberWinOrLoseState(true);
 				mInstance.SetCopWinOrLoseState(false);
 			}

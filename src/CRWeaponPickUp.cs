@@ -407,7 +407,7 @@ public class CRWeaponPickUp:MonoBehaviour
 						
 					}
 				}
-				else if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == EDoorOpenOrClose.Close)
+				else if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Close)
 				{
 					
 					// The five weapon checks are separate ifs. Each one reads SelectedWeapon after
@@ -583,7 +583,7 @@ public class CRWeaponPickUp:MonoBehaviour
 			}
 			else
 			{
-				if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == EDoorOpenOrClose.Close)
+				if(CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Close)
 				{
 					if(weapManager.SelectedWeapon.weaponName.Equals("sword"))
 					{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JsonFx.Json;
 
 /// <summary>
 /// Menu button handler. Nearly every handler forwards to the UIMenuDirector singleton, so that

@@ -1,0 +1,10 @@
+public static class UserDataKit
+{
+	public enum Weapon_Type
+	{
+		Deagle,
+		M4,
+		AK,
+		Rifle,
+	}
+}
