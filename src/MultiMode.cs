@@ -1,3 +1,5 @@
 public enum MultiMode
 {
+	WifiLocalMultiplayer,
+	PhotonCloudOnline,
 }

@@ -1,3 +1,5 @@
 public enum PlayerStatus
 {
+	idle,
+	dead,
 }

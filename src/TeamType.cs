@@ -1,3 +1,5 @@
 public enum TeamType
 {
+	Cop,
+	Robber,
 }

@@ -1,3 +1,9 @@
 public enum playerActionState
 {
+	idle,
+	walk,
+	idleattack,
+	walkattack,
+	jump,
+	onladder,
 }

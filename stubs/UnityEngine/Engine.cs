@@ -22,6 +22,8 @@ namespace UnityEngine
 		/// <summary>Where the engine's visible effects go (open url, file written, scene loaded).</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static string LoadedScene { get; private set; } = "";
+		/// <summary>How many scenes have been loaded so far.</summary>
+		public static int Loads { get; private set; }
 		public static int LoadedIndex { get; private set; } = -1;
 		/// <summary>Clips played since the host last read them: (object name, clip name).</summary>
 		public static readonly List<KeyValuePair<string, string>> Sounds = new List<KeyValuePair<string, string>>();
@@ -40,7 +42,12 @@ namespace UnityEngine
 			return go;
 		}
 
-		internal static void RequestLoad(string name) { sPendingScene = name; }
+		/// <summary>As in Unity, a scene that is not in the build is reported and not loaded.</summary>
+		internal static void RequestLoad(string name)
+		{
+			if (HasScene(name)) sPendingScene = name;
+			else Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+		}
 		internal static void RequestLoad(int index) { sPendingScene = sScenes[index].Key; }
 
 		/// <summary>Unloads the scene (objects kept by DontDestroyOnLoad stay), builds the named one,
@@ -53,6 +60,7 @@ namespace UnityEngine
 			foreach (GameObject go in Roots.Where(g => !g.mKeepOnLoad)) DestroyNow(go);
 			LoadedScene = name;
 			LoadedIndex = index;
+			Loads++;
 			Building(sScenes[index].Value);
 			foreach (GameObject go in Roots) Transition(go, () => { });
 			Output("scene " + name);
@@ -186,16 +194,17 @@ namespace UnityEngine
 		{
 			string key = type.FullName + ":" + name + ":" + (value == null ? "" : value.GetType().FullName);
 			if (sMethods.TryGetValue(key, out MethodInfo found)) return found;
-			MethodInfo best = null;
+			MethodInfo best = null, converted = null, none = null;
 			for (Type t = type; t != null && best == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (m.Name != name) continue;
 					ParameterInfo[] ps = m.GetParameters();
 					if (ps.Length == 1 && (value == null || ps[0].ParameterType.IsInstanceOfType(value))) { best = m; break; }
-					if (ps.Length == 0 && best == null) best = m;
+					if (ps.Length == 1 && value is string && (ps[0].ParameterType.IsPrimitive || ps[0].ParameterType.IsEnum)) converted = converted ?? m;
+					if (ps.Length == 0) none = none ?? m;
 				}
-			return sMethods[key] = best;
+			return sMethods[key] = best ?? converted ?? none;
 		}
 
 		static object Call(MonoBehaviour b, string name)
@@ -226,11 +235,20 @@ namespace UnityEngine
 				if (m == null) continue;
 				any = true;
 				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null : new object[] { value ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
+				object[] args = ps.Length == 0 ? null : new object[] { Argument(ps[0].ParameterType, value) };
 				object r = Invoke(b, m, args);
 				if (r is IEnumerator) b.StartCoroutine((IEnumerator)r);
 			}
 			return any;
+		}
+
+		/// <summary>The value as the parameter takes it: a text such as a peer sends is read as a number, flag or enum.</summary>
+		static object Argument(Type type, object value)
+		{
+			if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+			if (type.IsInstanceOfType(value)) return value;
+			string s = (string)value;
+			return type.IsEnum ? Enum.Parse(type, s) : Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		internal static Type FindType(string name)

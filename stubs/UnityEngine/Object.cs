@@ -192,7 +192,7 @@ namespace UnityEngine
 		internal GameObject mGameObject;
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
-		public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
+		public override string name { get { return mGameObject == null ? base.name : mGameObject.name; } set { if (mGameObject == null) base.name = value; else mGameObject.name = value; } }
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 		public Renderer renderer { get { return mGameObject.renderer; } }
 		public AudioSource audio { get { return mGameObject.audio; } }
