@@ -1,27 +1,44 @@
 // The scene builders: one per scene that the game loads, registered in build order.
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Play
 {
+	/// <summary>Marks a scene builder: a static method of Scenes, with no parameter or with the scene's name.</summary>
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class SceneAttribute : Attribute
+	{
+		public readonly string[] Names;
+		public SceneAttribute(params string[] names) { Names = names; }
+	}
+
 	public static partial class Scenes
 	{
-		static readonly string[] Later =
+		/// <summary>Every scene the game loads, in build order; one without a builder yet is an empty UI root.</summary>
+		static readonly string[] All =
 		{
-			"ProfileScene", "StoreScene", "Help", "SingleplayerSelect", "MultiplayerSelect", "CRScene1", "FreeRun", "FreeRun2",
-			"FreeRun3", "FreeRun4", "FreeRun5", "FreeRun6", "FreeRun7", "FreeRun3_1", "FreeRun4_1", "FreeRun5_1",
-			"FreeRun6_1", "FreeRun7_1", "FreeRun8_1", "FreeRun9_1", "FreeRun10_1", "FreeRun11_1", "FreeRun12_1",
+			"LoadingToMenu", "MainMenu", "MoreGame", "ProfileScene", "StoreScene", "Help", "SingleplayerSelect",
+			"MultiplayerSelect", "CRScene1", "FreeRun", "FreeRun2", "FreeRun3", "FreeRun4", "FreeRun5", "FreeRun6",
+			"FreeRun7", "FreeRun3_1", "FreeRun4_1", "FreeRun5_1", "FreeRun6_1", "FreeRun7_1", "FreeRun8_1", "FreeRun9_1",
+			"FreeRun10_1", "FreeRun11_1", "FreeRun12_1",
 		};
 
 		public static void RegisterAll()
 		{
-			Engine.RegisterScene("LoadingToMenu", LoadingToMenu);
-			Engine.RegisterScene("MainMenu", MainMenu);
-			Engine.RegisterScene("MoreGame", MoreGame);
-			foreach (string name in Later) Engine.RegisterScene(name, () => Kit.UIRoot());
+			MethodInfo[] builders = typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+				.Where(m => m.GetCustomAttribute<SceneAttribute>() != null).ToArray();
+			foreach (string name in All)
+			{
+				MethodInfo m = builders.FirstOrDefault(b => b.GetCustomAttribute<SceneAttribute>().Names.Contains(name));
+				Engine.RegisterScene(name, m == null ? (Action)(() => Kit.UIRoot())
+					: () => m.Invoke(null, m.GetParameters().Length == 0 ? null : new object[] { name }));
+			}
 		}
 
 		/// <summary>A loading screen that goes on to the menu.</summary>
+		[Scene("LoadingToMenu")]
 		static void LoadingToMenu()
 		{
 			GameObject root = Kit.UIRoot();
@@ -45,6 +62,7 @@ namespace Play
 			return Role<UIMainMenuBtnEvent>(Kit.Button(parent, "Image Button(" + name + ")", name + "Btn"), b => b.buttonName = role);
 		}
 
+		[Scene("MainMenu")]
 		static void MainMenu()
 		{
 			GameObject root = Kit.UIRoot();
@@ -111,6 +129,7 @@ namespace Play
 			return Role<UIMoreGameBtnEvent>(Kit.Button(parent, "Image Button(" + name + ")", name + "Btn"), b => b.buttonName = role);
 		}
 
+		[Scene("MoreGame")]
 		static void MoreGame()
 		{
 			GameObject root = Kit.UIRoot();
