@@ -11,12 +11,13 @@ namespace Play
 	public class Player
 	{
 		readonly Action<string> mOut;
+		readonly HashSet<string> mFilesPrinted = new HashSet<string>();
 		public bool Quit { get; private set; }
 
 		public Player(Action<string> output)
 		{
 			mOut = output;
-			Engine.Output = output;
+			Engine.Output = s => { if (s.StartsWith("file ")) mFilesPrinted.Add(s); output(s); };
 			if (!Engine.HasScene("MainMenu")) Scenes.RegisterAll();
 		}
 
@@ -34,9 +35,22 @@ namespace Play
 		{
 			string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return;
+			Dictionary<string, DateTime> files = DataFiles();
 			try { Command(w[0], w.Skip(1).ToArray()); }
 			catch (CommandError e) { mOut("error: " + e.Message); }
 			catch (Exception e) { mOut("error: " + e.GetType().Name + ": " + e.Message); }
+			foreach (KeyValuePair<string, DateTime> f in DataFiles())
+				if ((!files.TryGetValue(f.Key, out DateTime t) || t != f.Value) && !mFilesPrinted.Contains("file " + f.Key)) mOut("file " + f.Key);
+			mFilesPrinted.Clear();
+		}
+
+		/// <summary>The files in persistentDataPath but the PlayerPrefs file, with their write times, so that
+		/// a file the command wrote is printed as `file <path>`.</summary>
+		static Dictionary<string, DateTime> DataFiles()
+		{
+			string dir = Application.persistentDataPath, prefs = System.IO.Path.GetFullPath(PlayerPrefs.FilePath);
+			if (!System.IO.Directory.Exists(dir)) return new Dictionary<string, DateTime>();
+			return System.IO.Directory.GetFiles(dir).Where(f => System.IO.Path.GetFullPath(f) != prefs).ToDictionary(f => f, System.IO.File.GetLastWriteTimeUtc);
 		}
 
 		class CommandError : Exception { public CommandError(string m) : base(m) { } }
@@ -82,14 +96,14 @@ namespace Play
 					}
 					return;
 				case "drag":
-					UnityEngine.Input.Touches.Add(new Touch
-					{
-						phase = TouchPhase.Moved,
-						position = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f),
-						deltaPosition = new Vector2(Num(a, 0), Num(a, 1)),
-						deltaTime = Engine.Step
-					});
+				{
+					// The finger's first frame, then the frame it has moved on: a touch's motion shows between frames.
+					Vector2 from = new Vector2(Screen.width * 0.75f, Screen.height * 0.5f), by = new Vector2(Num(a, 0), Num(a, 1));
+					UnityEngine.Input.Touches.Add(new Touch { phase = TouchPhase.Moved, position = from, deltaTime = Engine.Step });
+					Engine.Frame();
+					UnityEngine.Input.Touches.Add(new Touch { phase = TouchPhase.Moved, position = from + by, deltaPosition = by, deltaTime = Engine.Step });
 					break;
+				}
 				case "button":
 					if (a.Length != 2) throw new CommandError("button <name> <0|1>");
 					if (a[1] == "1") UnityEngine.Input.Buttons.Add(a[0]); else UnityEngine.Input.Buttons.Remove(a[0]);
@@ -179,13 +193,19 @@ namespace Play
 			throw new CommandError("no object " + string.Join(" ", a));
 		}
 
-		/// <summary>A full path from a root, inactive objects included.</summary>
+		/// <summary>A full path from a root, inactive objects included; "name#n" is the n-th child of that name.</summary>
 		public static GameObject Lookup(string path)
 		{
-			string[] parts = path.Trim('/').Split(new[] { '/' }, 2);
+			string[] parts = path.Trim('/').Split('/');
 			foreach (GameObject root in Engine.Roots.Where(r => r.name == parts[0]))
 			{
-				Transform t = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
+				Transform t = root.transform;
+				foreach (string part in parts.Skip(1))
+				{
+					int k = part.LastIndexOf('#'), n;
+					if (k < 0 || !int.TryParse(part.Substring(k + 1), out n)) { k = part.Length; n = 1; }
+					if (t != null) t = t.Cast<Transform>().Where(c => c != null && c.name == part.Substring(0, k)).Skip(n - 1).FirstOrDefault();
+				}
 				if (t != null) return t.gameObject;
 			}
 			return null;
@@ -193,9 +213,16 @@ namespace Play
 
 		public static string Path(GameObject go)
 		{
-			string p = go.name;
-			for (Transform t = go.transform.parent; t != null; t = t.parent) p = t.name + "/" + p;
+			string p = Name(go.transform);
+			for (Transform t = go.transform.parent; t != null; t = t.parent) p = Name(t) + "/" + p;
 			return p;
+		}
+
+		/// <summary>The object's name, with "#n" when it is the n-th (n above 1) child of that name.</summary>
+		static string Name(Transform t)
+		{
+			int i = t.parent == null ? 0 : t.parent.Cast<Transform>().TakeWhile(c => c != t).Count(c => c != null && c.name == t.name);
+			return i == 0 ? t.name : t.name + "#" + (i + 1);
 		}
 
 		static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
@@ -232,6 +259,7 @@ namespace Play
 						else if (w is UITexture) mOut(p + ": texture " + (((UITexture)w).mainTexture == null ? "none" : ((UITexture)w).mainTexture.name) + alpha);
 						continue;
 					}
+					if (c is GUITexture && ((GUITexture)c).enabled) mOut(p + ": texture " + (((GUITexture)c).texture == null ? "none" : ((GUITexture)c).texture.name));
 					if (PanelAlpha(go) <= 0) continue;
 					if (c is UIImageButton) mOut(p + ": button " + (((UIImageButton)c).isEnabled ? "enabled" : "disabled"));
 					else if (c is UICheckbox) mOut(p + ": checkbox " + (((UICheckbox)c).isChecked ? "on" : "off"));

@@ -101,11 +101,13 @@ namespace Play
 			Menu1(gift, "Twitter", UIMainMenuBtnEvent.ButtonName.Twitter);
 			Menu1(gift, "Close", UIMainMenuBtnEvent.ButtonName.CloseGetGiftPanel);
 			GameObject lottery = Kit.Panel(root, "Panel(Lottery)");
-			Kit.Label(lottery, "Label(Prize)");
+			Kit.Label(lottery, "Label(Coins)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_5;
+			UILabel prize = Kit.Label(lottery, "Label(Prize)");
 			Menu1(lottery, "Start", UIMainMenuBtnEvent.ButtonName.StartToLottery);
 			Menu1(lottery, "SlotRule", UIMainMenuBtnEvent.ButtonName.OpenSlotRulePanel);
 			Menu1(lottery, "Close", UIMainMenuBtnEvent.ButtonName.CloseLotteryPanel);
 			GameObject rule = Kit.Panel(root, "Panel(SlotRule)");
+			Kit.Label(rule, "Label(Rule)", "Press Start to draw: every draw wins coins.");
 			Menu1(rule, "Close", UIMainMenuBtnEvent.ButtonName.CloseSlotRulePanel);
 			GameObject rating = Kit.Panel(root, "Panel(RatingPop)");
 			foreach (RatingPopButtonEvent.ButtonName r in new[] { RatingPopButtonEvent.ButtonName.RatingNow, RatingPopButtonEvent.ButtonName.RemindLater, RatingPopButtonEvent.ButtonName.NeverRemind })
@@ -116,12 +118,17 @@ namespace Play
 			MainMenuDirector main = director.Add<MainMenuDirector>();
 			main.MainMenuPanel = menu;
 			main.RatingPopPanel = rating;
-			director.Add<UIMenuDirector>();
+			main.GiftPackPanel = gift;
+			main.LotteryPanel = lottery;
+			main.SlotRulePanel = rule;
+			main.LotteryPrizeLabel = prize;
+			Loading(director.Add<UIMenuDirector>(), root);
 			director.Add<UIMenuDirectorExt>();
 			director.Add<SponsorPayDirector>();
 			director.Add<ADSDirector>();
 			director.Add<AudioSource>();
 			director.Add<MenuRandomSoundEffect>().mSoundEffects = new[] { Kit.Clip("MenuSound1"), Kit.Clip("MenuSound2"), Kit.Clip("MenuSound3") };
+			Kit.Obj("FacebookGUIManager").Add<FacebookGUIManager>();
 		}
 
 		static GameObject More1(GameObject parent, string name, UIMoreGameBtnEvent.ButtonName role)

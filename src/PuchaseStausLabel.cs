@@ -26,6 +26,10 @@ public class PuchaseStausLabel : MonoBehaviour {
 		switch(UIStoreDirector.mInstance.purchaseStaus){
 		case UIStoreDirector.PurchaseStaus.Processing:
 			gameObject.GetComponent<UILabel>().text = "Purchase processing...";
+			// A purchase started while the last answer is still shown gets its own six seconds and
+			// a white label.
+			fTime=0;
+            gameObject.GetComponent<UILabel>().color = Color.white;
 			break;
 		case UIStoreDirector.PurchaseStaus.Successful:
 			gameObject.GetComponent<UILabel>().text = "Purchase successful!";

@@ -343,7 +343,7 @@ public class UIButtonEventKit : MonoBehaviour {
             #endregion
 
             case ButtonName.GotoHall:
-                Application.LoadLevel("MultiPlayerSelect");
+                Application.LoadLevel("MultiplayerSelect");
                 break;
 
             case ButtonName.PushChatText:

@@ -445,8 +445,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
 
     public void BuyBtnPressed(UIButtonEventKit.ButtonName Item)
     {
-        // Only marks the purchase as processing. The Item argument is not used here.
+        // Marks the purchase as processing and hands the item to the store.
         UIStoreDirector.mInstance.purchaseStaus = UIStoreDirector.PurchaseStaus.Processing;
+        UIStoreDirector.mInstance.PurchaseItem(Item);
     }
 
 

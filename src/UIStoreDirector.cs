@@ -32,4 +32,12 @@ public class UIStoreDirector : MonoBehaviour
 			mInstance = null;
 		}
 	}
+
+	/// <summary>
+	/// Asks the billing plug-in for the item; StoreEventLinstener takes its answer.
+	/// </summary>
+	public void PurchaseItem(UIButtonEventKit.ButtonName item)
+	{
+		BillingManager.purchaseProduct(item.ToString());
+	}
 }

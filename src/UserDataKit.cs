@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// Coins and the levels of the four upgradable weapons of the first-person rounds.
+/// Coins and the levels of the four upgradable weapons of the first-person rounds. The coins are
+/// GrowthManagerKit's, so every coin label shows the same number.
 /// </summary>
 public static class UserDataKit
 {
@@ -13,15 +16,19 @@ public static class UserDataKit
 
 	public static int GetCoins()
 	{
-		return 0;
+		return GrowthManagerKit.GetCoins();
 	}
 
+	/// <summary>
+	/// 1 to 3; every weapon starts at 1.
+	/// </summary>
 	public static int GetWeaponLevel(Weapon_Type wType)
 	{
-		return 0;
+		return PlayerPrefs.GetInt("WeaponLevel_" + wType, 1);
 	}
 
 	public static void SetWeaponLevel(Weapon_Type wType, int level)
 	{
+		PlayerPrefs.SetInt("WeaponLevel_" + wType, level);
 	}
 }

@@ -11,6 +11,7 @@ namespace Game.Tests
 		{
 			using (Session s = new Session("MainMenu"))
 			{
+				s.Run("click UIRoot/Panel(RatingPop)/Image Button(RemindLater)");
 				Assert.Contains("scene MoreGame", s.Run("click UIRoot/Panel(MainMenu)/Image Button(MoreGame)"));
 				Assert.Contains("scene MainMenu", s.Run("click " + Panel + "Image Button(MainMenu)"));
 			}

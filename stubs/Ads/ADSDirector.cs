@@ -21,6 +21,6 @@ public class ADSDirector : MonoBehaviour
 
 	public void ShowCBInterstitial()
 	{
-		Debug.Log("ADSDirector: interstitial not shown");
+		Engine.Output("ads: interstitial not shown");
 	}
 }

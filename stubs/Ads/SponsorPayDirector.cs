@@ -21,11 +21,11 @@ public class SponsorPayDirector : MonoBehaviour
 
 	public void LaunchOfferWallEx()
 	{
-		Debug.Log("SponsorPayDirector: offer wall opened");
+		Engine.Output("sponsorpay: offer wall opened, no offers here");
 	}
 
 	public void RequestAndGetCoins()
 	{
-		Debug.Log("SponsorPayDirector: no coins earned");
+		Engine.Output("sponsorpay: no coins earned");
 	}
 }

@@ -6,6 +6,6 @@ public static class GameCenterBinding
 {
 	public static void showLeaderboardWithTimeScope(GameCenterLeaderboardTimeScope timeScope)
 	{
-		Debug.Log("GameCenter: leaderboard not available (" + timeScope + ")");
+		Engine.Output("gamecenter: leaderboard not available");
 	}
 }

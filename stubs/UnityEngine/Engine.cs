@@ -29,6 +29,8 @@ namespace UnityEngine
 		public static readonly List<KeyValuePair<string, string>> Sounds = new List<KeyValuePair<string, string>>();
 		/// <summary>What OnGUI drew on the last frame.</summary>
 		public static readonly List<string> GuiLines = new List<string>();
+		/// <summary>Run at the start of every frame, before Start and Update: the network stand-ins hand on what arrived.</summary>
+		public static readonly List<Action> FrameStart = new List<Action>();
 
 		public static void RegisterScene(string name, Action build) { sScenes.Add(new KeyValuePair<string, Action>(name, build)); }
 		public static bool HasScene(string name) { return sScenes.Any(s => s.Key == name); }
@@ -85,6 +87,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance();
+			foreach (Action a in FrameStart.ToList()) a();
 			List<MonoBehaviour> all = Behaviours().ToList();
 			foreach (MonoBehaviour b in all)
 				if (Runs(b) && !b.mStarted)
@@ -123,7 +126,7 @@ namespace UnityEngine
 			Transform top = root.transform.root;
 			List<MonoBehaviour> before = Live(top).ToList();
 			change();
-			List<MonoBehaviour> after = Live(top).ToList();
+			List<MonoBehaviour> after = All(top).Where(b => !b.mDestroyed && b.enabled && b.gameObject.activeInHierarchy).ToList();
 			foreach (MonoBehaviour b in before.Except(after))
 			{
 				b.mOnEnabled = false;

@@ -1,0 +1,62 @@
+// Scene builders of the store, the help page and the single-player mode select.
+using UnityEngine;
+
+namespace Play
+{
+	public static partial class Scenes
+	{
+		/// <summary>The loading screen that UIMenuDirector shows in place of ui before it loads a round.</summary>
+		static void Loading(UIMenuDirector director, GameObject ui)
+		{
+			director.mUIRootLoading = Kit.UIRoot("UIRoot(Loading)");
+			Kit.Label(director.mUIRootLoading, "Label(Loading)", "Loading...");
+			director.lUIRootLoading = ui;
+		}
+
+		[Scene("StoreScene")]
+		static void StoreScene()
+		{
+			GameObject root = Kit.UIRoot();
+			GameObject store = Kit.Panel(root, "Panel(Store)");
+			Kit.Label(store, "Label(PurchaseStaus)").gameObject.Add<PuchaseStausLabel>();
+			Kit1(store, "Back", UIButtonEventKit.ButtonName.Mainmenu);
+			Kit1(store, "Coins", UIButtonEventKit.ButtonName.Coins);
+			for (int i = 0; i < 8; i++) Kit1(store, "Item" + (i + 1), UIButtonEventKit.ButtonName.Item1 + i);
+			GameObject coins = Kit.Panel(root, "Panel(Coins)");
+			Kit.Label(coins, "Label(Coins)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_5;
+
+			GameObject director = Kit.Obj("Director");
+			director.Add<UIStoreDirector>();
+			director.Add<UIMenuDirector>();
+			director.Add<UIMenuDirectorExt>();
+			director.Add<AudioSource>();
+			director.Add<StoreEventLinstener>().coinClips = new[] { Kit.Clip("Coin1"), Kit.Clip("Coin2") };
+			Kit.Obj("BillingManager").Add<BillingManager>();
+		}
+
+		[Scene("Help")]
+		static void Help()
+		{
+			GameObject root = Kit.UIRoot();
+			GameObject panel = Kit.Panel(root, "Panel(Help)");
+			Kit.Texture(panel, "Texture(Help)", Kit.Tex("HelpPage"));
+			Kit1(panel, "Back", UIButtonEventKit.ButtonName.Mainmenu);
+		}
+
+		[Scene("SingleplayerSelect")]
+		static void SingleplayerSelect()
+		{
+			GameObject root = Kit.UIRoot();
+			GameObject panel = Kit.Panel(root, "Panel(ModSelect)");
+			Kit1(panel, "Mod1", UIButtonEventKit.ButtonName.Mod1);
+			Kit1(panel, "Mod2", UIButtonEventKit.ButtonName.Mod2);
+			Kit1(panel, "Mod3", UIButtonEventKit.ButtonName.Mod3);
+			Kit1(panel, "Play", UIButtonEventKit.ButtonName.Play);
+			Kit1(panel, "Back", UIButtonEventKit.ButtonName.Mainmenu);
+
+			GameObject director = Kit.Obj("Director");
+			Loading(director.Add<UIMenuDirector>(), root);
+			director.Add<UIMenuDirectorExt>();
+		}
+	}
+}
