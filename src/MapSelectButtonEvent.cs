@@ -33,6 +33,9 @@ public class MapSelectButtonEvent : MonoBehaviour {
 		LWFStart,
 		
 		WWQuickStart,
+		
+		WWModeTDM,
+		WWModeSH,
 	}
 	
 	public ButtonName buttonName;
@@ -174,6 +177,14 @@ public class MapSelectButtonEvent : MonoBehaviour {
 				
 			case ButtonName.WWQuickStart:
 				MultiplayerSelectDirector.mInstance.WWJoinRoomNQuickStart();
+				break;
+				
+			// The mode checkboxes of the room create panel hand their mode on.
+			case ButtonName.WWModeTDM:
+				MultiplayerSelectDirector.mInstance.SwitchToMode(GrowthGameModeTag.tTeamDeathMatch);
+				break;
+			case ButtonName.WWModeSH:
+				MultiplayerSelectDirector.mInstance.SwitchToMode(GrowthGameModeTag.tStronghold);
 				break;
 				
 			default:

@@ -118,12 +118,12 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	
 	public void WWResetModeCheckBox()
 	{
-		// If the map lacks Stronghold, the mode is forced back to team deathmatch. Otherwise a
-		// hidden checkbox could leave an unsupported mode selected for the new room.
+		// If the map lacks Stronghold, the mode is forced back to team deathmatch, and its checkbox
+		// shows it. Otherwise a hidden checkbox could leave an unsupported mode selected for the new room.
 		if(isCurMapSupportThisMode(GrowthGameModeTag.tStronghold))
 		{	mModeCheckBoxSH.SetActive(true);	}
 		else	
-		{	curModeSet = GrowthGameModeTag.tTeamDeathMatch; 	mModeCheckBoxSH.SetActive(false);}
+		{	curModeSet = GrowthGameModeTag.tTeamDeathMatch; 	mModeCheckBoxSH.SetActive(false);	mModeCheckBoxTDM.GetComponent<UICheckbox>().isChecked = true;}
 		
 		if(isCurMapSupportThisMode(GrowthGameModeTag.tTeamDeathMatch))
 		{	mModeCheckBoxTDM.SetActive(true);}

@@ -110,6 +110,8 @@ public class UICheckbox : MonoBehaviour
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	public bool startsChecked;
+	/// <summary>The checkboxes under it with the same root are one choice: checking one unchecks the others, and a click does not uncheck.</summary>
+	public Transform radioButtonRoot;
 	bool mChecked;
 
 	void Awake() { mChecked = startsChecked; Show(); }
@@ -117,14 +119,19 @@ public class UICheckbox : MonoBehaviour
 	public bool isChecked
 	{
 		get { return mChecked; }
-		set
-		{
-			if (mChecked == value) return;
-			mChecked = value;
-			Show();
-			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-				eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
-		}
+		set { if (value || radioButtonRoot == null) Set(value); }
+	}
+
+	void Set(bool value)
+	{
+		if (mChecked == value) return;
+		if (value && radioButtonRoot != null)
+			foreach (UICheckbox c in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+				if (c != this && c.radioButtonRoot == radioButtonRoot) c.Set(false);
+		mChecked = value;
+		Show();
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	void Show() { if (checkSprite != null) checkSprite.alpha = mChecked ? 1 : 0; }

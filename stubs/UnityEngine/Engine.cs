@@ -294,7 +294,8 @@ namespace UnityEngine
 
 		internal void Resume()
 		{
-			if (mDone || Time.time < mWaitUntil || mSteppedFrame == Time.frameCount) return;
+			// A frame's steps add up in floats: a wait that ends within rounding of now has ended.
+			if (mDone || Time.time < mWaitUntil - 1e-4f || mSteppedFrame == Time.frameCount) return;
 			if (mWaitFor != null && !mWaitFor.mDone) return;
 			Step();
 		}
