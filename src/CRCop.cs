@@ -32,7 +32,7 @@ public class CRCop : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(m_Lifestate == CRLifeState.Live)
+        if(m_Lifestate == CRLifeState.Live || GetComponent<CRPlayerInfo>().mStatus == CRSurvivalStatus.Alive)
         {
             readFromPlayerInfo();
         }
@@ -53,8 +53,8 @@ public class CRCop : MonoBehaviour
         }
         else if(PlayerInfo.mStatus == CRSurvivalStatus.Dead)
         {
-            // Death is latched: once Died, Update stops reading, so this sound plays once and the
-            // mirror freezes at its last pose.
+            // Once Died, Update stops reading until the player is alive again, so this sound plays
+            // once and the mirror stays at its last pose until the respawn.
             m_Lifestate = CRLifeState.Died;
             audioEnemyDie.Play();
         }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Scene-wide world state, packed into one string and unpacked back. mInstance is the most recently
@@ -438,7 +439,9 @@ public class CRGameInfo : MonoBehaviour {
         }
         string[] vecs = s.Substring(start + 1, end - start - 1).Split(',');
         float x, y, z;
-        if (vecs.Length < 3 || !float.TryParse(vecs[0], out x) || !float.TryParse(vecs[1], out y) || !float.TryParse(vecs[2], out z))
+        NumberStyles f = NumberStyles.Float;
+        CultureInfo c = CultureInfo.InvariantCulture;
+        if (vecs.Length < 3 || !float.TryParse(vecs[0], f, c, out x) || !float.TryParse(vecs[1], f, c, out y) || !float.TryParse(vecs[2], f, c, out z))
         {
             return false;
         }

@@ -83,14 +83,13 @@ public class CRJoyStickController : MonoBehaviour {
 					actionState = playerActionState.walk;
 				}
 				if (axisPress.y > axisPress.x && fireFlag) {
-					movement *= (moveSpeed * axisPress.y);
 					actionState = playerActionState.walkattack;
 				} 
 				if (axisPress.y <= axisPress.x && fireFlag) {
-					movement *= (moveSpeed * axisPress.x);
 					actionState = playerActionState.walkattack;
 				}
-				if (Input.GetButton("Jump") && charactercontroller.isGrounded)
+				// The Jump button raises CRInput.m_bJump (through CRUIEventInteract).
+				if (CRInput.mInstance.m_bJump && charactercontroller.isGrounded)
 				{
 					
 					movement += (new Vector3(0, 12, 0));
@@ -113,11 +112,11 @@ public class CRJoyStickController : MonoBehaviour {
 			
 
 			// Near-zero input overrides any walk or ladder state with idle, or idleattack while
-			// firing.
-			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f) {
+			// firing; a jump stands.
+			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && actionState != playerActionState.jump) {
 				actionState = playerActionState.idle;
 			}
-			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && fireFlag) {
+			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && fireFlag && actionState != playerActionState.jump) {
 				actionState = playerActionState.idleattack;
 			}
 			
@@ -128,15 +127,18 @@ public class CRJoyStickController : MonoBehaviour {
 			}
 			
 			movement *= Time.deltaTime;
-			if (actionState == playerActionState.walk|| actionState == playerActionState.walkattack) {
+			// Off the ladder the player moves in every state, so a jump rises and gravity brings
+			// the player down.
+			if (actionState != playerActionState.onladder) {
 				charactercontroller.Move (movement); 
 			}
 			if (actionState == playerActionState.onladder) {
 				charactercontroller.Move(ladderMovement);
 			}
-			// Cleared every processed frame, so fire input must set it again each frame to keep
-			// the attack states.
+			// Cleared every processed frame, so fire and jump input must set them again each frame
+			// to keep the attack states.
 			fireFlag = false;
+			CRInput.mInstance.m_bJump = false;
 		}
 	}
 	

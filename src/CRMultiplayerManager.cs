@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 public class CRMultiplayerManager : Photon.MonoBehaviour  {
 	public static CRMultiplayerManager mInstance = null;
 
@@ -228,7 +229,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 		string[] paramSegments = param.Split('@');
 		CRPropType pType = (CRPropType)int.Parse(paramSegments[0]);
 		string[] vec3Segments = paramSegments[1].Split('(')[1].Split(')')[0].Split(',');
-		Vector3 pPos = new Vector3(float.Parse(vec3Segments[0]), float.Parse(vec3Segments[1]), float.Parse(vec3Segments[2]));
+		Vector3 pPos = new Vector3(float.Parse(vec3Segments[0], CultureInfo.InvariantCulture), float.Parse(vec3Segments[1], CultureInfo.InvariantCulture), float.Parse(vec3Segments[2], CultureInfo.InvariantCulture));
 		OnPropCreateProcess(myGameInfo.CreateAPropObj(pType, pPos));
 
 		Debug.Log("end OnPropCreateProcessStr");
@@ -418,6 +419,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 
 		myPlayerInfo.mConnnectStatus = CRConnectStatus.Ready;
 		myPlayerInfo.mId = GameKitBinding.getPeerId();
+		myPlayerInfo.mNickName = GetMyNickName();
 	}
 
 	//2-1. update myplayer object
@@ -507,6 +509,12 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 			myPlayerInfo.mGameRoundTime = maxGameRoundTime;
 			if (mGameRoundTimeRest <= 0) {
 				mGameRoundTimeRest = 0;
+				// Time out: the server (the cop) wins, once, and tells the robbers they lost.
+				if (mWinOrLose == 255 && myPlayerInfo.mServerOrClient == CRServerOrClient.Server) {
+					SetCopWinOrLoseState(true);
+					SetRobberWinOrLoseState(false);
+					mWinOrLose = 0;
+				}
 			}
 		} else {
 			mGameRoundTimeStart = Time.time;

@@ -1,9 +1,12 @@
 using UnityEngine;
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// The local player of the cops-and-robbers round ("ExampleCharacter"): role, health, life state
-/// and carried props.
+/// and carried props. Each frame it writes its state into the CRPlayerInfo on the same object,
+/// which CRMultiplayerManager sends to the other devices.
 /// </summary>
 public class CRPlayer : MonoBehaviour
 {
@@ -24,16 +27,26 @@ public class CRPlayer : MonoBehaviour
 	};
 
 	/// <summary>
-	/// The HUD's prop slots, in display order; the entries are the CRSTProp objects of m_STProps.
+	/// The HUD's prop slots: the carried props (PropNum above 0), in the order of m_STProps.
 	/// </summary>
 	public List<CRSTProp> m_Propslist = new List<CRSTProp>();
 
 	private int m_Blood = 100;
 	private CRLifeState m_Lifestate = CRLifeState.Live;
+	private CRPlayerInfo m_PlayerInfo;
+	private CRJoyStickController m_JoyStick;
+	private CRWeaponManager m_WeaponManager;
 
 	void Awake()
 	{
 		mInstance = this;
+	}
+
+	void Start()
+	{
+		m_PlayerInfo = GetComponent<CRPlayerInfo>();
+		m_JoyStick = GetComponent<CRJoyStickController>();
+		m_WeaponManager = GameObject.FindWithTag("WeaponManager").GetComponent<CRWeaponManager>();
 	}
 
 	void OnDestroy()
@@ -41,6 +54,25 @@ public class CRPlayer : MonoBehaviour
 		if (mInstance == this) {
 			mInstance = null;
 		}
+	}
+
+	void Update()
+	{
+		m_Propslist.Clear();
+		foreach (CRSTProp p in m_STProps) {
+			if (p.PropNum > 0) {
+				m_Propslist.Add(p);
+			}
+		}
+
+		m_PlayerInfo.mPosition = transform.position;
+		m_PlayerInfo.mBodyRotation = transform.rotation;
+		m_PlayerInfo.mActionStatus = (CRActionStatus)(int)m_JoyStick.actionState;
+		if (m_WeaponManager.SelectedWeapon != null) {
+			m_PlayerInfo.mWeaponType = (CRHandheldStatus)Enum.Parse(typeof(CRHandheldStatus), m_WeaponManager.SelectedWeapon.weaponName, true);
+		}
+		m_PlayerInfo.mHp = m_Blood;
+		m_PlayerInfo.mStatus = m_Lifestate == CRLifeState.Died ? CRSurvivalStatus.Dead : CRSurvivalStatus.Alive;
 	}
 
 	public int getBlood()
@@ -58,22 +90,40 @@ public class CRPlayer : MonoBehaviour
 		return m_Lifestate;
 	}
 
+	/// <summary>
+	/// A change of life state is told to the weapon manager and the weapon in hand (PlayerDie,
+	/// PlayerRebirth), which then stop or resume attacks and switches.
+	/// </summary>
 	public void setLiftState(CRLifeState lifeState)
 	{
+		if (lifeState != m_Lifestate) {
+			BroadcastMessage(lifeState == CRLifeState.Died ? "PlayerDie" : "PlayerRebirth", null, SendMessageOptions.DontRequireReceiver);
+		}
 		m_Lifestate = lifeState;
 	}
 
 	/// <summary>
-	/// Called by CRMultiplayerManager once the role is set.
+	/// Called by CRMultiplayerManager once the role is set. The slots are laid out once, in
+	/// m_STProps, and the player keeps what it carries, so there is nothing to set up.
 	/// </summary>
 	public void InitProp()
 	{
 	}
 
 	/// <summary>
-	/// Received from another player's weapon: "&lt;senderId&gt;@&lt;damage&gt;".
+	/// Received from another player's weapon: "&lt;senderId&gt;@&lt;damage&gt;". Health goes down
+	/// by the damage; at 0 the player dies and the YouDie panel shows.
 	/// </summary>
 	void DamageToPlayerStrOnline(string param)
 	{
+		if (m_Lifestate == CRLifeState.Died) {
+			return;
+		}
+		m_Blood -= int.Parse(param.Split('@')[1], CultureInfo.InvariantCulture);
+		if (m_Blood <= 0) {
+			m_Blood = 0;
+			setLiftState(CRLifeState.Died);
+			UIMenuDirectorExt.mInstance.CRGameOverEvent(2);
+		}
 	}
 }

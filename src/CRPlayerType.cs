@@ -1,5 +1,6 @@
 /// <summary>
-/// Role of the local player. MasterClient is the role CRSpwanProp waits for to scatter the props.
+/// Role of the local player: the server is the cop, the others are robbers. MasterClient is set by
+/// nothing (the host that scatters the props is the server).
 /// </summary>
 public enum CRPlayerType
 {

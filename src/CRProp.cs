@@ -30,8 +30,9 @@ public class CRProp : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider other)
 	{
-		// The PropInField check stops a second trigger from counting the same prop twice.
-		if (m_Propstate == CRPropState.PropInField && other.gameObject.tag == "Player") {
+		// The state check stops a second trigger from counting the same prop twice; a dropped prop
+		// (PropInGround) lies in the field too.
+		if ((m_Propstate == CRPropState.PropInField || m_Propstate == CRPropState.PropInGround) && other.gameObject.tag == "Player") {
 			m_Propstate = CRPropState.PropInPlayer;
 			
 			int nPropType = (int)m_Proptype;

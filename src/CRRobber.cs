@@ -35,9 +35,9 @@ public class CRRobber : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Once dead, this mirror stops reading the shared info, so the death sound plays only
-		// once.
-		if (m_Lifestate == CRLifeState.Live)
+		// Once dead, this mirror stops reading the shared info until the player is alive again,
+		// so the death sound plays only once.
+		if (m_Lifestate == CRLifeState.Live || GetComponent<CRPlayerInfo>().mStatus == CRSurvivalStatus.Alive)
 		{
 			readFromPlayerInfo();
 		}
@@ -62,7 +62,8 @@ public class CRRobber : MonoBehaviour {
         {
             m_Lifestate = CRLifeState.Died;
 
-            // Plays in the same frame the state turns Died; Update then skips further reads.
+            // Plays in the same frame the state turns Died; Update then skips further reads until
+            // the respawn.
             audioEnemyDie.Play();
         }
 

@@ -134,8 +134,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
 
      public void JumpBtnPressed()
     {
-        // Same flag pattern as aim, using the "OnJump" key.
+        // Sets the "OnJump" flag like aim, and raises the jump event that the round's input reads.
         PlayerPrefs.SetInt("OnJump", 1);
+        UIMenuDirector.mInstance.GenJumpEvent();
     }
 
     public void RightTapPressed()
