@@ -73,9 +73,11 @@ public static class GrowthManagerKit
 		return PlayerPrefs.GetInt("Coins", 0);
 	}
 
+	/// <summary>Coins earned are also prompted to whoever shows prompts.</summary>
 	public static void AddCoins(int num)
 	{
 		PlayerPrefs.SetInt("Coins", GetCoins() + num);
+		if (num > 0) GenGrowthPromptEvent(GrowthPrometType.Coin, num, "+" + num);
 	}
 
 	public static int GetCharacterLevel()
@@ -85,9 +87,11 @@ public static class GrowthManagerKit
 
 	/// <summary>
 	/// Exp past a level's need carries over into the next levels; at the top level the bar stays full.
+	/// The exp earned is prompted to whoever shows prompts.
 	/// </summary>
 	public static void AddCharacterExp(int exp)
 	{
+		GenGrowthPromptEvent(GrowthPrometType.Exp, exp, "+" + exp);
 		int level = GetCharacterLevel();
 		int levelExp = PlayerPrefs.GetInt("CharacterExp", 0) + exp;
 		while (level < mLevelUpExp.Length && levelExp >= mLevelUpExp[level - 1])

@@ -4,4 +4,6 @@
 public enum GrowthPrometType
 {
 	Killing,
+	Coin,
+	Exp,
 }

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 /// <summary>
 /// One player of a first-person team round as CNRMultiplayerManager keeps it.
 /// </summary>
@@ -9,4 +11,31 @@ public class PlayerInfo
 	public PlayerStatus mStatus;
 	public int mKillNum;
 	public int mDeadNum;
+
+	private const char SEPARATOR = '_';
+
+	/// <summary>
+	/// id, team, status, kills, deaths and nickname joined by '_' (nicknames hold none: they are
+	/// saved with '_' made '-'); enums as ints, numbers in the invariant culture.
+	/// </summary>
+	public string ParsePlayerInfoToString()
+	{
+		CultureInfo c = CultureInfo.InvariantCulture;
+		return string.Join(SEPARATOR.ToString(), new string[] { mId, ((int)mTeam).ToString(c), ((int)mStatus).ToString(c),
+			mKillNum.ToString(c), mDeadNum.ToString(c), mNickName });
+	}
+
+	public static PlayerInfo ParseStringToPlayerInfo(string str)
+	{
+		CultureInfo c = CultureInfo.InvariantCulture;
+		string[] f = str.Split(new char[] { SEPARATOR }, 6);
+		PlayerInfo info = new PlayerInfo();
+		info.mId = f[0];
+		info.mTeam = (TeamType)int.Parse(f[1], c);
+		info.mStatus = (PlayerStatus)int.Parse(f[2], c);
+		info.mKillNum = int.Parse(f[3], c);
+		info.mDeadNum = int.Parse(f[4], c);
+		info.mNickName = f[5];
+		return info;
+	}
 }

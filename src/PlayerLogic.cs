@@ -146,7 +146,7 @@ public class PlayerLogic : MonoBehaviour
                 return;
             }
             StartCoroutine(waitForGeneratePlayer(5));
-            lastDateTime = System.DateTime.Now;
+            lastDateTime = System.DateTime.MinValue.AddSeconds(Time.time);
         }
         if (bDied)
         { countdown(); }
@@ -219,7 +219,7 @@ public class PlayerLogic : MonoBehaviour
     //玩家重生倒计时
     public void countdown()
     {
-        System.DateTime currentDateTime = System.DateTime.Now;
+        System.DateTime currentDateTime = System.DateTime.MinValue.AddSeconds(Time.time);
         System.TimeSpan ts1 = new System.TimeSpan(lastDateTime.Ticks);
         System.TimeSpan ts2 = new System.TimeSpan(currentDateTime.Ticks);
         System.TimeSpan ts = ts2.Subtract(ts1).Duration();

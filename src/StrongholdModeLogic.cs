@@ -21,7 +21,7 @@ public class StrongholdModeLogic : MonoBehaviour {
 			
 			// The prefab must hold children named Stronghold_1 and Stronghold_2. The Find calls
 			// run after Instantiate so they see them.
-			Instantiate(strongholdList, new Vector3(0f, 0f, 0f) , new Quaternion(0f, 0f, 0f, 0f));
+			Instantiate(strongholdList, new Vector3(0f, 0f, 0f) , Quaternion.identity);
 			Stronghold1 = GameObject.Find("Stronghold_1");
 			Stronghold2 = GameObject.Find("Stronghold_2");
 			// The scene must contain stronghold1Position and stronghold2Position, or these lines

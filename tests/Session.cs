@@ -38,6 +38,7 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			Engine.Clear();
+			Loopback.Close();
 			Directory.Delete(Folder, true);
 		}
 	}

@@ -275,9 +275,20 @@ public static class PhotonNetwork
 		}
 	}
 
-	/// <summary>The player left the room or fell silent: the holder tells the others and the lobby.</summary>
+	/// <summary>The player left the room or fell silent: the holder tells the others and the lobby; a
+	/// lost holder disconnects.</summary>
 	internal static void Lost(int id)
 	{
+		if (room != null && id == sHolder && sHolder != Loopback.Port)
+		{
+			// The holder serves the room: without it the room, and the connection to it, are gone.
+			room = null;
+			sPlayers.Clear();
+			sRooms.Clear();
+			connected = false;
+			Loopback.Later(() => Callback("OnDisconnectedFromPhoton"));
+			return;
+		}
 		PhotonPlayer gone = sPlayers.FirstOrDefault(p => p.ID == id);
 		if (room == null || gone == null) return;
 		sPlayers.Remove(gone);
