@@ -72,6 +72,7 @@ namespace Play
 					GameObject go = Active(Resolve(a, 0));
 					Collider c = go.GetComponent<Collider>();
 					if (c != null && !c.enabled) throw new CommandError(Path(go) + " is disabled");
+					go.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver); // a tap selects what it touches
 					go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 					break;
 				}
@@ -82,6 +83,7 @@ namespace Play
 					GameObject go = Active(Longest(a, out n));
 					string text = string.Join(" ", a.Skip(n));
 					UILabel label = go.GetComponentInChildren<UILabel>();
+					go.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver); // the tap that selects the input
 					if (label != null) label.text = text;
 					go.SendMessage("OnSubmit", text, SendMessageOptions.DontRequireReceiver);
 					break;

@@ -15,6 +15,18 @@ public class UIInputOnSubmit : MonoBehaviour {
 	}
 
     /// <summary>
+    /// NGUI sends this when the chat input is selected: the chat text moves up while it is typed
+    /// into, and OnSubmit moves it back.
+    /// </summary>
+    void OnSelect(bool isSelected)
+    {
+        if (isSelected && UIMenuDirector.mInstance != null)
+        {
+            UIMenuDirector.mInstance.UpChatTextPosition();
+        }
+    }
+
+    /// <summary>
     /// NGUI sends this when the chat input is submitted. An empty string sends nothing but still
     /// resets the chat text position.
     /// </summary>

@@ -43,6 +43,7 @@ public class UIMenuDirector : MonoBehaviour
 	private int curCoins;
 	
 	private UserDataKit.Weapon_Type wTag;
+	private int wCost;
 	
 	public GameObject mUIRootLoading;
 	
@@ -324,8 +325,14 @@ public class UIMenuDirector : MonoBehaviour
     	}		
 	}
 	
+	/// <summary>
+	/// Confirming the verify panel buys the upgrade it asked for: the weapon goes up a level and
+	/// the price shown is spent.
+	/// </summary>
 	public void GenVerifyOKEvent()
 	{		
+		UpgradeEvent(wTag);
+		GrowthManagerKit.AddCoins(-wCost);
 		if (OnVerifyOK != null)
 		{
         	OnVerifyOK();
@@ -385,8 +392,8 @@ public class UIMenuDirector : MonoBehaviour
 	
 	public void UpChatTextPosition()
 	{
-		// Moves the chat text up by 0.7 world units. ResetChatTextPosition undoes this, so the two
-		// calls must be paired or the text drifts.
+		// Moves the chat text up by 0.7 world units while the chat input is selected
+		// (UIInputOnSubmit.OnSelect); ResetChatTextPosition, on submit, moves it back.
 		chatText.transform.position=new Vector3(chatText.transform.position.x,chatText.transform.position.y+0.7f,chatText.transform.position.z);
 	}
 	
@@ -614,16 +621,18 @@ public class UIMenuDirector : MonoBehaviour
 					verifyPanel.SetActiveRecursively(true);
 					
 					// Cost to go from level 1 to 2 and from 2 to 3: Deagle 800/3000, Rifle
-					// 1000/5000, M4 2000/10000, AK 4000/20000. The shown code does not charge
-					// these amounts.
+					// 1000/5000, M4 2000/10000, AK 4000/20000. wCost keeps the price asked,
+					// which GenVerifyOKEvent charges.
 					if(wTag==UserDataKit.Weapon_Type.Deagle)
 					{
 						if(UserDataKit.GetWeaponLevel(wTag)==1)
 						{
+							wCost=800;
 							verifyLabel.GetComponent<UILabel>().text="Cost 800 coins to upgrade?";
 						}
 						else if(UserDataKit.GetWeaponLevel(wTag)==2)
 						{
+							wCost=3000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 3000 coins to upgrade?";
 						}
 					}
@@ -631,10 +640,12 @@ public class UIMenuDirector : MonoBehaviour
 					{
 						if(UserDataKit.GetWeaponLevel(wTag)==1)
 						{
+							wCost=2000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 2000 coins to upgrade?";
 						}
 						else if(UserDataKit.GetWeaponLevel(wTag)==2)
 						{
+							wCost=10000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 10000 coins to upgrade?";
 						}
 					}
@@ -642,10 +653,12 @@ public class UIMenuDirector : MonoBehaviour
 					{
 						if(UserDataKit.GetWeaponLevel(wTag)==1)
 						{
+							wCost=4000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 4000 coins to upgrade?";
 						}
 						else if(UserDataKit.GetWeaponLevel(wTag)==2)
 						{
+							wCost=20000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 20000 coins to upgrade?";
 						}
 					}
@@ -653,10 +666,12 @@ public class UIMenuDirector : MonoBehaviour
 					{
 						if(UserDataKit.GetWeaponLevel(wTag)==1)
 						{
+							wCost=1000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 1000 coins to upgrade?";
 						}
 						else if(UserDataKit.GetWeaponLevel(wTag)==2)
 						{
+							wCost=5000;
 							verifyLabel.GetComponent<UILabel>().text="Cost 5000 coins to upgrade?";
 						}
 					}					

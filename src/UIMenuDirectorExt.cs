@@ -155,7 +155,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
     }
 
     /// <summary>
-    /// Upgrade prices by weapon and current level. Deagle costs 8000 then 3000, M4 2000 then 10000,
+    /// Upgrade prices by weapon and current level. Deagle costs 800 then 3000, M4 2000 then 10000,
     /// AK 4000 then 20000, Rifle 1000 then 5000.
     /// </summary>
     public void UpgradeBtnPressed(UserDataKit.Weapon_Type mtag)
@@ -166,7 +166,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
         {
             if (UserDataKit.GetWeaponLevel(mtag) == 1)
             {
-                if ((UserDataKit.GetCoins() >= 8000))
+                if ((UserDataKit.GetCoins() >= 800))
                 {
                     // The weapon must be recorded before the verify panel appears, so that
                     // confirming applies to this weapon.
@@ -284,7 +284,7 @@ public class UIMenuDirectorExt : MonoBehaviour {
 
     public void CancelBtnPressed()
     {
-        // Cancel and OK both close the verify panel. Only the raised event differs.
+        // Cancel and OK both close the verify panel; OK also buys the upgrade (GenVerifyOKEvent).
         UIMenuDirector.mInstance.PushPanel(UIMenuDirector.PanelTag.VerifyPanel);
         UIMenuDirector.mInstance.GenCancelEvent();
     }
@@ -366,6 +366,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
 
     public void SendMsgBtnPressed()
     {
+        // Sends what the chat input holds, as submitting it does.
+        UIInputOnSubmit input = (UIInputOnSubmit)FindObjectOfType(typeof(UIInputOnSubmit));
+        input.SendMessage("OnSubmit", input.showLabel.text);
     }
 
     public void BottomUpBtnPressed()
