@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Play;
@@ -11,42 +9,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Another player: a player process in its own folder, on the tests' loopback ports.</summary>
-	sealed class Peer : IDisposable
-	{
-		readonly Process mProc;
-		readonly string mFolder = Directory.CreateTempSubdirectory("game-peer").FullName;
-
-		public Peer(string scene)
-		{
-			ProcessStartInfo si = new ProcessStartInfo("dotnet") { WorkingDirectory = mFolder, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
-			si.ArgumentList.Add(typeof(Player).Assembly.Location);
-			si.ArgumentList.Add(scene);
-			si.Environment["GAME_DATA"] = mFolder;
-			si.Environment["GAME_PREFS"] = Path.Combine(mFolder, "prefs.txt");
-			mProc = Process.Start(si);
-			mProc.ErrorDataReceived += (o, e) => { };
-			mProc.BeginErrorReadLine();
-			Run();
-		}
-
-		/// <summary>Runs the commands and gives what they printed.</summary>
-		public List<string> Run(params string[] commands)
-		{
-			foreach (string c in commands.Append("find #end")) mProc.StandardInput.WriteLine(c);
-			List<string> lines = new List<string>();
-			for (string l; (l = mProc.StandardOutput.ReadLine() ?? throw new IOException("the peer ended")) != "error: no object #end";) lines.Add(l);
-			return lines;
-		}
-
-		public void Dispose()
-		{
-			mProc.StandardInput.WriteLine("quit");
-			if (!mProc.WaitForExit(10000)) mProc.Kill();
-			Directory.Delete(mFolder, true);
-		}
-	}
-
 	/// <summary>A CRScene1 round of this process's player (Me) and other player processes, with the
 	/// lobby passed: all pressed Start, the roles are set (Me the cop or a robber as asked) and the
 	/// portal shows.</summary>
@@ -56,8 +18,8 @@ namespace Game.Tests
 		public const string Hand = "ExampleCharacter/LookObject/Main Camera/Weapon Camera/WeaponManager/";
 		static readonly string Port = (30000 + Environment.ProcessId % 1000 * 16).ToString(CultureInfo.InvariantCulture);
 		public readonly Session Me;
-		public readonly Peer[] Others;
-		public Peer Other { get { return Others[0]; } }
+		public readonly OtherPlayer[] Others;
+		public OtherPlayer Other { get { return Others[0]; } }
 
 		readonly string mPortWas = Environment.GetEnvironmentVariable("GAME_NET_PORT");
 
@@ -66,10 +28,10 @@ namespace Game.Tests
 			Loopback.Close();
 			Environment.SetEnvironmentVariable("GAME_NET_PORT", Port);
 			Me = new Session("CRScene1");
-			Others = Enumerable.Range(0, others).Select(i => new Peer("CRScene1")).ToArray();
+			Others = Enumerable.Range(0, others).Select(i => new OtherPlayer("CRScene1")).ToArray();
 			Until(() => CRMultiplayerManager.mInstance.GetTmpPlayerList().Count == others + 1);
 			if (!start) return;
-			foreach (Peer p in Others) p.Run("click " + Lobby + "Start)");
+			foreach (OtherPlayer p in Others) p.Run("click " + Lobby + "Start)");
 			// Me has the lowest peer id, so it picks the server (the cop) at random among all, itself last.
 			int seed = 0;
 			while (true) { UnityEngine.Random.seed = seed; if ((UnityEngine.Random.Range(0, others + 1) == others) == meCop) break; seed++; }
@@ -95,7 +57,7 @@ namespace Game.Tests
 			for (int i = 0; i < n; i++)
 			{
 				Me.Run("frames 1");
-				foreach (Peer p in Others) p.Run("frames 1");
+				foreach (OtherPlayer p in Others) p.Run("frames 1");
 				Thread.Sleep(2);
 			}
 		}
@@ -122,7 +84,7 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
-			foreach (Peer p in Others) p.Dispose();
+			foreach (OtherPlayer p in Others) p.Dispose();
 			Me.Dispose();
 			Loopback.Close();
 			Environment.SetEnvironmentVariable("GAME_NET_PORT", mPortWas);
@@ -323,7 +285,7 @@ namespace Game.Tests
 			using (Session s = new Session("CRScene1"))
 			{
 				string arrows = "show " + Hud + "arrowAmount";
-				Assert.Empty(s.Run(arrows).Where(l => l.Contains("arrowAmount")));
+				Assert.DoesNotContain(s.Run(arrows), l => l.Contains("arrowAmount"));
 				Assert.Contains(Hud + "arrowAmount: label \"100 | 100\"", s.Run("move ExampleCharacter -3 0 0", "frames 1", "click " + Ctrl + "Fire)", arrows));
 				s.Run("send CRMultiplayerManager SetEntranceDoorOpenOrClose null", "wait 1");
 				Assert.Contains(Hud + "arrowAmount: label \"99 | 100\"", s.Run("click " + Ctrl + "Fire)", "frames 1", arrows));

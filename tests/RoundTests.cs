@@ -1,59 +1,12 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Another player: the player program in its own process and folder, on the same loopback ports.</summary>
-	sealed class OtherPlayer : IDisposable
-	{
-		readonly Process mProcess;
-		readonly BlockingCollection<string> mLines = new BlockingCollection<string>();
-		readonly string mFolder = Directory.CreateTempSubdirectory("game-peer").FullName;
-		int mMark;
-
-		/// <summary>Starts at scene with this nickname and the prefs lines given ("i\tkey\tvalue").</summary>
-		public OtherPlayer(string scene, string nickName, params string[] prefs)
-		{
-			File.WriteAllLines(Path.Combine(mFolder, "prefs.txt"), prefs.Append("s\tLocalMultiplayerNickName\t" + nickName));
-			ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = mFolder };
-			si.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Play.dll"));
-			si.ArgumentList.Add(scene);
-			si.Environment["GAME_PREFS"] = "prefs.txt";
-			si.Environment["GAME_DATA"] = mFolder;
-			mProcess = Process.Start(si);
-			mProcess.OutputDataReceived += (o, e) => { if (e.Data != null) mLines.Add(e.Data); };
-			mProcess.BeginOutputReadLine();
-			mProcess.BeginErrorReadLine();
-			Run();
-		}
-
-		/// <summary>Runs the commands and gives what they printed.</summary>
-		public List<string> Run(params string[] commands)
-		{
-			string mark = "mark" + ++mMark;
-			foreach (string c in commands.Append(mark)) mProcess.StandardInput.WriteLine(c);
-			List<string> lines = new List<string>();
-			string line;
-			while (mLines.TryTake(out line, 30000) && line != "error: unknown command " + mark) lines.Add(line);
-			return lines;
-		}
-
-		public void Dispose()
-		{
-			if (mProcess.HasExited) return;
-			mProcess.StandardInput.WriteLine("quit");
-			if (!mProcess.WaitForExit(5000)) mProcess.Kill();
-			Directory.Delete(mFolder, true);
-		}
-	}
-
 	public class RoundTests
 	{
 		const string Hud = "UIRoot/Panel(HUD)/", Chat = "UIRoot/Panel(ChatText)/ChatText", Mod = Hud + "Panel(Mod)/";

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -16,58 +14,12 @@ namespace Game.Tests
 		const string Rooms = Sel + "WorldWide/RoomChoice/", Create = Sel + "WorldWide/RoomCreate/", List = Sel + "WorldWide/RoomList/Table/";
 		const string Open = "click " + Sel + "Choice/Image Button(WorldWide)", Loading = Sel + "Loading/Label(Loading)";
 
-		sealed class Other : IDisposable
+		/// <summary>The creator creates a room on the map after that many MapNext clicks and loads its map.</summary>
+		static void CreateRoom(OtherPlayer creator, int nextMaps, params string[] settings)
 		{
-			readonly Process mProcess;
-			readonly BlockingCollection<string> mLines = new BlockingCollection<string>();
-			readonly string mFolder = Directory.CreateTempSubdirectory("game-other").FullName;
-
-			/// <summary>A player in MultiplayerSelect; prefs is a PlayerPrefs file to start from.</summary>
-			public Other(string prefs = null)
-			{
-				if (prefs != null) File.Copy(prefs, Path.Combine(mFolder, "prefs.txt"));
-				ProcessStartInfo si = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = mFolder };
-				si.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Play.dll"));
-				si.ArgumentList.Add("MultiplayerSelect");
-				si.Environment["GAME_PREFS"] = "prefs.txt";
-				si.Environment["GAME_DATA"] = mFolder;
-				mProcess = Process.Start(si);
-				mProcess.OutputDataReceived += (o, e) => { if (e.Data != null) mLines.Add(e.Data); };
-				mProcess.BeginOutputReadLine();
-				mProcess.BeginErrorReadLine();
-			}
-
-			/// <summary>Runs the commands and gives what they printed (an unknown command marks the end).</summary>
-			public List<string> Run(params string[] commands)
-			{
-				foreach (string c in commands.Append("end")) mProcess.StandardInput.WriteLine(c);
-				List<string> lines = new List<string>();
-				while (mLines.TryTake(out string line, 20000) && line != "error: unknown command end") lines.Add(line);
-				return lines;
-			}
-
-			/// <summary>Creates a room on the map after that many MapNext clicks; the creator loads its map.</summary>
-			public void CreateRoom(int nextMaps, params string[] settings)
-			{
-				Run(Open, "click " + Rooms + "Image Button(Create)");
-				Run(Enumerable.Repeat("click " + Create + "Image Button(MapNext)", nextMaps).Concat(settings).ToArray());
-				Assert.Contains("scene FreeRun" + (nextMaps + 3) + "_1", Run("click " + Create + "Image Button(Start)"));
-			}
-
-			public void Dispose()
-			{
-				if (!mProcess.HasExited) mProcess.StandardInput.WriteLine("quit");
-				if (!mProcess.WaitForExit(5000)) mProcess.Kill();
-				mProcess.Dispose();
-				Directory.Delete(mFolder, true);
-			}
-
-			/// <summary>The process goes without a word, as a crashed one does.</summary>
-			public void Vanish()
-			{
-				mProcess.Kill();
-				mProcess.WaitForExit();
-			}
+			creator.Run(Open, "click " + Rooms + "Image Button(Create)");
+			creator.Run(Enumerable.Repeat("click " + Create + "Image Button(MapNext)", nextMaps).Concat(settings).ToArray());
+			Assert.Contains("scene FreeRun" + (nextMaps + 3) + "_1", creator.Run("click " + Create + "Image Button(Start)"));
 		}
 
 		/// <summary>Each test's players meet on their own ports.</summary>
@@ -150,10 +102,10 @@ namespace Game.Tests
 		[Fact]
 		public void ARoomCreatedByOnePlayerIsListedAndJoinedFromTheListOrByQuickJoin()
 		{
-			using (Other creator = new Other())
+			using (OtherPlayer creator = new OtherPlayer("MultiplayerSelect"))
 			using (Session s = new Session("MultiplayerSelect"))
 			{
-				creator.CreateRoom(3, "check " + Create + "Mode/Checkbox(Stronghold)");
+				CreateRoom(creator, 3, "check " + Create + "Mode/Checkbox(Stronghold)");
 				s.Run(Open);
 				string room = Room(s, out string label);
 				Assert.EndsWith("  1/8  FreeRun6_1  Stronghold\"", label);
@@ -170,11 +122,11 @@ namespace Game.Tests
 		[Fact]
 		public void AFullRoomIsRefusedFromTheListFromItsHolderAndByQuickJoin()
 		{
-			using (Other creator = new Other())
-			using (Other second = new Other())
+			using (OtherPlayer creator = new OtherPlayer("MultiplayerSelect"))
+			using (OtherPlayer second = new OtherPlayer("MultiplayerSelect"))
 			using (Session s = new Session("MultiplayerSelect"))
 			{
-				creator.CreateRoom(0, Enumerable.Repeat("click " + Create + "Image Button(MaxSub)", 6).ToArray());
+				CreateRoom(creator, 0, Enumerable.Repeat("click " + Create + "Image Button(MaxSub)", 6).ToArray());
 				s.Run(Open);
 				string room = Room(s, out string label);
 				Assert.Contains("1/2", label);
@@ -210,9 +162,9 @@ namespace Game.Tests
 		public void ATakenRoomNameIsRefusedAndTheListComesBack()
 		{
 			using (Session s = new Session("MultiplayerSelect"))
-			using (Other creator = new Other(Path.Combine(s.Folder, "playerprefs.txt")))
+			using (OtherPlayer creator = new OtherPlayer("MultiplayerSelect", null, File.ReadAllLines(Path.Combine(s.Folder, "playerprefs.txt"))))
 			{
-				creator.CreateRoom(0);
+				CreateRoom(creator, 0);
 				s.Run(Open, "click " + Rooms + "Image Button(Create)", "click " + Create + "Image Button(Start)");
 				Assert.Equal(Loading + ": label \"Room Name Already Exist!\"", s.Run("show " + Loading).Single());
 				s.Run("wait 3.1");
@@ -224,10 +176,10 @@ namespace Game.Tests
 		[Fact]
 		public void AJoinWithoutAnswerTimesOut()
 		{
-			using (Other creator = new Other())
+			using (OtherPlayer creator = new OtherPlayer("MultiplayerSelect"))
 			using (Session s = new Session("MultiplayerSelect"))
 			{
-				creator.CreateRoom(0);
+				CreateRoom(creator, 0);
 				s.Run(Open);
 				string room = Room(s, out string label);
 				creator.Vanish();
