@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// The world-wide room list of the multiplayer select scene. It sits on the room scroll view, which
@@ -58,7 +59,7 @@ public class CNRConnectMenu : MonoBehaviour
 			obj.name = "Room(" + room.name + ")";
 			obj.transform.parent = mRoomTable.transform;
 			obj.GetComponent<RoomButton>().mRoom = room;
-			string mode = (string)room.customProperties["mode"] == ((int)GrowthGameModeTag.tStronghold).ToString() ? "Stronghold" : "Team Deathmatch";
+			string mode = (string)room.customProperties["mode"] == ((int)GrowthGameModeTag.tStronghold).ToString(CultureInfo.InvariantCulture) ? "Stronghold" : "Team Deathmatch";
 			obj.GetComponentInChildren<UILabel>().text = room.name + "  " + room.playerCount + "/" + room.maxPlayers + "  " + room.customProperties["map"] + "  " + mode;
 			mRoomObjs.Add(obj);
 		}

@@ -112,11 +112,11 @@ public class CRJoyStickController : MonoBehaviour {
 			
 
 			// Near-zero input overrides any walk or ladder state with idle, or idleattack while
-			// firing; a jump stands.
-			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && actionState != playerActionState.jump) {
+			// firing.
+			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f) {
 				actionState = playerActionState.idle;
 			}
-			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && fireFlag && actionState != playerActionState.jump) {
+			if (axisPress.y <= 0.0001f && axisPress.x <= 0.0001f && fireFlag) {
 				actionState = playerActionState.idleattack;
 			}
 			

@@ -1,5 +1,5 @@
 /// <summary>
-/// Where a prop is. Only a prop in the field can be picked up.
+/// Where a prop is. A prop in the field, or dropped on the ground, can be picked up.
 /// </summary>
 public enum CRPropState
 {

@@ -40,9 +40,10 @@ public class CRSpwanProp : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        // Only the host (the server) spawns, and only once per instance. If 15 seconds or less of
-        // the round remain, nothing spawns on this frame and the check runs again on the next.
-        if((CRMultiplayerManager.mInstance.myPlayerInfo.mServerOrClient == CRServerOrClient.Server) && (bGenProp == false) && ((CRMultiplayerManager.mInstance.mGameRoundTimeRest - 15f) > 0))
+        // Only the host (the server, who plays the cop) spawns, and only once per instance. If 15
+        // seconds or less of the round remain, nothing spawns on this frame and the check runs
+        // again on the next.
+        if((m_CRPlayer.m_Playertype == CRPlayerType.PlayerCop) && (bGenProp == false) && ((CRMultiplayerManager.mInstance.mGameRoundTimeRest - 15f) > 0))
         {
             // This is set before spawning so the batch below never runs again on a later frame.
             bGenProp = true;

@@ -146,6 +146,7 @@ public class PlayerLogic : MonoBehaviour
                 return;
             }
             StartCoroutine(waitForGeneratePlayer(5));
+            // The countdown reads the game clock, the one the respawn's WaitForSeconds runs on.
             lastDateTime = System.DateTime.MinValue.AddSeconds(Time.time);
         }
         if (bDied)

@@ -64,11 +64,13 @@ public static class GameKitBinding
 	/// <summary>A message from another process (on the receiving thread, under Loopback.Lock).</summary>
 	internal static void Receive(int from, string kind, JsonElement[] m)
 	{
-		if (kind == "gk-hello")
+		if (kind == "gk-hello" || kind == "gk-ack")
 		{
-			if (sSession == null || sSession != m[1].GetString() || sPeers.Contains(from)) return;
+			if (sSession == null || sSession != m[1].GetString()) return;
+			// A hello is always answered, so that a peer restarted on a known port finds us again.
+			if (kind == "gk-hello") Loopback.Send(from, "gk-ack", sSession);
+			if (sPeers.Contains(from)) return;
 			sPeers.Add(from);
-			Loopback.Send(from, "gk-hello", sSession);
 			Loopback.Later(() => GameKitManager.Raise(true, from));
 		}
 		else if (!sPeers.Contains(from)) return;

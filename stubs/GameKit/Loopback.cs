@@ -86,6 +86,9 @@ public static class Loopback
 		Thread.Sleep(ProbeMs);
 	}
 
+	/// <summary>A contact just added counts as heard now, whenever its last message came.</summary>
+	internal static void Heard(int port) { sHeard[port] = DateTime.UtcNow; }
+
 	/// <summary>Runs the action on the engine's next frame.</summary>
 	internal static void Later(Action action) { sQueue.Enqueue(action); }
 

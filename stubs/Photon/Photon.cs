@@ -26,7 +26,7 @@ namespace ExitGames.Client.Photon
 	public class Hashtable : System.Collections.Hashtable { }
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { Others }
 
 public class RoomInfo
 {
@@ -39,7 +39,6 @@ public class RoomInfo
 public class PhotonPlayer
 {
 	public int ID;
-	public string name = "";
 }
 
 /// <summary>RPC calls the [RPC] method of that name on the object of the same name in the other
@@ -59,14 +58,14 @@ public static class PhotonNetwork
 	/// <summary>The room this process is in, or null.</summary>
 	public static RoomInfo room;
 	/// <summary>This process's player.</summary>
-	public static PhotonPlayer player { get { return Player(Loopback.Port, playerName); } }
+	public static PhotonPlayer player { get { return Player(Loopback.Port); } }
 	/// <summary>The other players in the room.</summary>
 	public static PhotonPlayer[] otherPlayers { get { lock (Loopback.Lock) return Others().ToArray(); } }
 	static string sLobby;
 	static int sHolder, sJoining;
 	static readonly Dictionary<int, RoomInfo> sRooms = new Dictionary<int, RoomInfo>();
 	static readonly List<PhotonPlayer> sPlayers = new List<PhotonPlayer>();
-	static readonly ManualResetEventSlim sAnswer = new ManualResetEventSlim();
+	static readonly ManualResetEventSlim sAnswer = new ManualResetEventSlim(), sPong = new ManualResetEventSlim();
 
 	/// <summary>Connects and joins the lobby of that version: OnJoinedLobby, then the room list.</summary>
 	public static void ConnectUsingSettings(string gameVersion)
@@ -91,11 +90,16 @@ public static class PhotonNetwork
 				Loopback.Broadcast("ph-gone");
 			}
 			else if (room != null) Loopback.Send(sHolder, "ph-leave");
-			room = null;
-			sPlayers.Clear();
-			sRooms.Clear();
-			connected = false;
+			Leave();
 		}
+	}
+
+	static void Leave()
+	{
+		room = null;
+		sPlayers.Clear();
+		sRooms.Clear();
+		connected = false;
 	}
 
 	public static RoomInfo[] GetRoomList()
@@ -112,7 +116,7 @@ public static class PhotonNetwork
 			lock (Loopback.Lock) sJoining = sRooms.FirstOrDefault(r => r.Value.name == roomName).Key;
 			if (sJoining == 0) { Callback("OnPhotonJoinRoomFailed"); return; }
 			sAnswer.Reset();
-			Loopback.Send(sJoining, "ph-join", roomName, playerName);
+			Loopback.Send(sJoining, "ph-join", roomName);
 			sAnswer.Wait(1000);
 			lock (Loopback.Lock) sJoining = 0;
 		});
@@ -132,7 +136,7 @@ public static class PhotonNetwork
 					room = new RoomInfo { name = roomName, playerCount = 1, maxPlayers = maxPlayers, customProperties = customRoomProperties };
 					sHolder = Loopback.Port;
 					sPlayers.Clear();
-					sPlayers.Add(Player(sHolder, playerName));
+					sPlayers.Add(Player(sHolder));
 					Loopback.Broadcast(Listing());
 				}
 			}
@@ -148,19 +152,16 @@ public static class PhotonNetwork
 		int to;
 		lock (Loopback.Lock) to = room != null ? sHolder : Loopback.Port;
 		Stopwatch watch = Stopwatch.StartNew();
-		sAnswer.Reset();
+		sPong.Reset();
 		Loopback.Send(to, "ph-ping");
-		sAnswer.Wait(1000);
+		sPong.Wait(1000);
 		return (int)watch.ElapsedMilliseconds;
 	}
 
 	internal static void RPC(GameObject go, string method, PhotonTargets target, object[] args)
 	{
 		lock (Loopback.Lock)
-			foreach (PhotonPlayer p in Others())
-				if (target != PhotonTargets.MasterClient || p.ID == sHolder) Loopback.Send(p.ID, "ph-rpc", go.name, method, args);
-		if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered || (target == PhotonTargets.MasterClient && sHolder == Loopback.Port))
-			Execute(go.name, method, JsonSerializer.SerializeToElement(args).EnumerateArray().ToArray());
+			foreach (PhotonPlayer p in Others()) Loopback.Send(p.ID, "ph-rpc", go.name, method, args);
 	}
 
 	static IEnumerable<PhotonPlayer> Others() { return sPlayers.Where(p => p.ID != Loopback.Port).ToList(); }
@@ -200,7 +201,12 @@ public static class PhotonNetwork
 		}
 	}
 
-	static PhotonPlayer Player(int id, string name) { return new PhotonPlayer { ID = id, name = name }; }
+	/// <summary>A player of the room, counted as heard from now.</summary>
+	static PhotonPlayer Player(int id)
+	{
+		if (id != Loopback.Port) Loopback.Heard(id);
+		return new PhotonPlayer { ID = id };
+	}
 
 	/// <summary>A message from another process (on the receiving thread, under Loopback.Lock).</summary>
 	internal static void Receive(int from, string kind, JsonElement[] m)
@@ -222,14 +228,18 @@ public static class PhotonNetwork
 				if (sRooms.Remove(from)) Loopback.Later(() => Callback("OnReceivedRoomListUpdate"));
 				break;
 			case "ph-join":
-				if (!holding || room.name != m[1].GetString() || sPlayers.Count >= room.maxPlayers) { Loopback.Send(from, "ph-fail"); break; }
-				PhotonPlayer joined = Player(from, m[2].GetString());
-				foreach (PhotonPlayer p in Others()) Loopback.Send(p.ID, "ph-player", joined.ID, joined.name);
-				sPlayers.Add(joined);
-				room.playerCount = sPlayers.Count;
-				Loopback.Send(from, "ph-joined", room.name, room.maxPlayers, room.customProperties, sPlayers.Select(p => p.ID).ToArray(), sPlayers.Select(p => p.name).ToArray());
-				Loopback.Broadcast(Listing());
-				Loopback.Later(() => Callback("OnPhotonPlayerConnected", joined));
+				bool known = holding && sPlayers.Any(p => p.ID == from);
+				if (!holding || room.name != m[1].GetString() || (!known && sPlayers.Count >= room.maxPlayers)) { Loopback.Send(from, "ph-fail"); break; }
+				if (!known)
+				{
+					PhotonPlayer joined = Player(from);
+					foreach (PhotonPlayer p in Others()) Loopback.Send(p.ID, "ph-player", joined.ID);
+					sPlayers.Add(joined);
+					room.playerCount = sPlayers.Count;
+					Loopback.Broadcast(Listing());
+					Loopback.Later(() => Callback("OnPhotonPlayerConnected", joined));
+				}
+				Loopback.Send(from, "ph-joined", room.name, room.maxPlayers, room.customProperties, sPlayers.Select(p => p.ID).ToArray());
 				break;
 			case "ph-joined":
 			case "ph-fail":
@@ -238,18 +248,16 @@ public static class PhotonNetwork
 				sAnswer.Set();
 				if (kind == "ph-fail") { Loopback.Later(() => Callback("OnPhotonJoinRoomFailed")); break; }
 				int[] ids = m[4].Deserialize<int[]>();
-				string[] names = m[5].Deserialize<string[]>();
 				room = new RoomInfo { name = m[1].GetString(), playerCount = ids.Length, maxPlayers = m[2].GetInt32(), customProperties = new Hashtable() };
 				foreach (JsonProperty p in m[3].EnumerateObject()) room.customProperties[p.Name] = Value(p.Value);
 				sHolder = from;
 				sPlayers.Clear();
-				sPlayers.AddRange(ids.Select((id, i) => Player(id, names[i])));
-				sPlayers.Add(Player(Loopback.Port, playerName));
+				sPlayers.AddRange(ids.Select(Player));
 				Loopback.Later(() => Callback("OnJoinedRoom"));
 				break;
 			case "ph-player":
 				if (room == null || from != sHolder) break;
-				PhotonPlayer other = Player(m[1].GetInt32(), m[2].GetString());
+				PhotonPlayer other = Player(m[1].GetInt32());
 				sPlayers.Add(other);
 				room.playerCount = sPlayers.Count;
 				Loopback.Later(() => Callback("OnPhotonPlayerConnected", other));
@@ -270,7 +278,7 @@ public static class PhotonNetwork
 				Loopback.Send(from, "ph-pong");
 				break;
 			case "ph-pong":
-				sAnswer.Set();
+				sPong.Set();
 				break;
 		}
 	}
@@ -282,10 +290,7 @@ public static class PhotonNetwork
 		if (room != null && id == sHolder && sHolder != Loopback.Port)
 		{
 			// The holder serves the room: without it the room, and the connection to it, are gone.
-			room = null;
-			sPlayers.Clear();
-			sRooms.Clear();
-			connected = false;
+			Leave();
 			Loopback.Later(() => Callback("OnDisconnectedFromPhoton"));
 			return;
 		}
