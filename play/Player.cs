@@ -11,13 +11,12 @@ namespace Play
 	public class Player
 	{
 		readonly Action<string> mOut;
-		readonly HashSet<string> mFilesPrinted = new HashSet<string>();
 		public bool Quit { get; private set; }
 
 		public Player(Action<string> output)
 		{
 			mOut = output;
-			Engine.Output = s => { if (s.StartsWith("file ")) mFilesPrinted.Add(s); output(s); };
+			Engine.Output = output;
 			if (!Engine.HasScene("MainMenu")) Scenes.RegisterAll();
 		}
 
@@ -40,8 +39,7 @@ namespace Play
 			catch (CommandError e) { mOut("error: " + e.Message); }
 			catch (Exception e) { mOut("error: " + e.GetType().Name + ": " + e.Message); }
 			foreach (KeyValuePair<string, DateTime> f in DataFiles())
-				if ((!files.TryGetValue(f.Key, out DateTime t) || t != f.Value) && !mFilesPrinted.Contains("file " + f.Key)) mOut("file " + f.Key);
-			mFilesPrinted.Clear();
+				if (!files.TryGetValue(f.Key, out DateTime t) || t != f.Value) mOut("file " + f.Key);
 		}
 
 		/// <summary>The files in persistentDataPath but the PlayerPrefs file, with their write times, so that
@@ -106,10 +104,6 @@ namespace Play
 					UnityEngine.Input.Touches.Add(new Touch { phase = TouchPhase.Moved, position = from + by, deltaPosition = by, deltaTime = Engine.Step });
 					break;
 				}
-				case "button":
-					if (a.Length != 2) throw new CommandError("button <name> <0|1>");
-					if (a[1] == "1") UnityEngine.Input.Buttons.Add(a[0]); else UnityEngine.Input.Buttons.Remove(a[0]);
-					return;
 				case "move":
 					Need<CharacterController>(Resolve(a, 3)).Move(new Vector3(Num(a, a.Length - 3), Num(a, a.Length - 2), Num(a, a.Length - 1)));
 					break;
@@ -229,14 +223,6 @@ namespace Play
 
 		static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
 
-		static float PanelAlpha(GameObject go)
-		{
-			float a = 1;
-			for (Transform t = go.transform; t != null; t = t.parent)
-				foreach (UIPanel p in t.gameObject.GetComponents<UIPanel>()) a *= p.enabled ? p.alpha : 0;
-			return a;
-		}
-
 		void Show(GameObject under)
 		{
 			IEnumerable<GameObject> all = under == null ? Engine.AllObjects()
@@ -262,7 +248,7 @@ namespace Play
 						continue;
 					}
 					if (c is GUITexture && ((GUITexture)c).enabled) mOut(p + ": texture " + (((GUITexture)c).texture == null ? "none" : ((GUITexture)c).texture.name));
-					if (PanelAlpha(go) <= 0) continue;
+					if (UIWidget.PanelAlpha(go.transform) <= 0) continue;
 					if (c is UIImageButton) mOut(p + ": button " + (((UIImageButton)c).isEnabled ? "enabled" : "disabled"));
 					else if (c is UICheckbox) mOut(p + ": checkbox " + (((UICheckbox)c).isChecked ? "on" : "off"));
 					else if (c is UISlider) mOut(p + ": slider " + F(((UISlider)c).sliderValue));

@@ -51,7 +51,7 @@ namespace Play
 			go.AddComponent<BoxCollider>();
 			UIImageButton b = go.AddComponent<UIImageButton>();
 			b.target = Sprite(go, "Background", sprite);
-			b.normalSprite = b.hoverSprite = b.pressedSprite = sprite;
+			b.normalSprite = b.pressedSprite = sprite;
 			b.disabledSprite = sprite + "_Disabled";
 			if (text != null) Label(go, "Label", text);
 			return go;

@@ -9,14 +9,6 @@ namespace Play
 	{
 		static readonly string[] CRWeapons = { "hand", "sword", "bow", "club", "ladder", "valve" };
 
-		/// <summary>An object at that local position (Kit.Obj keeps the world origin when it parents).</summary>
-		static GameObject At(string name, GameObject parent, float x = 0, float y = 0, float z = 0)
-		{
-			GameObject go = Kit.Obj(name, parent);
-			go.transform.localPosition = new Vector3(x, y, z);
-			return go;
-		}
-
 		static T Box<T>(GameObject go, bool trigger, Vector3 size, int layer = 0) where T : Component
 		{
 			BoxCollider c = go.Add<BoxCollider>();
@@ -186,22 +178,22 @@ namespace Play
 				CRLobbyButtonEvent.ButtonName.StartButton, CRLobbyButtonEvent.ButtonName.RefreshButton })
 			{
 				string n = b.ToString().Replace("SelectButton", "").Replace("Button", "");
-				Role<CRLobbyButtonEvent>(Kit.Button(lobby, "Image Button(" + n + ")", n + "Btn", n), e => e.mButtonName = b);
+				Btn<CRLobbyButtonEvent>(lobby, n, e => e.mButtonName = b, n);
 			}
 			GameObject hud = Kit.Panel(root, "Panel(CRHud)");
 			Kit.Obj("Joystick", hud).Add<VCAnalogJoystickBase>();
 			GameObject hearts = Kit.Obj("Hearts", hud);
 			for (int i = 1; i <= 10; i++) Kit.Sprite(hearts, "Sprite (blood" + i + ")", "Full");
 			hearts.Add<BloodHeartShow>();
-			Kit.Label(hud, "Label(Time)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_9;
-			Kit.Label(hud, "Label(Portal)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_8;
+			Reader(hud, "Label(Time)", UIDataReader.IntDataName.IntData_9);
+			Reader(hud, "Label(Portal)", UIDataReader.IntDataName.IntData_8);
 			Kit.Label(hud, "arrowAmount");
 			for (int i = 0; i < 6; i++)
 			{
-				GameObject slot = Kit1(hud, "Prop" + (i + 1), UIButtonEventKit.ButtonName.Prop);
-				Kit.Sprite(slot, "Frame", "PropKuang").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_31 + i;
-				Kit.Sprite(slot, "Sprite", "Null").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_11 + i;
-				Kit.Label(slot, "Label").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_21 + i;
+				GameObject slot = Btn<UIButtonEventKit>(hud, "Prop" + (i + 1), x => x.buttonName = UIButtonEventKit.ButtonName.Prop);
+				Reader(slot, "Frame", UIDataReader.IntDataName.IntData_31 + i, "PropKuang");
+				Reader(slot, "Sprite", UIDataReader.IntDataName.IntData_11 + i, "Null");
+				Reader(slot, "Label", UIDataReader.IntDataName.IntData_21 + i);
 			}
 			Hud(root, UIDataReader.IntDataName.IntData_CRMsg, UIButtonEventKit.ButtonName.Fire, UIButtonEventKit.ButtonName.RightTap);
 

@@ -15,20 +15,20 @@ namespace Play
 		static UIMenuDirector Hud(GameObject root, UIDataReader.IntDataName chat, params UIButtonEventKit.ButtonName[] controls)
 		{
 			GameObject ctrl = Kit.Panel(root, "Panel(Control)");
-			Kit1(ctrl, "Pause", UIButtonEventKit.ButtonName.Pause);
-			Kit1(ctrl, "Chat", UIButtonEventKit.ButtonName.Chat);
-			Kit1(ctrl, "Jump", UIButtonEventKit.ButtonName.Jump);
-			foreach (UIButtonEventKit.ButtonName b in controls) Kit1(ctrl, b.ToString(), b);
-			Kit1(ctrl, "Aim", UIButtonEventKit.ButtonName.Aim);
-			Kit1(ctrl, "AddBullet", UIButtonEventKit.ButtonName.AddBullet);
-			Kit1(ctrl, "BottomUp", UIButtonEventKit.ButtonName.BottomUp);
-			Kit1(ctrl, "TopDown", UIButtonEventKit.ButtonName.TopDown);
+			Btn<UIButtonEventKit>(ctrl, "Pause", x => x.buttonName = UIButtonEventKit.ButtonName.Pause);
+			Btn<UIButtonEventKit>(ctrl, "Chat", x => x.buttonName = UIButtonEventKit.ButtonName.Chat);
+			Btn<UIButtonEventKit>(ctrl, "Jump", x => x.buttonName = UIButtonEventKit.ButtonName.Jump);
+			foreach (UIButtonEventKit.ButtonName b in controls) Btn<UIButtonEventKit>(ctrl, b.ToString(), x => x.buttonName = b);
+			Btn<UIButtonEventKit>(ctrl, "Aim", x => x.buttonName = UIButtonEventKit.ButtonName.Aim);
+			Btn<UIButtonEventKit>(ctrl, "AddBullet", x => x.buttonName = UIButtonEventKit.ButtonName.AddBullet);
+			Btn<UIButtonEventKit>(ctrl, "BottomUp", x => x.buttonName = UIButtonEventKit.ButtonName.BottomUp);
+			Btn<UIButtonEventKit>(ctrl, "TopDown", x => x.buttonName = UIButtonEventKit.ButtonName.TopDown);
 
 			GameObject pause = Kit.Panel(root, "Panel(Pause)");
 			Kit.Label(pause, "Label(Pause)", "Paused");
-			Kit1(pause, "Resume", UIButtonEventKit.ButtonName.Resume);
-			Kit1(pause, "Restart", UIButtonEventKit.ButtonName.Restart);
-			Kit1(pause, "Mainmenu", UIButtonEventKit.ButtonName.Mainmenu);
+			Btn<UIButtonEventKit>(pause, "Resume", x => x.buttonName = UIButtonEventKit.ButtonName.Resume);
+			Btn<UIButtonEventKit>(pause, "Restart", x => x.buttonName = UIButtonEventKit.ButtonName.Restart);
+			Btn<UIButtonEventKit>(pause, "Mainmenu", x => x.buttonName = UIButtonEventKit.ButtonName.Mainmenu);
 			UISlider slider = Kit.Obj("Slider(Sensitivity)", pause).Add<UISlider>();
 			Sliderotate look = (Sliderotate)Object.FindObjectOfType(typeof(Sliderotate));
 			if (look != null) slider.eventReceiver = look.gameObject;
@@ -42,54 +42,54 @@ namespace Play
 				Kit.Label(box, "Label", t == PauseCheckBox.cbType.SystemMsgSwitchCheckbox ? "Hide system messages" : t == PauseCheckBox.cbType.SendToTeamCheckbox ? "Send to my team only" : "Receive my team only");
 			}
 			GameObject weapons = Kit.Panel(pause, "Panel(Weapons)");
-			Kit.Label(weapons, "Label(Coins)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_7;
+			Reader(weapons, "Label(Coins)", UIDataReader.IntDataName.IntData_7);
 			foreach (UIButtonEventKit.ButtonName b in new[] { UIButtonEventKit.ButtonName.Upgrade_Deagle, UIButtonEventKit.ButtonName.Upgrade_M4, UIButtonEventKit.ButtonName.Upgrade_AK, UIButtonEventKit.ButtonName.Upgrade_Rifle })
-				Kit1(weapons, b.ToString(), b);
+				Btn<UIButtonEventKit>(weapons, b.ToString(), x => x.buttonName = b);
 			GameObject over = Kit.Panel(root, "Panel(GameOver)");
 			Kit.Label(over, "Label(GameOver)", "Game Over");
-			Kit1(over, "Restart", UIButtonEventKit.ButtonName.Restart);
-			Kit1(over, "Mainmenu", UIButtonEventKit.ButtonName.Mainmenu);
+			Btn<UIButtonEventKit>(over, "Restart", x => x.buttonName = UIButtonEventKit.ButtonName.Restart);
+			Btn<UIButtonEventKit>(over, "Mainmenu", x => x.buttonName = UIButtonEventKit.ButtonName.Mainmenu);
 			foreach (string end in new[] { "YouWin", "YouLose", "YouDie" })
 			{
 				GameObject p = Kit.Panel(root, "Panel(" + end + ")");
 				Kit.Label(p, "Label(" + end + ")", end == "YouWin" ? "You Win!" : end == "YouLose" ? "You Lose!" : "You Die!");
-				if (end == "YouDie") Kit1(p, "Respawn", UIButtonEventKit.ButtonName.Respawn);
-				else Kit1(p, "CRRestart", UIButtonEventKit.ButtonName.CRRestart);
-				Kit1(p, "Quit", UIButtonEventKit.ButtonName.Quit);
-				Kit1(p, "Mainmenu", UIButtonEventKit.ButtonName.Mainmenu);
+				if (end == "YouDie") Btn<UIButtonEventKit>(p, "Respawn", x => x.buttonName = UIButtonEventKit.ButtonName.Respawn);
+				else Btn<UIButtonEventKit>(p, "CRRestart", x => x.buttonName = UIButtonEventKit.ButtonName.CRRestart);
+				Btn<UIButtonEventKit>(p, "Quit", x => x.buttonName = UIButtonEventKit.ButtonName.Quit);
+				Btn<UIButtonEventKit>(p, "Mainmenu", x => x.buttonName = UIButtonEventKit.ButtonName.Mainmenu);
 			}
 
 			GameObject chatPanel = Kit.Panel(root, "Panel(Chat)");
 			GameObject input = Kit.Obj("Input(Chat)", chatPanel);
 			input.Add<BoxCollider>();
 			input.Add<UIInputOnSubmit>().showLabel = Kit.Label(input, "Label");
-			Kit1(chatPanel, "SendMsg", UIButtonEventKit.ButtonName.SendMsg);
+			Btn<UIButtonEventKit>(chatPanel, "SendMsg", x => x.buttonName = UIButtonEventKit.ButtonName.SendMsg);
 			GameObject chatText = Kit.Panel(root, "Panel(ChatText)");
-			UIDataReader reader = Kit.Label(chatText, "ChatText").gameObject.Add<UIDataReader>();
-			reader.intDataRefresh = chat;
-			reader.TextBackSprite = Kit.Sprite(chatText, "Sprite(ChatBack)", "ChatBack").gameObject;
+			Reader(chatText, "ChatText", chat).TextBackSprite = Kit.Sprite(chatText, "Sprite(ChatBack)", "ChatBack").gameObject;
 			GameObject chatBar = Kit.Panel(root, "Panel(ChatBar)");
 			chatBar.transform.localPosition = new Vector3(0, -240, 0); // down, as BottomUp (shown at the start) says
-			Kit1(chatBar, "PushChatText", UIButtonEventKit.ButtonName.PushChatText).GetComponent<UIImageButton>().normalSprite = "PopChatText";
-			Kit1(chatBar, "BottomDown", UIButtonEventKit.ButtonName.BottomDown);
+			Btn<UIButtonEventKit>(chatBar, "PushChatText", x => x.buttonName = UIButtonEventKit.ButtonName.PushChatText).GetComponent<UIImageButton>().normalSprite = "PopChatText";
+			Btn<UIButtonEventKit>(chatBar, "BottomDown", x => x.buttonName = UIButtonEventKit.ButtonName.BottomDown);
 			GameObject top = Kit.Panel(root, "Panel(Top)");
-			Kit1(top, "TopUp", UIButtonEventKit.ButtonName.TopUp);
+			Btn<UIButtonEventKit>(top, "TopUp", x => x.buttonName = UIButtonEventKit.ButtonName.TopUp);
 			Kit.Panel(root, "Panel(LeftMenu)");
 			Kit.Panel(root, "Panel(RightMenu)");
 
-			Kit.Label(Kit.Panel(root, "Panel(LostConnection)"), "Label(LostConnection)", "Lost connection");
+			GameObject lost = Kit.Panel(root, "Panel(LostConnection)");
+			Kit.Label(lost, "Label(LostConnection)", "Lost connection");
+			Btn<UIButtonEventKit>(lost, "GotoHall", x => x.buttonName = UIButtonEventKit.ButtonName.GotoHall);
 			GameObject tips = Kit.Panel(root, "Panel(AddBulletTips)");
 			Kit.Label(tips, "Label(AddBulletTips)");
 			GameObject verify = Kit.Panel(root, "Panel(Verify)");
 			Kit.Label(verify, "Label(Verify)");
-			Kit1(verify, "VerifyOK", UIButtonEventKit.ButtonName.VerifyOK);
-			Kit1(verify, "Cancel", UIButtonEventKit.ButtonName.Cancel);
+			Btn<UIButtonEventKit>(verify, "VerifyOK", x => x.buttonName = UIButtonEventKit.ButtonName.VerifyOK);
+			Btn<UIButtonEventKit>(verify, "Cancel", x => x.buttonName = UIButtonEventKit.ButtonName.Cancel);
 			GameObject tipsPanel = Kit.Panel(root, "Panel(Tips)");
 			Kit.Label(tipsPanel, "Label(Tips)", "Not enough coins!");
-			Kit1(tipsPanel, "TipsOK", UIButtonEventKit.ButtonName.TipsOK);
+			Btn<UIButtonEventKit>(tipsPanel, "TipsOK", x => x.buttonName = UIButtonEventKit.ButtonName.TipsOK);
 			foreach (string p in new[] { "ToolBar", "Coins", "CoinTips" }) Kit.Panel(root, "Panel(" + p + ")");
 			GameObject result = Kit.Panel(root, "Panel(Result)");
-			Kit1(result, "NewRound", UIButtonEventKit.ButtonName.NewRound);
+			Btn<UIButtonEventKit>(result, "NewRound", x => x.buttonName = UIButtonEventKit.ButtonName.NewRound);
 
 			GameObject director = Kit.Obj("Director");
 			director.Add<UIMenuDirectorExt>();

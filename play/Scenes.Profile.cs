@@ -7,11 +7,6 @@ namespace Play
 {
 	public static partial class Scenes
 	{
-		static GameObject Prof(GameObject parent, string name, UIProfileBtnEvent.ButtonName role, string text = null, string sprite = null)
-		{
-			return Role<UIProfileBtnEvent>(Kit.Button(parent, "Image Button(" + name + ")", sprite ?? name + "Btn", text), b => b.buttonName = role);
-		}
-
 		[Scene("ProfileScene")]
 		static void ProfileScene()
 		{
@@ -23,28 +18,28 @@ namespace Play
 			d.coinNumLabel = Kit.Label(top, "Label(Coins)");
 			d.levelSprite = Kit.Sprite(top, "Sprite(LevelBar)", "LevelBar");
 			d.levelSprite.gameObject.Add<SpriteFillAmountSet>();
-			d.skinPageBtn = Prof(top, "SkinPage", UIProfileBtnEvent.ButtonName.SkinPage, null, "ProfileInfo").GetComponent<UIImageButton>();
-			d.equipmentPageBtn = Prof(top, "EquipmentPage", UIProfileBtnEvent.ButtonName.EquipmentPage, null, "WeaponPageBtn").GetComponent<UIImageButton>();
-			d.growthInfoPageBtn = Prof(top, "GrowthInfoPage", UIProfileBtnEvent.ButtonName.GrowthInfoPage, null, "ProfileSkin").GetComponent<UIImageButton>();
-			Prof(top, "Back", UIProfileBtnEvent.ButtonName.BackToMenu);
+			d.skinPageBtn = Btn<UIProfileBtnEvent>(top, "SkinPage", x => x.buttonName = UIProfileBtnEvent.ButtonName.SkinPage, null, "ProfileInfo").GetComponent<UIImageButton>();
+			d.equipmentPageBtn = Btn<UIProfileBtnEvent>(top, "EquipmentPage", x => x.buttonName = UIProfileBtnEvent.ButtonName.EquipmentPage, null, "WeaponPageBtn").GetComponent<UIImageButton>();
+			d.growthInfoPageBtn = Btn<UIProfileBtnEvent>(top, "GrowthInfoPage", x => x.buttonName = UIProfileBtnEvent.ButtonName.GrowthInfoPage, null, "ProfileSkin").GetComponent<UIImageButton>();
+			Btn<UIProfileBtnEvent>(top, "Back", x => x.buttonName = UIProfileBtnEvent.ButtonName.BackToMenu);
 
 			// The skin page, with the model beside the UI.
 			GameObject skin = d.skinPagePanel = Kit.Panel(top, "Panel(Skin)");
 			d.skinDisNameLabel = Kit.Label(skin, "Label(SkinName)");
-			Prof(skin, "LeftSkin", UIProfileBtnEvent.ButtonName.LeftSkin);
-			Prof(skin, "RightSkin", UIProfileBtnEvent.ButtonName.RightSkin);
-			GameObject set = Prof(skin, "SetSkin", UIProfileBtnEvent.ButtonName.SetSkin, "Set");
+			Btn<UIProfileBtnEvent>(skin, "LeftSkin", x => x.buttonName = UIProfileBtnEvent.ButtonName.LeftSkin);
+			Btn<UIProfileBtnEvent>(skin, "RightSkin", x => x.buttonName = UIProfileBtnEvent.ButtonName.RightSkin);
+			GameObject set = Btn<UIProfileBtnEvent>(skin, "SetSkin", x => x.buttonName = UIProfileBtnEvent.ButtonName.SetSkin, "Set");
 			d.setSkinBtn = set.GetComponent<UIImageButton>();
 			d.skinSetLabel = set.transform.Find("Label").GetComponent<UILabel>();
 			ExportSkin export = d.gameObject.Add<ExportSkin>();
-			export.exportBtn = Prof(skin, "ExportSkin", UIProfileBtnEvent.ButtonName.ExportSkin).GetComponent<UIImageButton>();
+			export.exportBtn = Btn<UIProfileBtnEvent>(skin, "ExportSkin", x => x.buttonName = UIProfileBtnEvent.ButtonName.ExportSkin).GetComponent<UIImageButton>();
 			export.exportStatus = Kit.Label(skin, "Label(ExportStatus)");
 			export.exportStatus.gameObject.SetActive(false);
-			Prof(skin, "UploadSkin", UIProfileBtnEvent.ButtonName.UploadSkin);
+			Btn<UIProfileBtnEvent>(skin, "UploadSkin", x => x.buttonName = UIProfileBtnEvent.ButtonName.UploadSkin);
 			GameObject nick = Kit.Obj("Input(NickName)", skin);
 			nick.Add<BoxCollider>();
 			nick.Add<UIInputOnSubmitNickName>().NickNameLabel = Kit.Label(nick, "Label");
-			d.closeWebViewBtn = Prof(root, "CloseWebView", UIProfileBtnEvent.ButtonName.CloseWebView);
+			d.closeWebViewBtn = Btn<UIProfileBtnEvent>(root, "CloseWebView", x => x.buttonName = UIProfileBtnEvent.ButtonName.CloseWebView);
 			d.closeWebViewBtn.SetActive(false);
 
 			GameObject model = d.roleModel = Kit.Obj("RoleModel");
@@ -88,18 +83,12 @@ namespace Play
 			d.topTipSprite = Kit.Sprite(tip, "Sprite(Top)", "TipTop").gameObject;
 			d.bottomTipSprite = Kit.Sprite(tip, "Sprite(Bottom)", "TipBottom").gameObject;
 			d.unlockTipLabel = Kit.Label(tip, "Label(UnlockTip)");
-			d.unlockBtn = d.unlockOKBtn = Prof(tip, "Unlock", UIProfileBtnEvent.ButtonName.UnlockAWindow).GetComponent<UIImageButton>();
-			d.unlockCancelBtn = Prof(tip, "Cancel", UIProfileBtnEvent.ButtonName.CancelTip).GetComponent<UIImageButton>();
+			d.unlockBtn = d.unlockOKBtn = Btn<UIProfileBtnEvent>(tip, "Unlock", x => x.buttonName = UIProfileBtnEvent.ButtonName.UnlockAWindow).GetComponent<UIImageButton>();
+			d.unlockCancelBtn = Btn<UIProfileBtnEvent>(tip, "Cancel", x => x.buttonName = UIProfileBtnEvent.ButtonName.CancelTip).GetComponent<UIImageButton>();
 
 			// The growth page: level and exp with the test buttons, and one honor reward row per statistic.
 			GameObject growth = d.growthInfoPagePanel = Kit.Panel(top, "Panel(GrowthInfo)");
-			LevelUnitInfoReader level = Kit.Obj("Level", growth).Add<LevelUnitInfoReader>();
-			level.lvLabel = Kit.Label(level.gameObject, "Label(Level)");
-			level.expLabel = Kit.Label(level.gameObject, "Label(Exp)");
-			level.expProgressFgSprite = Kit.Sprite(level.gameObject, "Sprite(ExpFg)", "ExpBarFg");
-			level.rankLogoSprite = Kit.Sprite(level.gameObject, "Sprite(Rank)", "Rank_1");
-			foreach (ExpTestButton.Type t in new[] { ExpTestButton.Type.ExpAdd, ExpTestButton.Type.CoinsAdd, ExpTestButton.Type.ResetAll })
-				Role<ExpTestButton>(Kit.Button(growth, "Image Button(" + t + ")", "TestBtn", t.ToString()), b => { b.buttonType = t; b.infoReader = level; });
+			Level(growth);
 			GameObject info = d.InfoScrollView = Kit.Panel(top, "Panel(InfoScroll)");
 			foreach (FightingStatisticsTag tag in Enum.GetValues(typeof(FightingStatisticsTag)))
 			{
@@ -109,8 +98,7 @@ namespace Play
 				row.progressNumLabel = Kit.Label(row.gameObject, "Label(Progress)");
 				row.progressFgSprite = Kit.Sprite(row.gameObject, "Sprite(Progress)", "ProgressFg");
 				row.coinsAddNumLabel = Kit.Label(row.gameObject, "Label(Coins)");
-				row.rewardGetBtn = Role<RewardUnitButtonEventKit>(Kit.Button(row.gameObject, "Image Button(Get)", "GetBtn"),
-					b => b.buttonName = RewardUnitButtonEventKit.ButtonName.RewardReceive).GetComponent<UIImageButton>();
+				row.rewardGetBtn = Btn<RewardUnitButtonEventKit>(row.gameObject, "Get", b => b.buttonName = RewardUnitButtonEventKit.ButtonName.RewardReceive).GetComponent<UIImageButton>();
 			}
 
 			GameObject reward = d.rewardTipPanel = Kit.Panel(top, "Panel(RewardTip)");
@@ -120,11 +108,11 @@ namespace Play
 			d.nickNameTip = Kit.Label(reward, "Label(NickName)");
 			d.levelTip = Kit.Label(reward, "Label(Level)");
 			d.rankTip = Kit.Sprite(reward, "Sprite(Rank)", "Rank_1");
-			d.facebookBtn = Prof(reward, "Facebook", UIProfileBtnEvent.ButtonName.FaceBook).GetComponent<UIImageButton>();
+			d.facebookBtn = Btn<UIProfileBtnEvent>(reward, "Facebook", x => x.buttonName = UIProfileBtnEvent.ButtonName.FaceBook).GetComponent<UIImageButton>();
 			d.facebookCoin = Kit.Sprite(reward, "Sprite(FacebookCoin)", "Coin").gameObject;
-			d.twitterBtn = Prof(reward, "Twitter", UIProfileBtnEvent.ButtonName.Twitter).GetComponent<UIImageButton>();
+			d.twitterBtn = Btn<UIProfileBtnEvent>(reward, "Twitter", x => x.buttonName = UIProfileBtnEvent.ButtonName.Twitter).GetComponent<UIImageButton>();
 			d.twitterCoin = Kit.Sprite(reward, "Sprite(TwitterCoin)", "Coin").gameObject;
-			d.closeTipBtn = Prof(reward, "CloseRewardTip", UIProfileBtnEvent.ButtonName.CloseRewardTip).GetComponent<UIImageButton>();
+			d.closeTipBtn = Btn<UIProfileBtnEvent>(reward, "CloseRewardTip", x => x.buttonName = UIProfileBtnEvent.ButtonName.CloseRewardTip).GetComponent<UIImageButton>();
 
 			// The scene starts on the skin page.
 			foreach (GameObject p in new[] { equip, scroll, tip, growth, info, reward }) p.SetActive(false);

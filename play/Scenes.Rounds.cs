@@ -10,21 +10,6 @@ namespace Play
 		/// <summary>The world-wide maps that offer the stronghold mode (MultiplayerSelectDirector.isCurMapSupportThisMode).</summary>
 		static readonly string[] StrongholdMaps = { "FreeRun6_1", "FreeRun8_1", "FreeRun9_1", "FreeRun10_1", "FreeRun11_1", "FreeRun12_1" };
 
-		static UIDataReader Reader(GameObject parent, string name, UIDataReader.IntDataName role, string sprite = null)
-		{
-			GameObject go = sprite == null ? Kit.Label(parent, name).gameObject : Kit.Sprite(parent, name, sprite).gameObject;
-			UIDataReader r = go.Add<UIDataReader>();
-			r.intDataRefresh = role;
-			return r;
-		}
-
-		static GameObject At(string name, float x, float z, GameObject parent = null)
-		{
-			GameObject go = Kit.Obj(name, parent);
-			go.transform.position = new Vector3(x, 0, z);
-			return go;
-		}
-
 		static void Sound(string name, string clip)
 		{
 			Kit.Obj(name).Add<AudioSource>().clip = Kit.Clip(clip);
@@ -95,15 +80,15 @@ namespace Play
 			Sound("EnemyDieAudio", "EnemyDie");
 			Sound("BulletHitAudio", "BulletHit");
 			Sound("headshotKill", "HeadshotKill");
-			for (int i = 1; i <= 5; i++) At("Spawn_" + i, 5 * i, 0);
+			for (int i = 1; i <= 5; i++) At("Spawn_" + i, null, 5 * i);
 			for (int i = 1; i <= 4; i++)
 			{
-				At("Spawn_1_" + i, 5 * i, -30);
-				At("Spawn_2_" + i, 5 * i, 30);
+				At("Spawn_1_" + i, null, 5 * i, 0, -30);
+				At("Spawn_2_" + i, null, 5 * i, 0, 30);
 			}
 
 			GameObject bullets = Kit.Obj("PropBullet");
-			for (int i = 1; i <= 4; i++) At("PropBulletPosition", 10 * i, 10, Kit.Obj(i.ToString(), bullets));
+			for (int i = 1; i <= 4; i++) At("PropBulletPosition", Kit.Obj(i.ToString(), bullets), 10 * i, 0, 10);
 			GameObject pickup = Engine.Prefab(Kit.Obj("PropBulletPickup"));
 			pickup.Add<BoxCollider>().isTrigger = true;
 			pickup.Add<PropsRotation>();
@@ -115,8 +100,8 @@ namespace Play
 		/// <summary>The two capture points' places, their prefab, the capture bar and the resource HUD.</summary>
 		static void StrongholdMode(GameObject hud)
 		{
-			At("stronghold1Position", -20, 0);
-			At("stronghold2Position", 20, 0);
+			At("stronghold1Position", null, -20);
+			At("stronghold2Position", null, 20);
 			GameObject list = Engine.Prefab(Kit.Obj("StrongholdList"));
 			Material[] flags = new[] { "bz_own", "qizi_own", "bz_other", "qizi_other" }.Select(n => new Material { name = n }).ToArray();
 			for (int id = 1; id <= 2; id++)

@@ -6,11 +6,6 @@ namespace Play
 {
 	public static partial class Scenes
 	{
-		static GameObject Map1(GameObject parent, string name, MapSelectButtonEvent.ButtonName role)
-		{
-			return Role<MapSelectButtonEvent>(Kit.Button(parent, "Image Button(" + name + ")", name + "Btn"), b => b.buttonName = role);
-		}
-
 		static UICheckbox ModeBox(GameObject parent, string name, MapSelectButtonEvent.ButtonName role, bool on)
 		{
 			GameObject box = Kit.Obj("Checkbox(" + name + ")", parent, typeof(BoxCollider));
@@ -38,41 +33,41 @@ namespace Play
 			msd.TweenAlphaObj = new TweenAlpha[0];
 
 			GameObject choice = msd.mUIRootChoice = Kit.Obj("Choice", select);
-			Map1(choice, "Local", MapSelectButtonEvent.ButtonName.LocalChoice);
-			Map1(choice, "WorldWide", MapSelectButtonEvent.ButtonName.WorldWideChoice);
-			Map1(choice, "Guide", MapSelectButtonEvent.ButtonName.Guide);
-			Map1(choice, "Back", MapSelectButtonEvent.ButtonName.ChoiceBack);
+			Btn<MapSelectButtonEvent>(choice, "Local", x => x.buttonName = MapSelectButtonEvent.ButtonName.LocalChoice);
+			Btn<MapSelectButtonEvent>(choice, "WorldWide", x => x.buttonName = MapSelectButtonEvent.ButtonName.WorldWideChoice);
+			Btn<MapSelectButtonEvent>(choice, "Guide", x => x.buttonName = MapSelectButtonEvent.ButtonName.Guide);
+			Btn<MapSelectButtonEvent>(choice, "Back", x => x.buttonName = MapSelectButtonEvent.ButtonName.ChoiceBack);
 
 			GameObject local = msd.mUIRootLocal = Kit.Obj("Local", select);
 			msd.mLWFMapUITexture = Kit.Texture(local, "Texture(Map)", maps[0]);
-			Map1(local, "MapPre", MapSelectButtonEvent.ButtonName.LWFMapPre);
-			Map1(local, "MapNext", MapSelectButtonEvent.ButtonName.LWFMapNext);
-			Map1(local, "Start", MapSelectButtonEvent.ButtonName.LWFStart);
-			Map1(local, "FreeRun3", MapSelectButtonEvent.ButtonName.FreeRun3);
-			Map1(local, "FreeRun4", MapSelectButtonEvent.ButtonName.FreeRun4);
-			Map1(local, "Back", MapSelectButtonEvent.ButtonName.LocalBack);
+			Btn<MapSelectButtonEvent>(local, "MapPre", x => x.buttonName = MapSelectButtonEvent.ButtonName.LWFMapPre);
+			Btn<MapSelectButtonEvent>(local, "MapNext", x => x.buttonName = MapSelectButtonEvent.ButtonName.LWFMapNext);
+			Btn<MapSelectButtonEvent>(local, "Start", x => x.buttonName = MapSelectButtonEvent.ButtonName.LWFStart);
+			Btn<MapSelectButtonEvent>(local, "FreeRun3", x => x.buttonName = MapSelectButtonEvent.ButtonName.FreeRun3);
+			Btn<MapSelectButtonEvent>(local, "FreeRun4", x => x.buttonName = MapSelectButtonEvent.ButtonName.FreeRun4);
+			Btn<MapSelectButtonEvent>(local, "Back", x => x.buttonName = MapSelectButtonEvent.ButtonName.LocalBack);
 
 			GameObject ww = msd.mUIRootWorldWide = Kit.Obj("WorldWide", select);
 			GameObject roomChoice = msd.mRoomChoicePanel = Kit.Obj("RoomChoice", ww);
 			msd.mJoinTipsLabel = Kit.Label(roomChoice, "Label(JoinTips)");
-			Map1(roomChoice, "QuickStart", MapSelectButtonEvent.ButtonName.WWQuickStart);
-			Map1(roomChoice, "Join", MapSelectButtonEvent.ButtonName.WWJoin);
-			Map1(roomChoice, "Create", MapSelectButtonEvent.ButtonName.WWCreate);
-			Map1(roomChoice, "RoomListBack", MapSelectButtonEvent.ButtonName.WWRoomListBack);
-			Map1(roomChoice, "Back", MapSelectButtonEvent.ButtonName.WorldWideBack);
+			Btn<MapSelectButtonEvent>(roomChoice, "QuickStart", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWQuickStart);
+			Btn<MapSelectButtonEvent>(roomChoice, "Join", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWJoin);
+			Btn<MapSelectButtonEvent>(roomChoice, "Create", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWCreate);
+			Btn<MapSelectButtonEvent>(roomChoice, "RoomListBack", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWRoomListBack);
+			Btn<MapSelectButtonEvent>(roomChoice, "Back", x => x.buttonName = MapSelectButtonEvent.ButtonName.WorldWideBack);
 
 			GameObject create = msd.mRoomCreatePanel = Kit.Obj("RoomCreate", ww);
 			msd.mWWMapUITexture = Kit.Texture(create, "Texture(Map)", maps[0]);
-			Map1(create, "MapPre", MapSelectButtonEvent.ButtonName.WWMapPre);
-			Map1(create, "MapNext", MapSelectButtonEvent.ButtonName.WWMapNext);
+			Btn<MapSelectButtonEvent>(create, "MapPre", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWMapPre);
+			Btn<MapSelectButtonEvent>(create, "MapNext", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWMapNext);
 			msd.mMaxNumLabel = Kit.Label(create, "Label(MaxPlayers)");
-			Map1(create, "MaxAdd", MapSelectButtonEvent.ButtonName.WWMaxNumAdd);
-			Map1(create, "MaxSub", MapSelectButtonEvent.ButtonName.WWMaxNumSub);
+			Btn<MapSelectButtonEvent>(create, "MaxAdd", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWMaxNumAdd);
+			Btn<MapSelectButtonEvent>(create, "MaxSub", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWMaxNumSub);
 			GameObject modes = Kit.Obj("Mode", create);
 			msd.mModeCheckBoxTDM = ModeBox(modes, "TeamDeathMatch", MapSelectButtonEvent.ButtonName.WWModeTDM, true).gameObject;
 			msd.mModeCheckBoxSH = ModeBox(modes, "Stronghold", MapSelectButtonEvent.ButtonName.WWModeSH, false).gameObject;
-			Map1(create, "Start", MapSelectButtonEvent.ButtonName.WWStart);
-			Map1(create, "Back", MapSelectButtonEvent.ButtonName.WWRoomCreateBack);
+			Btn<MapSelectButtonEvent>(create, "Start", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWStart);
+			Btn<MapSelectButtonEvent>(create, "Back", x => x.buttonName = MapSelectButtonEvent.ButtonName.WWRoomCreateBack);
 
 			GameObject list = msd.mRoomScrollViewRoot = Kit.Obj("RoomList", ww);
 			CNRConnectMenu menu = msd.connectMenu = list.Add<CNRConnectMenu>();
@@ -92,9 +87,9 @@ namespace Play
 			guide.transform.position = new Vector3(0, 0, 1);
 			Texture2D[] pages = { Kit.Tex("Guide_1"), Kit.Tex("Guide_2") };
 			Kit.Texture(guide, "GuideTexture", pages[0]);
-			Map1(guide, "Pre", MapSelectButtonEvent.ButtonName.GuidePre).GetComponent<MapSelectButtonEvent>().mGuideTexture = pages;
-			Map1(guide, "Next", MapSelectButtonEvent.ButtonName.GuideNext).GetComponent<MapSelectButtonEvent>().mGuideTexture = pages;
-			Map1(guide, "Back", MapSelectButtonEvent.ButtonName.GuideBack);
+			Btn<MapSelectButtonEvent>(guide, "Pre", x => { x.buttonName = MapSelectButtonEvent.ButtonName.GuidePre; x.mGuideTexture = pages; });
+			Btn<MapSelectButtonEvent>(guide, "Next", x => { x.buttonName = MapSelectButtonEvent.ButtonName.GuideNext; x.mGuideTexture = pages; });
+			Btn<MapSelectButtonEvent>(guide, "Back", x => x.buttonName = MapSelectButtonEvent.ButtonName.GuideBack);
 		}
 	}
 }

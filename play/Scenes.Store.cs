@@ -19,11 +19,11 @@ namespace Play
 			GameObject root = Kit.UIRoot();
 			GameObject store = Kit.Panel(root, "Panel(Store)");
 			Kit.Label(store, "Label(PurchaseStaus)").gameObject.Add<PuchaseStausLabel>();
-			Kit1(store, "Back", UIButtonEventKit.ButtonName.Mainmenu);
-			Kit1(store, "Coins", UIButtonEventKit.ButtonName.Coins);
-			for (int i = 0; i < 8; i++) Kit1(store, "Item" + (i + 1), UIButtonEventKit.ButtonName.Item1 + i);
+			Btn<UIButtonEventKit>(store, "Back", x => x.buttonName = UIButtonEventKit.ButtonName.Mainmenu);
+			Btn<UIButtonEventKit>(store, "Coins", x => x.buttonName = UIButtonEventKit.ButtonName.Coins);
+			for (int i = 0; i < 8; i++) Btn<UIButtonEventKit>(store, "Item" + (i + 1), x => x.buttonName = UIButtonEventKit.ButtonName.Item1 + i);
 			GameObject coins = Kit.Panel(root, "Panel(Coins)");
-			Kit.Label(coins, "Label(Coins)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_5;
+			Reader(coins, "Label(Coins)", UIDataReader.IntDataName.IntData_5);
 
 			GameObject director = Kit.Obj("Director");
 			director.Add<UIStoreDirector>();
@@ -40,7 +40,7 @@ namespace Play
 			GameObject root = Kit.UIRoot();
 			GameObject panel = Kit.Panel(root, "Panel(Help)");
 			Kit.Texture(panel, "Texture(Help)", Kit.Tex("HelpPage"));
-			Kit1(panel, "Back", UIButtonEventKit.ButtonName.Mainmenu);
+			Btn<UIButtonEventKit>(panel, "Back", x => x.buttonName = UIButtonEventKit.ButtonName.Mainmenu);
 		}
 
 		[Scene("SingleplayerSelect")]
@@ -48,11 +48,11 @@ namespace Play
 		{
 			GameObject root = Kit.UIRoot();
 			GameObject panel = Kit.Panel(root, "Panel(ModSelect)");
-			Kit1(panel, "Mod1", UIButtonEventKit.ButtonName.Mod1);
-			Kit1(panel, "Mod2", UIButtonEventKit.ButtonName.Mod2);
-			Kit1(panel, "Mod3", UIButtonEventKit.ButtonName.Mod3);
-			Kit1(panel, "Play", UIButtonEventKit.ButtonName.Play);
-			Kit1(panel, "Back", UIButtonEventKit.ButtonName.Mainmenu);
+			Btn<UIButtonEventKit>(panel, "Mod1", x => x.buttonName = UIButtonEventKit.ButtonName.Mod1);
+			Btn<UIButtonEventKit>(panel, "Mod2", x => x.buttonName = UIButtonEventKit.ButtonName.Mod2);
+			Btn<UIButtonEventKit>(panel, "Mod3", x => x.buttonName = UIButtonEventKit.ButtonName.Mod3);
+			Btn<UIButtonEventKit>(panel, "Play", x => x.buttonName = UIButtonEventKit.ButtonName.Play);
+			Btn<UIButtonEventKit>(panel, "Back", x => x.buttonName = UIButtonEventKit.ButtonName.Mainmenu);
 
 			GameObject director = Kit.Obj("Director");
 			Loading(director.Add<UIMenuDirector>(), root);

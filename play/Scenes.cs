@@ -16,7 +16,7 @@ namespace Play
 
 	public static partial class Scenes
 	{
-		/// <summary>Every scene the game loads, in build order; one without a builder yet is an empty UI root.</summary>
+		/// <summary>Every scene the game loads, in build order.</summary>
 		static readonly string[] All =
 		{
 			"LoadingToMenu", "MainMenu", "MoreGame", "ProfileScene", "StoreScene", "Help", "SingleplayerSelect",
@@ -32,8 +32,7 @@ namespace Play
 			foreach (string name in All)
 			{
 				MethodInfo m = builders.FirstOrDefault(b => b.GetCustomAttribute<SceneAttribute>().Names.Contains(name));
-				Engine.RegisterScene(name, m == null ? (Action)(() => Kit.UIRoot())
-					: () => m.Invoke(null, m.GetParameters().Length == 0 ? null : new object[] { name }));
+				Engine.RegisterScene(name, () => m.Invoke(null, m.GetParameters().Length == 0 ? null : new object[] { name }));
 			}
 		}
 
@@ -46,20 +45,41 @@ namespace Play
 			Application.LoadLevel("MainMenu");
 		}
 
-		static GameObject Role<T>(GameObject button, Action<T> set) where T : Component
+		/// <summary>An image button "Image Button(name)" (sprite name + "Btn" unless given) with its role script T, which set fills in.</summary>
+		static GameObject Btn<T>(GameObject parent, string name, Action<T> set, string text = null, string sprite = null) where T : Component
 		{
+			GameObject button = Kit.Button(parent, "Image Button(" + name + ")", sprite ?? name + "Btn", text);
 			set(button.AddComponent<T>());
 			return button;
 		}
 
-		static GameObject Kit1(GameObject parent, string name, UIButtonEventKit.ButtonName role)
+		/// <summary>A label (or, given a sprite, a sprite) that shows one of UIDataReader's values.</summary>
+		static UIDataReader Reader(GameObject parent, string name, UIDataReader.IntDataName role, string sprite = null)
 		{
-			return Role<UIButtonEventKit>(Kit.Button(parent, "Image Button(" + name + ")", name + "Btn"), b => b.buttonName = role);
+			GameObject go = sprite == null ? Kit.Label(parent, name).gameObject : Kit.Sprite(parent, name, sprite).gameObject;
+			UIDataReader r = go.Add<UIDataReader>();
+			r.intDataRefresh = role;
+			return r;
 		}
 
-		static GameObject Menu1(GameObject parent, string name, UIMainMenuBtnEvent.ButtonName role)
+		/// <summary>An object at that local position (Kit.Obj keeps the world origin when it parents).</summary>
+		static GameObject At(string name, GameObject parent, float x = 0, float y = 0, float z = 0)
 		{
-			return Role<UIMainMenuBtnEvent>(Kit.Button(parent, "Image Button(" + name + ")", name + "Btn"), b => b.buttonName = role);
+			GameObject go = Kit.Obj(name, parent);
+			go.transform.localPosition = new Vector3(x, y, z);
+			return go;
+		}
+
+		/// <summary>The level and exp reader "Level" under parent, and the three ExpTestButtons beside it.</summary>
+		static void Level(GameObject parent)
+		{
+			LevelUnitInfoReader level = Kit.Obj("Level", parent).Add<LevelUnitInfoReader>();
+			level.lvLabel = Kit.Label(level.gameObject, "Label(Level)");
+			level.expLabel = Kit.Label(level.gameObject, "Label(Exp)");
+			level.expProgressFgSprite = Kit.Sprite(level.gameObject, "Sprite(ExpFg)", "ExpBarFg");
+			level.rankLogoSprite = Kit.Sprite(level.gameObject, "Sprite(Rank)", "Rank_1");
+			foreach (ExpTestButton.Type t in new[] { ExpTestButton.Type.ExpAdd, ExpTestButton.Type.CoinsAdd, ExpTestButton.Type.ResetAll })
+				Btn<ExpTestButton>(parent, t.ToString(), b => { b.buttonType = t; b.infoReader = level; }, t.ToString(), "TestBtn");
 		}
 
 		[Scene("MainMenu")]
@@ -67,51 +87,45 @@ namespace Play
 		{
 			GameObject root = Kit.UIRoot();
 			GameObject menu = Kit.Panel(root, "Panel(MainMenu)");
-			Kit.Label(menu, "Label(Coins)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_5;
+			Reader(menu, "Label(Coins)", UIDataReader.IntDataName.IntData_5);
 			Kit.Label(menu, "Label(Tips)").gameObject.Add<RandomTipsShow>();
-			LevelUnitInfoReader level = Kit.Obj("Level", menu).Add<LevelUnitInfoReader>();
-			level.lvLabel = Kit.Label(level.gameObject, "Label(Level)");
-			level.expLabel = Kit.Label(level.gameObject, "Label(Exp)");
-			level.expProgressFgSprite = Kit.Sprite(level.gameObject, "Sprite(ExpFg)", "ExpBarFg");
-			level.rankLogoSprite = Kit.Sprite(level.gameObject, "Sprite(Rank)", "Rank_1");
+			Level(menu);
 
-			Kit1(menu, "SinglePlayer", UIButtonEventKit.ButtonName.SiglePlayer);
-			Kit1(menu, "Multiplayer", UIButtonEventKit.ButtonName.MultiplayerLocalBtn);
-			Kit1(menu, "CopsNRobbers", UIButtonEventKit.ButtonName.CNR);
-			Kit1(menu, "Store", UIButtonEventKit.ButtonName.Store);
-			Kit1(menu, "Profile", UIButtonEventKit.ButtonName.Equipment);
-			Kit1(menu, "MoreGame", UIButtonEventKit.ButtonName.MoreGameScene);
-			Kit1(menu, "Help", UIButtonEventKit.ButtonName.ToHelpScene);
-			Kit1(menu, "Leaderboard", UIButtonEventKit.ButtonName.Leaderboard);
-			Kit1(menu, "LocalLeaderboard", UIButtonEventKit.ButtonName.InnerLeaderboard);
-			Kit1(menu, "Facebook", UIButtonEventKit.ButtonName.Facebook);
-			Kit1(menu, "Twitter", UIButtonEventKit.ButtonName.Twitter);
-			Menu1(menu, "GetGift", UIMainMenuBtnEvent.ButtonName.GetGift);
-			Menu1(menu, "Lottery", UIMainMenuBtnEvent.ButtonName.Lottery);
-			Menu1(menu, "FreeCoins", UIMainMenuBtnEvent.ButtonName.FreeCoins);
-			Menu1(menu, "GetCoins", UIMainMenuBtnEvent.ButtonName.GetCoins);
-			foreach (ExpTestButton.Type t in new[] { ExpTestButton.Type.ExpAdd, ExpTestButton.Type.CoinsAdd, ExpTestButton.Type.ResetAll })
-				Role<ExpTestButton>(Kit.Button(menu, "Image Button(" + t + ")", "TestBtn", t.ToString()), b => { b.buttonType = t; b.infoReader = level; });
+			Btn<UIButtonEventKit>(menu, "SinglePlayer", x => x.buttonName = UIButtonEventKit.ButtonName.SiglePlayer);
+			Btn<UIButtonEventKit>(menu, "Multiplayer", x => x.buttonName = UIButtonEventKit.ButtonName.MultiplayerLocalBtn);
+			Btn<UIButtonEventKit>(menu, "CopsNRobbers", x => x.buttonName = UIButtonEventKit.ButtonName.CNR);
+			Btn<UIButtonEventKit>(menu, "Store", x => x.buttonName = UIButtonEventKit.ButtonName.Store);
+			Btn<UIButtonEventKit>(menu, "Profile", x => x.buttonName = UIButtonEventKit.ButtonName.Equipment);
+			Btn<UIButtonEventKit>(menu, "MoreGame", x => x.buttonName = UIButtonEventKit.ButtonName.MoreGameScene);
+			Btn<UIButtonEventKit>(menu, "Help", x => x.buttonName = UIButtonEventKit.ButtonName.ToHelpScene);
+			Btn<UIButtonEventKit>(menu, "Leaderboard", x => x.buttonName = UIButtonEventKit.ButtonName.Leaderboard);
+			Btn<UIButtonEventKit>(menu, "LocalLeaderboard", x => x.buttonName = UIButtonEventKit.ButtonName.InnerLeaderboard);
+			Btn<UIButtonEventKit>(menu, "Facebook", x => x.buttonName = UIButtonEventKit.ButtonName.Facebook);
+			Btn<UIButtonEventKit>(menu, "Twitter", x => x.buttonName = UIButtonEventKit.ButtonName.Twitter);
+			Btn<UIMainMenuBtnEvent>(menu, "GetGift", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.GetGift);
+			Btn<UIMainMenuBtnEvent>(menu, "Lottery", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.Lottery);
+			Btn<UIMainMenuBtnEvent>(menu, "FreeCoins", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.FreeCoins);
+			Btn<UIMainMenuBtnEvent>(menu, "GetCoins", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.GetCoins);
 
 			GameObject board = Kit.Panel(root, "Panel(LocalLeaderboard)");
-			Kit1(board, "Back", UIButtonEventKit.ButtonName.InnerLeaderboardBack);
+			Btn<UIButtonEventKit>(board, "Back", x => x.buttonName = UIButtonEventKit.ButtonName.InnerLeaderboardBack);
 
 			GameObject gift = Kit.Panel(root, "Panel(GiftPack)");
-			Menu1(gift, "Facebook", UIMainMenuBtnEvent.ButtonName.Facebook);
-			Menu1(gift, "Twitter", UIMainMenuBtnEvent.ButtonName.Twitter);
-			Menu1(gift, "Close", UIMainMenuBtnEvent.ButtonName.CloseGetGiftPanel);
+			Btn<UIMainMenuBtnEvent>(gift, "Facebook", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.Facebook);
+			Btn<UIMainMenuBtnEvent>(gift, "Twitter", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.Twitter);
+			Btn<UIMainMenuBtnEvent>(gift, "Close", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.CloseGetGiftPanel);
 			GameObject lottery = Kit.Panel(root, "Panel(Lottery)");
-			Kit.Label(lottery, "Label(Coins)").gameObject.Add<UIDataReader>().intDataRefresh = UIDataReader.IntDataName.IntData_5;
+			Reader(lottery, "Label(Coins)", UIDataReader.IntDataName.IntData_5);
 			UILabel prize = Kit.Label(lottery, "Label(Prize)");
-			Menu1(lottery, "Start", UIMainMenuBtnEvent.ButtonName.StartToLottery);
-			Menu1(lottery, "SlotRule", UIMainMenuBtnEvent.ButtonName.OpenSlotRulePanel);
-			Menu1(lottery, "Close", UIMainMenuBtnEvent.ButtonName.CloseLotteryPanel);
+			Btn<UIMainMenuBtnEvent>(lottery, "Start", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.StartToLottery);
+			Btn<UIMainMenuBtnEvent>(lottery, "SlotRule", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.OpenSlotRulePanel);
+			Btn<UIMainMenuBtnEvent>(lottery, "Close", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.CloseLotteryPanel);
 			GameObject rule = Kit.Panel(root, "Panel(SlotRule)");
 			Kit.Label(rule, "Label(Rule)", "Press Start to draw: every draw wins coins.");
-			Menu1(rule, "Close", UIMainMenuBtnEvent.ButtonName.CloseSlotRulePanel);
+			Btn<UIMainMenuBtnEvent>(rule, "Close", x => x.buttonName = UIMainMenuBtnEvent.ButtonName.CloseSlotRulePanel);
 			GameObject rating = Kit.Panel(root, "Panel(RatingPop)");
 			foreach (RatingPopButtonEvent.ButtonName r in new[] { RatingPopButtonEvent.ButtonName.RatingNow, RatingPopButtonEvent.ButtonName.RemindLater, RatingPopButtonEvent.ButtonName.NeverRemind })
-				Role<RatingPopButtonEvent>(Kit.Button(rating, "Image Button(" + r + ")", r + "Btn"), b => b.buttonName = r);
+				Btn<RatingPopButtonEvent>(rating, r.ToString(), b => b.buttonName = r);
 			foreach (GameObject p in new[] { gift, lottery, rule, rating }) p.SetActive(false);
 
 			GameObject director = Kit.Obj("Director");
@@ -131,20 +145,15 @@ namespace Play
 			Kit.Obj("FacebookGUIManager").Add<FacebookGUIManager>();
 		}
 
-		static GameObject More1(GameObject parent, string name, UIMoreGameBtnEvent.ButtonName role)
-		{
-			return Role<UIMoreGameBtnEvent>(Kit.Button(parent, "Image Button(" + name + ")", name + "Btn"), b => b.buttonName = role);
-		}
-
 		[Scene("MoreGame")]
 		static void MoreGame()
 		{
 			GameObject root = Kit.UIRoot();
 			GameObject panel = Kit.Panel(root, "Panel(MoreGame)");
 			Kit.Texture(panel, "Texture(OtherGame)", Kit.Tex("OtherGamePoster"));
-			More1(panel, "MainMenu", UIMoreGameBtnEvent.ButtonName.MainMenu);
-			More1(panel, "Download", UIMoreGameBtnEvent.ButtonName.DownloadCNRFps);
-			More1(panel, "SendEmail", UIMoreGameBtnEvent.ButtonName.SendEmail);
+			Btn<UIMoreGameBtnEvent>(panel, "MainMenu", x => x.buttonName = UIMoreGameBtnEvent.ButtonName.MainMenu);
+			Btn<UIMoreGameBtnEvent>(panel, "Download", x => x.buttonName = UIMoreGameBtnEvent.ButtonName.DownloadCNRFps);
+			Btn<UIMoreGameBtnEvent>(panel, "SendEmail", x => x.buttonName = UIMoreGameBtnEvent.ButtonName.SendEmail);
 			Kit.Obj("Director").Add<UIMoreGameDirector>();
 		}
 	}

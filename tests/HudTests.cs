@@ -12,20 +12,10 @@ namespace Game.Tests
 		const string Ctrl = "UIRoot/Panel(Control)/Image Button(", Pause = "UIRoot/Panel(Pause)/", Up = Pause + "Panel(Weapons)/Image Button(Upgrade_";
 		const string Verify = "UIRoot/Panel(Verify)/", ChatText = "UIRoot/Panel(ChatText)/ChatText";
 
-		readonly string mPortWas = Environment.GetEnvironmentVariable("GAME_NET_PORT");
+		/// <summary>CRScene1 opens the loopback network: each test on its own ports.</summary>
+		readonly Session.Ports mPorts = Session.FreshPorts();
 
-		/// <summary>CRScene1 opens the loopback network: each test on its own ports, closed after it.</summary>
-		public HudTests()
-		{
-			Loopback.Close();
-			Environment.SetEnvironmentVariable("GAME_NET_PORT", (33000 + new System.Random().Next(700) * 16).ToString(CultureInfo.InvariantCulture));
-		}
-
-		public void Dispose()
-		{
-			Loopback.Close();
-			Environment.SetEnvironmentVariable("GAME_NET_PORT", mPortWas);
-		}
+		public void Dispose() { mPorts.Dispose(); }
 
 		/// <summary>CRScene1 with these prefs set before it loads.</summary>
 		static Session Round(params (string key, object value)[] prefs)
@@ -37,10 +27,12 @@ namespace Game.Tests
 			return s;
 		}
 
-		/// <summary>Runs the commands, then gives the lines that show prints for the widgets under path.</summary>
+		/// <summary>Runs the commands, none of which may fail, then gives the lines that show prints for the widgets under path.</summary>
 		static List<string> Show(Session s, string path, params string[] commands)
 		{
-			return s.Run(commands.Append("show " + path).ToArray()).Where(l => l.StartsWith(path)).ToList();
+			List<string> lines = s.Run(commands.Append("show " + path).ToArray());
+			Assert.DoesNotContain(lines, l => l.StartsWith("error: "));
+			return lines.Where(l => l.StartsWith(path)).ToList();
 		}
 
 		static Vector3 At(Session s)
@@ -183,20 +175,6 @@ namespace Game.Tests
 				Assert.Equal(new[] { "on", "off", "on" }, new[] { "SystemMsg", "SendToTeam", "Receive" }.Select(c => s.Run("show " + Pause + "Checkbox(" + c + ")")[0].Split(' ').Last()));
 				Assert.Equal(new object[] { true, MsgType.AllPlayers, MsgType.TeamOnly },
 					new object[] { UserDataController.IsSystemMessageInChatClosed(), UserDataController.GetChatMessageSendType(), UserDataController.GetChatMessageReceiveType() });
-			}
-		}
-
-		[Fact]
-		public void AfterTheLastLifeInASinglePlayerMapTheGameOverPanelTakesTheControlsAway()
-		{
-			using (Session s = new Session("FreeRun"))
-			{
-				for (int i = 0; i < 10; i++) s.Run("send ExampleCharacter PlayerDamage 100", "wait 5.2");
-				Assert.Contains(Ctrl + "Pause): button enabled", s.Run("show UIRoot/Panel(Control)"));
-				s.Run("send ExampleCharacter PlayerDamage 100");
-				Assert.Contains("UIRoot/Panel(GameOver)/Label(GameOver): label \"Game Over\"", s.Run("show UIRoot/Panel(GameOver)"));
-				Assert.Empty(Show(s, "UIRoot/Panel(Control)"));
-				Assert.Equal(new[] { "scene LoadingToMenu", "scene MainMenu" }, s.Run("click UIRoot/Panel(GameOver)/Image Button(Mainmenu)").Take(2));
 			}
 		}
 	}

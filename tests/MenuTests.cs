@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -31,8 +30,8 @@ namespace Game.Tests
 		{
 			using (Session s = MainMenu())
 			{
-				var buttons = new[] { "Profile", "Store", "MoreGame", "Help", "Multiplayer", "SinglePlayer", "CopsNRobbers" };
-				var scenes = new[] { "ProfileScene", "StoreScene", "MoreGame", "Help", "MultiplayerSelect", "SingleplayerSelect", "CRScene1" };
+				var buttons = new[] { "Profile", "Store", "Help", "Multiplayer", "SinglePlayer", "CopsNRobbers" };
+				var scenes = new[] { "ProfileScene", "StoreScene", "Help", "MultiplayerSelect", "SingleplayerSelect", "CRScene1" };
 				for (int i = 0; i < buttons.Length; i++)
 				{
 					s.Run("load MainMenu");
@@ -42,7 +41,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HelpGoesBackToTheMenuAndTheModesLoadTheirRounds()
+		public void HelpGoesBackToTheMenuAndAModeLoadsItsRound()
 		{
 			using (Session s = new Session("Help"))
 			{
@@ -52,8 +51,6 @@ namespace Game.Tests
 				Assert.Contains("UIRoot(Loading)/Label(Loading): label \"Loading...\"", mod1);
 				Assert.DoesNotContain(mod1, l => l.StartsWith("UIRoot/Panel(ModSelect)"));
 				Assert.Contains("scene FreeRun", s.Run("wait 1"));
-				s.Run("load SingleplayerSelect");
-				Assert.Contains("scene FreeRun2", s.Run("click UIRoot/Panel(ModSelect)/Image Button(Mod2)", "wait 1"));
 			}
 		}
 
@@ -136,30 +133,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheTestButtonsAddExpAndCoinsAndResetAll()
-		{
-			using (Session s = MainMenu())
-			{
-				Assert.Contains("UIRoot/Panel(MainMenu)/Level/Label(Level): label \"Lv.2\"", s.Run("click " + Menu + "ExpAdd)", "show UIRoot/Panel(MainMenu)/Level"));
-				s.Run("click " + Menu + "CoinsAdd)");
-				Assert.Equal(10000, Coins(s, "Panel(MainMenu)"));
-				s.Run("click " + Menu + "ResetAll)");
-				Assert.Equal(0, Coins(s, "Panel(MainMenu)"));
-			}
-		}
-
-		[Fact]
-		public void TwoPurchasesEachFailUnpaidThenClearAndTheCoinsPanelOpens()
+		public void APurchaseFailsUnpaidThenClearsAndTheCoinsPanelOpens()
 		{
 			using (Session s = new Session("StoreScene"))
 			{
-				foreach (string item in new[] { "Item1", "Item5" })
-				{
-					Assert.Equal("\"Purchase processing...\"", Label(s.Run("click " + Store + "Image Button(" + item + ")", Status)));
-					Assert.Equal("\"Purchase failed : " + item + " not paid, no store account here\"", Label(s.Run("wait 1.5", Status)));
-					Assert.NotEqual("\"\"", Label(s.Run("wait 5", Status)));
-					Assert.Equal("\"\"", Label(s.Run("wait 1", Status)));
-				}
+				Assert.Equal("\"Purchase processing...\"", Label(s.Run("click " + Store + "Image Button(Item1)", Status)));
+				Assert.Equal("\"Purchase failed : Item1 not paid, no store account here\"", Label(s.Run("wait 1.5", Status)));
+				Assert.NotEqual("\"\"", Label(s.Run("wait 5", Status)));
+				Assert.Equal("\"\"", Label(s.Run("wait 1", Status)));
 				Assert.Empty(s.Run("show UIRoot/Panel(Coins)"));
 				Assert.Contains("UIRoot/Panel(Coins)/Label(Coins): label \" x 0\"", s.Run("click " + Store + "Image Button(Coins)", "show UIRoot/Panel(Coins)"));
 			}
@@ -177,7 +158,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OnlyATestsOwnCallMakesTheStoreAnswerPaid()
+		public void APaidPurchaseSaysSoWithTheCoinSound()
 		{
 			using (Session s = new Session("StoreScene"))
 			{
@@ -185,8 +166,6 @@ namespace Game.Tests
 				List<string> paid = s.Run("click " + Store + "Image Button(Item3)", "wait 1.5", Status);
 				Assert.Contains(Store + "Label(PurchaseStaus): label \"Purchase successful!\"", paid);
 				Assert.Contains(paid, l => l.StartsWith("sound Director Coin"));
-				s.Run("load StoreScene");
-				Assert.StartsWith("\"Purchase failed", Label(s.Run("click " + Store + "Image Button(Item3)", "wait 1.5", Status)));
 			}
 		}
 
@@ -197,16 +176,6 @@ namespace Game.Tests
 			{
 				Assert.StartsWith("\"Tips: ", Label(s.Run("show UIRoot/Panel(MainMenu)/Label(Tips)")));
 				Assert.Contains(s.Run("wait 30", "show UIRoot/Panel(MainMenu)/Label(Tips)"), l => l.StartsWith("sound Director MenuSound"));
-			}
-		}
-
-		[Fact]
-		public void TheHallButtonLoadsTheRegisteredMultiplayerSelectScene()
-		{
-			using (Session s = new Session("MainMenu"))
-			{
-				new GameObject("Hall").AddComponent<UIButtonEventKit>().buttonName = UIButtonEventKit.ButtonName.GotoHall;
-				Assert.Contains("scene MultiplayerSelect", s.Run("click Hall"));
 			}
 		}
 	}

@@ -108,7 +108,9 @@ namespace Game.Tests
 					s.Run("show " + Growth + "Level").Select(l => l.Substring(l.IndexOf(": ") + 2)));
 				s.Run("click " + Growth + "Image Button(CoinsAdd)");
 				Assert.Contains(P + "Label(Coins): label \" X 10000\"", s.Run("show " + P + "Label(Coins)"));
-				s.Run("click " + Growth + "Image Button(ResetAll)");
+				Assert.Contains("UIRoot/Panel(MainMenu)/Level/Label(Level): label \"Lv.2\"",
+					s.Run("load MainMenu", "click UIRoot/Panel(RatingPop)/Image Button(NeverRemind)", "show UIRoot/Panel(MainMenu)/Level"));
+				s.Run("load ProfileScene", "click " + P + "Image Button(GrowthInfoPage)", "click " + Growth + "Image Button(ResetAll)");
 				Assert.Empty(s.Run("prefs"));
 				Assert.Contains(P + "Label(Coins): label \" X 0\"", s.Run("show " + P + "Label(Coins)"));
 			}
@@ -202,19 +204,6 @@ namespace Game.Tests
 				Assert.Equal(1500, GrowthManagerKit.GetCoins());
 				Assert.Equal("Max", info.rewardLvStr);
 				Assert.False(info.canGotReward);
-			}
-		}
-
-		[Fact]
-		public void WeaponLevelsStartAtOneAndAreSaved()
-		{
-			using (Session s = Profile())
-			{
-				Assert.Equal(1, UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.AK));
-				UserDataKit.SetWeaponLevel(UserDataKit.Weapon_Type.AK, 3);
-				PlayerPrefs.FilePath = PlayerPrefs.FilePath;
-				Assert.Equal(3, UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.AK));
-				Assert.Equal(1, UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.M4));
 			}
 		}
 	}

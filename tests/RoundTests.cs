@@ -7,18 +7,15 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class RoundTests
+	public class RoundTests : IDisposable
 	{
 		const string Hud = "UIRoot/Panel(HUD)/", Chat = "UIRoot/Panel(ChatText)/ChatText", Mod = Hud + "Panel(Mod)/";
-		const string WW = "UIRoot/Panel(Select)/WorldWide/", Result = "UIRoot/Panel(Result)/ResultInfoList/";
-
-		readonly int mPort;
+		const string WW = "UIRoot/Panel(Select)/WorldWide/", Result = "UIRoot/Panel(Result)/ResultInfoList/", Ctrl = "UIRoot/Panel(Control)/Image Button(";
 
 		/// <summary>The players of a test meet on their own ports, away from the other tests.</summary>
-		public RoundTests()
-		{
-			Environment.SetEnvironmentVariable("GAME_NET_PORT", (mPort = 20000 + new System.Random().Next(700) * 16).ToString());
-		}
+		readonly Session.Ports mPorts = Session.FreshPorts();
+
+		public void Dispose() { mPorts.Dispose(); }
 
 		/// <summary>This process's player, with a nickname and prefs set before the map loads.</summary>
 		static Session Me(string scene, string nickName = "Alice", string key = null, object value = null)
@@ -33,7 +30,7 @@ namespace Game.Tests
 
 		static string Line(List<string> lines, string path)
 		{
-			return lines.FirstOrDefault(l => l.StartsWith(path + ":"));
+			return lines.First(l => l.StartsWith(path + ":"));
 		}
 
 		[Fact]
@@ -89,7 +86,11 @@ namespace Game.Tests
 				Assert.Matches(@"^ExampleCharacter: active at \((5|10|15|20|25)\.0, 0\.0, 0\.0\)", s.Run("find ExampleCharacter")[0]);
 				for (int i = 0; i < 9; i++) s.Run("send ExampleCharacter PlayerDamage 100", "wait 5.2");
 				Assert.DoesNotContain("UIRoot/Panel(GameOver)/Label(GameOver): label \"Game Over\"", s.Run("show UIRoot/Panel(GameOver)"));
+				Assert.Contains(Ctrl + "Pause): button enabled", s.Run("show UIRoot/Panel(Control)"));
+				// The game over panel takes the controls away and leads to the menu.
 				Assert.Contains("UIRoot/Panel(GameOver)/Label(GameOver): label \"Game Over\"", s.Run("send ExampleCharacter PlayerDamage 100", "wait 5.2", "show UIRoot/Panel(GameOver)"));
+				Assert.DoesNotContain(s.Run("show UIRoot/Panel(Control)"), l => l.StartsWith("UIRoot/Panel(Control)"));
+				Assert.Equal(new[] { "scene LoadingToMenu", "scene MainMenu" }, s.Run("click UIRoot/Panel(GameOver)/Image Button(Mainmenu)").Take(2));
 			}
 		}
 
@@ -157,8 +158,8 @@ namespace Game.Tests
 				Step(a, b, c);
 				Assert.Contains(Hud + "Label(Team): label \"-Robber-\"", b.Run("show " + Hud));
 				Assert.Contains(Hud + "Label(Team): label \"-Cop-\"", c.Run("show " + Hud));
-				Assert.Contains(Hud + "Label(Blood): label \" 100/100\"", a.Run("send ExampleCharacter PlayerDamageStrOnline " + (mPort + 2) + "@50", "show " + Hud));
-				Assert.Contains(Hud + "Label(Blood): label \" 0/100\"", a.Run("send ExampleCharacter PlayerDamageStrOnline " + (mPort + 1) + "@100", "show " + Hud));
+				Assert.Contains(Hud + "Label(Blood): label \" 100/100\"", a.Run("send ExampleCharacter PlayerDamageStrOnline " + (mPorts.First + 2) + "@50", "show " + Hud));
+				Assert.Contains(Hud + "Label(Blood): label \" 0/100\"", a.Run("send ExampleCharacter PlayerDamageStrOnline " + (mPorts.First + 1) + "@100", "show " + Hud));
 				Step(a, b, c);
 				List<string> bob = b.Run("show");
 				Assert.Contains(Hud + "Label(Kills): label \" x 1\"", bob);
@@ -176,10 +177,14 @@ namespace Game.Tests
 			for (int i = 0; i < 3; i++) a.Run("click " + WW + "RoomCreate/Image Button(MapNext)");
 			Assert.Contains("scene FreeRun6_1", a.Run("click " + WW + "RoomCreate/Mode/Checkbox(Stronghold)", "click " + WW + "RoomCreate/Image Button(Start)", "frames 2"));
 			OtherPlayer b = new OtherPlayer("MultiplayerSelect", "Bob");
-			b.Run("click UIRoot/Panel(Select)/Choice/Image Button(WorldWide)", "frames 2");
-			Assert.Contains("scene FreeRun6_1", b.Run("click " + WW + "RoomList/Table/Room(Arena)", "frames 3"));
-			Step(a, b);
-			return b;
+			try
+			{
+				b.Run("click UIRoot/Panel(Select)/Choice/Image Button(WorldWide)", "frames 2");
+				Assert.Contains("scene FreeRun6_1", b.Run("click " + WW + "RoomList/Table/Room(Arena)", "frames 3"));
+				Step(a, b);
+				return b;
+			}
+			catch { b.Dispose(); throw; }
 		}
 
 		static int Coins(List<string> result)
@@ -201,7 +206,7 @@ namespace Game.Tests
 			using (OtherPlayer b = Arena(a))
 			{
 				Assert.Contains(Hud + "Label(Team): label \"-Robber-\"", b.Run("show " + Hud));
-				b.Run("send ExampleCharacter PlayerDamageStrOnline " + mPort + "@100", "wait 5.2");
+				b.Run("send ExampleCharacter PlayerDamageStrOnline " + mPorts.First + "@100", "wait 5.2");
 				Step(a, b);
 				Assert.Contains(Hud + "Label(Coins): label \" x 3\"", a.Run("show " + Hud));
 				WalkTo(a.Run, 20, 0);
@@ -289,13 +294,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AWorldWideMapWithoutTheCloudShowsTheLostConnectionAndNoPing()
+		public void AWorldWideMapWithoutTheCloudShowsTheLostConnectionNoPingAndTheWayToTheHall()
 		{
 			using (Session s = Me("FreeRun3_1"))
 			{
 				List<string> seen = s.Run("frames 64", "show");
 				Assert.Contains("UIRoot/Panel(LostConnection)/Label(LostConnection): label \"Lost connection\"", seen);
 				Assert.Contains(Hud + "Sprite(Ping): sprite ping_0", seen);
+				Assert.Contains("scene MultiplayerSelect", s.Run("click UIRoot/Panel(LostConnection)/Image Button(GotoHall)"));
 			}
 		}
 	}

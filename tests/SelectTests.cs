@@ -23,14 +23,12 @@ namespace Game.Tests
 		}
 
 		/// <summary>Each test's players meet on their own ports.</summary>
-		public SelectTests()
-		{
-			Environment.SetEnvironmentVariable("GAME_NET_PORT", (20000 + new Random().Next(700) * 16).ToString());
-		}
+		readonly Session.Ports mPorts = Session.FreshPorts();
 
 		public void Dispose()
 		{
 			Loopback.Close();
+			mPorts.Dispose();
 		}
 
 		/// <summary>The path of the listed room's button, and its label.</summary>

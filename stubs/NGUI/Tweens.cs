@@ -12,7 +12,6 @@ public abstract class UITweener : MonoBehaviour
 
 	/// <summary>Back to the start, to run again when enabled.</summary>
 	public void Reset() { mFactor = 0; Apply(0); }
-	public void Play(bool forward) { enabled = true; }
 
 	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{

@@ -7,28 +7,25 @@ using UnityEngine;
 public abstract class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
-	public int depth;
 	public float alpha { get { return color.a; } set { color.a = value; } }
 	public virtual void MarkAsChanged() { }
-	public void MakePixelPerfect() { }
 
-	/// <summary>Its alpha times the alpha of every panel above it (a disabled panel draws nothing).</summary>
-	public float finalAlpha
+	/// <summary>Its alpha times the alpha of every panel above it.</summary>
+	public float finalAlpha { get { return alpha * PanelAlpha(transform); } }
+
+	/// <summary>The alpha of every panel on t and above it multiplied (a disabled panel draws nothing).</summary>
+	public static float PanelAlpha(Transform t)
 	{
-		get
-		{
-			float a = alpha;
-			for (Transform t = transform; t != null; t = t.parent)
-				foreach (UIPanel p in t.gameObject.GetComponents<UIPanel>()) a *= p.enabled ? p.alpha : 0;
-			return a;
-		}
+		float a = 1;
+		for (; t != null; t = t.parent)
+			foreach (UIPanel p in t.gameObject.GetComponents<UIPanel>()) a *= p.enabled ? p.alpha : 0;
+		return a;
 	}
 }
 
 public class UILabel : UIWidget
 {
 	string mText = "";
-	public int lineWidth;
 	/// <summary>A null text is kept as "".</summary>
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 }
@@ -53,7 +50,7 @@ public class UIPanel : MonoBehaviour
 public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
-	public string normalSprite = "", hoverSprite = "", pressedSprite = "", disabledSprite = "";
+	public string normalSprite = "", pressedSprite = "", disabledSprite = "";
 
 	public bool isEnabled
 	{
@@ -143,9 +140,7 @@ public class UICheckbox : MonoBehaviour
 public class UITable : MonoBehaviour
 {
 	public int columns;
-	public Vector2 padding;
 	public float cellWidth = 100f, cellHeight = 100f;
-	public bool repositionNow;
 
 	public void Reposition()
 	{
@@ -153,13 +148,10 @@ public class UITable : MonoBehaviour
 		foreach (Transform child in transform.Cast<Transform>().Where(t => t.gameObject.activeSelf))
 		{
 			int col = columns > 0 ? i % columns : i, row = columns > 0 ? i / columns : 0;
-			child.localPosition = new Vector3(col * (cellWidth + padding.x), -row * (cellHeight + padding.y), 0);
+			child.localPosition = new Vector3(col * cellWidth, -row * cellHeight, 0);
 			i++;
 		}
-		repositionNow = false;
 	}
-
-	void LateUpdate() { if (repositionNow) Reposition(); }
 }
 
 /// <summary>The camera of a scroll view; a drag moves it by the drag.</summary>

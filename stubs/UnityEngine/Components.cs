@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(string name) { this.name = name; }
-		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
 
 		/// <summary>A blank (transparent) PNG of the texture's size: there is no renderer.</summary>
@@ -89,12 +88,10 @@ namespace UnityEngine
 			}
 			set { sharedMaterial = value; mOwnMaterial = true; }
 		}
-		public Material[] materials { get { return sharedMaterial == null ? new Material[0] : new[] { material }; } set { material = value.FirstOrDefault(); } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 
 	public class GUITexture : Behaviour
 	{
@@ -140,7 +137,6 @@ namespace UnityEngine
 		readonly Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		string mPlaying;
 		float mEnd;
 
@@ -162,8 +158,6 @@ namespace UnityEngine
 			return true;
 		}
 		public bool Play() { return clip != null && Play(clip.name); }
-		public void CrossFade(string name) { Play(name); }
-		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public bool IsPlaying(string name) { return mPlaying == name && Time.time < mEnd; }
 		public bool isPlaying { get { return mPlaying != null && Time.time < mEnd; } }
 		public void Stop() { mPlaying = null; }
@@ -196,25 +190,6 @@ namespace UnityEngine
 		internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), BoxCollider.Abs(transform.lossyScale) * (2 * radius)); } }
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2f;
-		public override Bounds bounds
-		{
-			get { Vector3 s = BoxCollider.Abs(transform.lossyScale); return new Bounds(transform.TransformPoint(center), new Vector3(2 * radius * s.x, height * s.y, 2 * radius * s.z)); }
-		}
-	}
-
-	public class MeshCollider : Collider { }
-
 	/// <summary>Moves its object, stands on a plain ground at y = 0, and sends OnTriggerEnter and
 	/// OnTriggerExit for the trigger colliders it comes into or leaves.</summary>
 	public class CharacterController : Collider
@@ -241,7 +216,6 @@ namespace UnityEngine
 			Physics.Triggers(this, mInside);
 			return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
 	}
 
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -262,7 +236,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out RaycastHit h, float.PositiveInfinity); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Raycast(origin, direction, out RaycastHit h, distance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance); }
 
 		/// <summary>Against the bounds of the enabled colliders; as in Unity a collider that the
 		/// ray starts inside is not hit.</summary>
@@ -344,12 +317,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float h = HalfHeight(Math.Abs(l.z) < 1e-5f ? 1e-5f : l.z);
 			return new Vector3((l.x / (h * Aspect) + 1) / 2 * Screen.width, (l.y / h + 1) / 2 * Screen.height, l.z);
-		}
-
-		public Ray ScreenPointToRay(Vector3 p)
-		{
-			Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-			return new Ray(near, near - transform.position);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		/// <summary>Fixed time step of one frame.</summary>
 		public const float Step = 1f / 30f;
-		/// <summary>Where the engine's visible effects go (open url, file written, scene loaded).</summary>
+		/// <summary>Where the engine's visible effects go (open url, scene loaded, the stand-ins' notes).</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static string LoadedScene { get; private set; } = "";
 		/// <summary>How many scenes have been loaded so far.</summary>
@@ -52,14 +52,13 @@ namespace UnityEngine
 		}
 		internal static void RequestLoad(int index) { sPendingScene = sScenes[index].Key; }
 
-		/// <summary>Unloads the scene (objects kept by DontDestroyOnLoad stay), builds the named one,
-		/// then wakes its objects.</summary>
+		/// <summary>Unloads the scene, builds the named one, then wakes its objects.</summary>
 		public static void LoadScene(string name)
 		{
 			int index = sScenes.FindIndex(s => s.Key == name);
 			if (index < 0) throw new ArgumentException("no scene " + name);
 			sPendingScene = null;
-			foreach (GameObject go in Roots.Where(g => !g.mKeepOnLoad)) DestroyNow(go);
+			foreach (GameObject go in Roots) DestroyNow(go);
 			LoadedScene = name;
 			LoadedIndex = index;
 			Loads++;
@@ -119,18 +118,20 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs a change of activity, then sends Awake, OnEnable and OnDisable to the
-		/// scripts under root whose state it changed, in hierarchy order.</summary>
+		/// scripts under root whose state it changed, in hierarchy order; scripts left inactive
+		/// (disabled ones too) lose their coroutines.</summary>
 		internal static void Transition(GameObject root, Action change)
 		{
 			if (sBuilding > 0) { change(); return; }
-			Transform top = root.transform.root;
+			Transform top = root.transform;
 			List<MonoBehaviour> before = Live(top).ToList();
 			change();
+			foreach (MonoBehaviour b in All(top))
+				if (!b.gameObject.activeInHierarchy) foreach (Coroutine c in b.mCoroutines.ToList()) c.Stop();
 			List<MonoBehaviour> after = All(top).Where(b => !b.mDestroyed && b.enabled && b.gameObject.activeInHierarchy).ToList();
 			foreach (MonoBehaviour b in before.Except(after))
 			{
 				b.mOnEnabled = false;
-				if (!b.gameObject.activeInHierarchy) foreach (Coroutine c in b.mCoroutines.ToList()) c.Stop();
 				Call(b, "OnDisable");
 			}
 			foreach (MonoBehaviour b in All(top))
@@ -203,11 +204,12 @@ namespace UnityEngine
 				{
 					if (m.Name != name) continue;
 					ParameterInfo[] ps = m.GetParameters();
-					if (ps.Length == 1 && (value == null || ps[0].ParameterType.IsInstanceOfType(value))) { best = m; break; }
-					if (ps.Length == 1 && value is string && (ps[0].ParameterType.IsPrimitive || ps[0].ParameterType.IsEnum)) converted = converted ?? m;
+					if (ps.Length == 1 && value != null && ps[0].ParameterType.IsInstanceOfType(value)) { best = m; break; }
+					if (ps.Length == 1 && (value == null || value is string && (ps[0].ParameterType.IsPrimitive || ps[0].ParameterType.IsEnum))) converted = converted ?? m;
 					if (ps.Length == 0) none = none ?? m;
 				}
-			return sMethods[key] = best ?? converted ?? none;
+			// With no value the method without parameters comes first, as in Unity.
+			return sMethods[key] = value == null ? none ?? converted : best ?? converted ?? none;
 		}
 
 		static object Call(MonoBehaviour b, string name)
@@ -268,15 +270,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { mSeconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	/// <summary>A running coroutine: a stack of iterators, resumed once a frame after Update.</summary>
 	public sealed class Coroutine : YieldInstruction
 	{
 		readonly MonoBehaviour mOwner;
 		readonly Stack<IEnumerator> mStack = new Stack<IEnumerator>();
-		internal readonly string mMethod;
 		float mWaitUntil = float.MinValue;
 		int mSteppedFrame = -1;
 		Coroutine mWaitFor;
@@ -286,8 +284,6 @@ namespace UnityEngine
 		{
 			mOwner = owner;
 			mStack.Push(routine);
-			string n = routine.GetType().Name;
-			mMethod = n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
 		}
 
 		internal void Stop() { mDone = true; mOwner.mCoroutines.Remove(this); }

@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal bool mDestroyed;
 
 		public virtual string name { get { return mName; } set { mName = value ?? ""; } }
-		public int GetInstanceID() { return mInstanceId; }
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.mDestroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -33,12 +32,6 @@ namespace UnityEngine
 		/// <summary>As in Unity, the object goes at the end of the frame (or after t seconds).</summary>
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.ScheduleDestroy(obj, Time.time + t); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
-			if (go != null) go.transform.root.gameObject.mKeepOnLoad = true;
-		}
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
@@ -52,7 +45,6 @@ namespace UnityEngine
 		internal readonly List<Component> mComponents = new List<Component>();
 		internal bool mActiveSelf = true;
 		internal bool mTemplate;
-		internal bool mKeepOnLoad;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -137,9 +129,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -200,7 +189,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
 		public Camera camera { get { return mGameObject.camera; } }
 		public Animation animation { get { return mGameObject.animation; } }
-		public GUITexture guiTexture { get { return mGameObject.guiTexture; } }
 		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(string className) { return mGameObject.GetComponent(className); }
@@ -209,7 +197,6 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) { return mGameObject.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return mGameObject.GetComponentsInChildren(type, includeInactive); }
-		public bool CompareTag(string t) { return mGameObject.tag == t; }
 		public void SendMessage(string method) { mGameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { mGameObject.SendMessage(method, value); }
 		public void SendMessage(string method, object value, SendMessageOptions o) { mGameObject.SendMessage(method, value, o); }
@@ -232,10 +219,14 @@ namespace UnityEngine
 	{
 		internal bool mAwoken, mStarted, mOnEnabled;
 		internal readonly List<Coroutine> mCoroutines = new List<Coroutine>();
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
 			Coroutine c = new Coroutine(this, routine);
 			mCoroutines.Add(c);
 			c.Step();
@@ -248,10 +239,7 @@ namespace UnityEngine
 			object r = m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null);
 			return StartCoroutine((IEnumerator)r);
 		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in mCoroutines.ToList()) if (c.mMethod == methodName) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in mCoroutines.ToList()) c.Stop(); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Transform : Component, IEnumerable
@@ -329,11 +317,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-		public void Translate(Vector3 d) { Translate(d, Space.Self); }
-		public void Translate(Vector3 d, Space space) { position += space == Space.Self ? TransformDirection(d) : d; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler, Space space = Space.Self)
 		{
 			Quaternion q = Quaternion.Euler(euler);

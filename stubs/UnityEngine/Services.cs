@@ -12,8 +12,6 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static float fixedDeltaTime { get { return Engine.Step; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 
@@ -22,39 +20,33 @@ namespace UnityEngine
 			frameCount++;
 			deltaTime = Engine.Step * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += Engine.Step;
 		}
-		internal static void Reset() { time = 0; deltaTime = 0; frameCount = 0; timeScale = 1; realtimeSinceStartup = 0; }
+		internal static void Reset() { time = 0; deltaTime = 0; frameCount = 0; timeScale = 1; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
-	/// <summary>Input as the host holds it: axes, buttons and the touches of this frame.</summary>
+	/// <summary>Input as the host holds it: the touches of this frame.</summary>
 	public static class Input
 	{
-		public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
-		public static readonly HashSet<string> Buttons = new HashSet<string>();
 		/// <summary>Touches for the next frame only.</summary>
 		public static readonly List<Touch> Touches = new List<Touch>();
 		public static Vector3 mousePosition;
 
-		public static float GetAxis(string name) { return Axes.TryGetValue(name, out float v) ? v : 0; }
-		public static bool GetButton(string name) { return Buttons.Contains(name); }
+		public static float GetAxis(string name) { return 0; } // a touch device has no mouse or keyboard axes
 		public static int touchCount { get { return Touches.Count; } }
 		public static Touch GetTouch(int i) { return Touches[i]; }
 		public static Touch[] touches { get { return Touches.ToArray(); } }
 		internal static void EndFrame() { Touches.Clear(); }
-		internal static void Clear() { Axes.Clear(); Buttons.Clear(); Touches.Clear(); }
+		internal static void Clear() { Touches.Clear(); }
 	}
 
 	public static class Screen
@@ -63,16 +55,12 @@ namespace UnityEngine
 		public static int height = 640;
 	}
 
-	public enum RuntimePlatform { IPhonePlayer, Android, OSXEditor, WindowsEditor, LinuxPlayer }
-
 	public static class Application
 	{
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
 		public static string loadedLevelName { get { return Engine.LoadedScene; } }
 		public static int loadedLevel { get { return Engine.LoadedIndex; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
 		public static void OpenURL(string url) { Engine.Output("open " + url); }
 		public static string persistentDataPath
 		{
@@ -81,9 +69,7 @@ namespace UnityEngine
 		/// <summary>There is no renderer: the screenshot is a blank image of the screen's size.</summary>
 		public static void CaptureScreenshot(string fileName)
 		{
-			string path = Path.Combine(persistentDataPath, fileName);
-			File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
-			Engine.Output("file " + path);
+			File.WriteAllBytes(Path.Combine(persistentDataPath, fileName), new Texture2D(Screen.width, Screen.height).EncodeToPNG());
 		}
 	}
 
@@ -137,15 +123,12 @@ namespace UnityEngine
 		public static int GetInt(string key, int def = 0) { return Values.TryGetValue(key, out object v) && v is int ? (int)v : def; }
 		public static float GetFloat(string key, float def = 0) { return Values.TryGetValue(key, out object v) && v is float ? (float)v : def; }
 		public static string GetString(string key, string def = "") { return Values.TryGetValue(key, out object v) && v is string ? (string)v : def; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
 	}
 
@@ -198,16 +181,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
 }
