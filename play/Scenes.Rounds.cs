@@ -72,7 +72,9 @@ namespace Play
 			blood.name = "Player";
 			blood.blood_red = Kit.Tex("blood_red");
 			blood.blood_black = Kit.Tex("blood_black");
-			Kit.Obj("Main Camera", player).Add<Camera>().tag = "MainCamera";
+			player.Add<Sliderotate>();
+			Kit.Obj("Main Camera", At("LookObject", player, 0, 0.6f, 0)).Add<Camera>().tag = "MainCamera";
+			Player.Lookup("UIRoot/Panel(Pause)/Slider(Sensitivity)").GetComponent<UISlider>().eventReceiver = player;
 			Kit.Obj("IsDied").Add<MeshRenderer>();
 			GUITexture flash = Kit.Obj("PlayerBlood").Add<GUITexture>();
 			flash.texture = Kit.Tex("PlayerBlood");

@@ -13,8 +13,8 @@ public class ExpTestButton : MonoBehaviour {
 	public Type buttonType;
 	
 	/// <summary>
-	/// Adds 200 experience or 10000 coins, or resets all data. Only ExpAdd refreshes the level
-	/// display.
+	/// Adds 200 experience or 10000 coins, or resets all data. ExpAdd and ResetAll refresh the
+	/// level display.
 	/// </summary>
 	void OnClick () {
 		if(!enabled) return;
@@ -28,6 +28,7 @@ public class ExpTestButton : MonoBehaviour {
 			break;
 		case Type.ResetAll: 
             UserDataController.ResetAllData();
+			infoReader.RefreshInfo();
             break;
 		}
 	}

@@ -24,6 +24,21 @@ public class Game : MonoBehaviour
 	void Awake()
 	{
 		mInstance = this;
+		UIMenuDirector.OnGameRestart += new UIMenuDirector.GameRestartEventHandler(OnGameRestart);
+	}
+
+	void OnDisable()
+	{
+		UIMenuDirector.OnGameRestart -= new UIMenuDirector.GameRestartEventHandler(OnGameRestart);
+	}
+
+	/// <summary>
+	/// The single-player maps start afresh by loading the map again; a multiplayer round goes on.
+	/// </summary>
+	void OnGameRestart()
+	{
+		if (gameMode != Mode.LocalOnline)
+			Application.LoadLevel(Application.loadedLevel);
 	}
 
 	void OnDestroy()

@@ -23,6 +23,7 @@ public class UIMenuDirector : MonoBehaviour
 	private GameObject lostConnectionPanel;
 	private GameObject chatTextPanel;
 	private GameObject chatText;
+	private bool isChatTextUp;
 	private GameObject youwinPanel;
 	private GameObject youlosePanel;
 	private GameObject youdiePanel;
@@ -392,13 +393,17 @@ public class UIMenuDirector : MonoBehaviour
 	
 	public void UpChatTextPosition()
 	{
-		// Moves the chat text up by 0.7 world units while the chat input is selected
-		// (UIInputOnSubmit.OnSelect); ResetChatTextPosition, on submit, moves it back.
+		// Moves the chat text up by 0.7 world units once while the chat input is selected
+		// (UIInputOnSubmit.OnSelect); ResetChatTextPosition, on submit, moves it back once.
+		if(isChatTextUp) return;
+		isChatTextUp=true;
 		chatText.transform.position=new Vector3(chatText.transform.position.x,chatText.transform.position.y+0.7f,chatText.transform.position.z);
 	}
 	
 	public void ResetChatTextPosition()
 	{
+		if(!isChatTextUp) return;
+		isChatTextUp=false;
 		chatText.transform.position=new Vector3(chatText.transform.position.x,chatText.transform.position.y-0.7f,chatText.transform.position.z);
 	}
 	

@@ -115,8 +115,10 @@ namespace Game.Tests
 			using (Session s = Round())
 			{
 				string input = "UIRoot/Panel(Chat)/Input(Chat)", at = s.Run("find " + ChatText).Single();
-				s.Run("click " + Ctrl + "Chat)", "type " + input + " hello", "type " + input + " second|line", "click " + input, "click UIRoot/Panel(Chat)/Image Button(SendMsg)", "frames 3");
-				Assert.Contains(ChatText + ": label \"\nNew Player : hello\n\nNew Player : secondline\n\nNew Player : secondline\"", s.Run("show " + ChatText));
+				s.Run("click " + Ctrl + "Chat)", "type " + input + " hello", "click UIRoot/Panel(Chat)/Image Button(SendMsg)", "type " + input, "click " + input, "click " + input);
+				Assert.Equal(at.Replace("-1000.0", "-999.3"), s.Run("find " + ChatText).Single());
+				s.Run("type " + input + " second|line", "frames 3");
+				Assert.Contains(ChatText + ": label \"\nNew Player : hello\n\nNew Player : hello\n\nNew Player : secondline\"", s.Run("show " + ChatText));
 				Assert.Equal(at, s.Run("find " + ChatText).Single());
 				Assert.Empty(Show(s, ChatText, "click UIRoot/Panel(ChatBar)/Image Button(PushChatText)", "wait 0.1"));
 				Assert.Contains("UIRoot/Panel(ChatBar)/Image Button(PushChatText)/Background: sprite PushChatText", s.Run("show UIRoot/Panel(ChatBar)"));

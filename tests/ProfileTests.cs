@@ -113,6 +113,7 @@ namespace Game.Tests
 				s.Run("load ProfileScene", "click " + P + "Image Button(GrowthInfoPage)", "click " + Growth + "Image Button(ResetAll)");
 				Assert.Empty(s.Run("prefs"));
 				Assert.Contains(P + "Label(Coins): label \" X 0\"", s.Run("show " + P + "Label(Coins)"));
+				Assert.Contains(Growth + "Level/Label(Level): label \"Lv.1\"", s.Run("show " + Growth + "Level"));
 			}
 		}
 

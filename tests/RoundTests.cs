@@ -95,6 +95,36 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RestartInASinglePlayerMapStartsTheRoundAfresh()
+		{
+			using (Session s = Me("FreeRun"))
+			{
+				s.Run("send ExampleCharacter PlayerDamage 30", "click " + Ctrl + "Pause)");
+				Assert.Equal("scene FreeRun", s.Run("click UIRoot/Panel(Pause)/Image Button(Restart)", "frames 1")[0]);
+				List<string> hud = s.Run("show");
+				Assert.Contains(Hud + "Label(Blood): label \" 100/100\"", hud);
+				Assert.Contains(Hud + "Label(Lives): label \" x 10\"", hud);
+				Assert.Contains(Ctrl + "Pause): button enabled", hud);
+			}
+		}
+
+		[Fact]
+		public void ADragTurnsTheViewAsFarAsTheSensitivitySliderSets()
+		{
+			using (Session s = Me("FreeRun"))
+			{
+				Transform me = GameObject.Find("ExampleCharacter").transform;
+				s.Run("drag 10 0");
+				Assert.Equal(3.2, me.localEulerAngles.y, 3);
+				s.Run("click " + Ctrl + "Pause)", "slide UIRoot/Panel(Pause)/Slider(Sensitivity) 1", "frames 1");
+				Assert.Contains("UIRoot/Panel(Pause)/Slider(Sensitivity): slider 1", s.Run("show UIRoot/Panel(Pause)/Slider(Sensitivity)"));
+				Assert.Contains("Sensitivity = 7", s.Run("prefs"));
+				s.Run("click UIRoot/Panel(Pause)/Image Button(Resume)", "drag 10 0");
+				Assert.Equal(10.2, me.localEulerAngles.y, 3);
+			}
+		}
+
+		[Fact]
 		public void AmmoPickupsAppearEveryFifteenSecondsAndGoAfterThirty()
 		{
 			using (Session s = Me("FreeRun"))
