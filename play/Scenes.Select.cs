@@ -75,7 +75,8 @@ namespace Play
 			menu.mRoomTable = Kit.Obj("Table", list).Add<UITable>();
 			menu.mRoomTable.columns = 1;
 			menu.mRoomButtonPrefab = Engine.Prefab(Kit.Button(null, "Room", "RoomBtn", ""));
-			menu.mRoomButtonPrefab.Add<CNRConnectMenu.RoomButton>();
+			menu.mRoomButtonPrefab.Add<RoomButton>();
+			menu.mRoomButtonPrefab.Add<UIDragCamera>().draggableCamera = menu.mViewCamera;
 
 			GameObject loading = msd.mUIRootLoading = Kit.Obj("Loading", select);
 			msd.mLoadingLabel = Kit.Label(loading, "Label(Loading)");

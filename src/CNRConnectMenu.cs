@@ -10,17 +10,6 @@ using System.Globalization;
 /// </summary>
 public class CNRConnectMenu : MonoBehaviour
 {
-	/// <summary>A room's button in the list.</summary>
-	public class RoomButton : MonoBehaviour
-	{
-		public RoomInfo mRoom;
-		
-		void OnClick()
-		{
-			MultiplayerSelectDirector.mInstance.WWJoinRoomNStart(mRoom);
-		}
-	}
-	
 	public GameObject mRoomButtonPrefab;
 	public UITable mRoomTable;
 	public UIDraggableCamera mViewCamera;

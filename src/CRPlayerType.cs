@@ -1,11 +1,9 @@
 /// <summary>
-/// Role of the local player: the server is the cop, the others are robbers. MasterClient is set by
-/// nothing (the host that scatters the props is the server).
+/// Role of the local player: the server is the cop, the others are robbers.
 /// </summary>
 public enum CRPlayerType
 {
 	None,
 	PlayerCop,
 	PlayerRobber,
-	MasterClient,
 }
