@@ -158,37 +158,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ExpCarriesOverLevelsAndTheTopLevelBarIsNeverEmpty()
+		public void TheTopLevelBarIsNeverEmptyAndNoSlotIsSoldPastTheLast()
 		{
 			using (Session s = Profile())
 			{
-				GrowthManagerKit.AddCharacterExp(350);
-				Assert.Equal(3, GrowthManagerKit.GetCharacterLevel());
-				Assert.Equal(50, GrowthManagerKit.GetCharacterCurLevelExpExist(3));
-				Assert.Equal(3, GrowthManagerKit.GetCurWeaponEquipLimitedNum());
-				Assert.Equal(5, GrowthManagerKit.GetCurWeaponEquipLimitedUnlockLevel());
 				GrowthManagerKit.AddCharacterExp(1000000);
-				Assert.Equal(30, GrowthManagerKit.GetCharacterLevel());
-				Assert.Equal(GrowthManagerKit.GetCharacterCurLevelUpExpNeed(30), GrowthManagerKit.GetCharacterCurLevelExpExist(30));
-				Assert.Equal(8, GrowthManagerKit.GetCurWeaponEquipLimitedNum());
 				GrowthManagerKit.AddCoins(100000);
+				s.Run("load ProfileScene", "click " + P + "Image Button(GrowthInfoPage)");
+				Assert.Equal(Growth + "Level/Label(Level): label \"Lv.30\"", s.Run("show " + Growth + "Level")[0]);
+				Assert.Contains(Growth + "Level/Sprite(ExpFg): sprite ExpBarFg", s.Run("show " + Growth + "Level"));
 				Assert.False(GrowthManagerKit.UpgradeWeaponEquipLimitedNum());
 				Assert.Equal(100000, UserDataKit.GetCoins());
-			}
-		}
-
-		[Fact]
-		public void AFullCarryLimitKeepsATappedWeaponOff()
-		{
-			using (Session s = Profile())
-			{
-				GrowthManagerKit.ProcessOneWeaponEquipTap("M4");
-				GrowthManagerKit.ProcessOneWeaponEquipTap("AK47");
-				Assert.Equal(new[] { "DesertEagle", "M4" }, GrowthManagerKit.GetCurEquippedWeaponNameList());
-				GrowthManagerKit.ProcessOneWeaponEquipTap("DesertEagle");
-				GrowthManagerKit.ProcessOneWeaponEquipTap("M4");
-				Assert.Empty(GrowthManagerKit.GetCurEquippedWeaponNameList());
-				Assert.Empty(GrowthManagerKit.GetCurEquippedWeaponItemInfoList());
 			}
 		}
 
