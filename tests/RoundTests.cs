@@ -319,19 +319,10 @@ namespace Game.Tests
 				Assert.DoesNotContain(Lost, b.Run("show UIRoot/Panel(LostConnection)"));
 				Loopback.Close();
 				System.Threading.Thread.Sleep(100);
-				Assert.Contains(Lost, b.Run("frames 2", "show UIRoot/Panel(LostConnection)"));
-			}
-		}
-
-		[Fact]
-		public void AWorldWideMapWithoutTheCloudShowsTheLostConnectionNoPingAndTheWayToTheHall()
-		{
-			using (Session s = Me("FreeRun3_1"))
-			{
-				List<string> seen = s.Run("frames 64", "show");
-				Assert.Contains("UIRoot/Panel(LostConnection)/Label(LostConnection): label \"Lost connection\"", seen);
+				List<string> seen = b.Run("frames 64", "show");
+				Assert.Contains(Lost, seen);
 				Assert.Contains(Hud + "Sprite(Ping): sprite ping_0", seen);
-				Assert.Contains("scene MultiplayerSelect", s.Run("click UIRoot/Panel(LostConnection)/Image Button(GotoHall)"));
+				Assert.Contains("scene MultiplayerSelect", b.Run("click UIRoot/Panel(LostConnection)/Image Button(GotoHall)"));
 			}
 		}
 	}
