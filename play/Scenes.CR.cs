@@ -69,12 +69,12 @@ namespace Play
 			for (int i = 1; i <= 23; i++) At("Position" + i, propPos, 3 * i, 1, 140);
 			GameObject startroom = Kit.Obj("startroom");
 			Box<CREntranceDoor>(At("Entrance", startroom, 0, -50, 6), true, new Vector3(2, 2, 1));
-			// The only bow of the round lies in the start room (no spawner makes one); it is no synced prop.
+			// The only bow of the round lies in the start room (no spawner makes one); it is the round's first prop.
 			CRProp roomBow = CRPropObj("Bow", CRPropType.PropBow, startroom);
 			roomBow.transform.localPosition = new Vector3(-3, 1, 0);
-			roomBow.m_DynamicIndex = -1;
 
-			// The house: a wall valve opens door 1; the valve socket (its valve hidden until fitted) opens door 2.
+			// The house: a wall valve opens door 1; the valve socket (its valve hidden until fitted) opens door 2:
+			// the fitted valve turns the socket's collider off (m_ParentStatic) and is knocked as the wall valve.
 			GameObject house = At("Skookum-house1", null, 0, 0, 100);
 			GameObject doors = At("doors", house);
 			foreach (CRDoorID id in new[] { CRDoorID.Door1, CRDoorID.Door2 })
@@ -90,7 +90,9 @@ namespace Play
 			wall.gameObject.Add<MeshRenderer>();
 			GameObject positioner = At("ValvePositioner1", At("ValveStaticBox", null, 10, 0, 100), 0, 1.6f, 0);
 			Box<CRValvePositioner>(positioner, false, Vector3.one, 16).m_DoorID = CRDoorID.Door2;
-			CRValve socket = At("Valve", positioner).Add<CRValve>();
+			positioner.Add<CRProp>().m_Proptype = CRPropType.PropValve;
+			CRValve socket = Box<CRValve>(At("Valve", positioner), false, new Vector3(0.8f, 0.8f, 0.8f), 15);
+			socket.m_ParentStatic = positioner.transform;
 			socket.m_DoorID = CRDoorID.Door2;
 			socket.m_ValveID = CRValveID.Valve1;
 			socket.gameObject.Add<MeshRenderer>();
@@ -116,7 +118,7 @@ namespace Play
 			player.Add<AudioSource>();
 			player.Add<CRPlayerInfo>();
 			player.Add<CRPlayer>();
-			player.Add<CRJoyStickController>();
+			player.Add<CRJoyStickController>().climbSpeed = 0.1f; // a frame: 3 units a second up the ladder
 			player.Add<CRLadderPlayer>();
 			player.Add<Sliderotate>();
 			CRExampleSkin skin = player.Add<CRExampleSkin>();
@@ -170,6 +172,8 @@ namespace Play
 			spawnProp.goPropLadder = ladder; spawnProp.goPropValve = valve; spawnProp.goPropSword = sword; spawnProp.goPropClub = club;
 			CRGameInfo info = Kit.Obj("CRGameInfo").Add<CRGameInfo>();
 			info.goPropClub = club; info.goPropSword = sword; info.goPropBow = bow; info.goPropLadder = ladder; info.goPropValve = valve;
+			roomBow.m_DynamicIndex = info.PropDynamicIndexCount++;
+			info.props.Add(roomBow);
 
 			// The HUD, off the world's rays: the lobby, hearts, prop slots, timer, portal hint, arrows and the common panels.
 			GameObject root = Kit.UIRoot();

@@ -41,12 +41,6 @@ public class CRJoyStickController : MonoBehaviour {
 		charactercontroller = GetComponent<CharacterController>();
 		ladderPlayer = GetComponent<CRLadderPlayer>();
 		mainCamera = GameObject.FindWithTag("MainCamera");
-		m_PlayerType = GetComponent<CRPlayer>().m_Playertype;
-		if (m_PlayerType == CRPlayerType.PlayerCop) {
-			// Cops move 1.3 times faster, so the base 3 becomes 3.9. The role is read only once,
-			// here.
-			moveSpeed = moveSpeed * 1.3f;
-		}
 	}
 	
 	void OnDestroy() {
@@ -75,11 +69,15 @@ public class CRJoyStickController : MonoBehaviour {
 			Vector2 axisPress = new Vector2(Mathf.Abs(mJoystick.AxisX),Mathf.Abs(mJoystick.AxisY));
 			
 			if (!ladderPlayer.latchedToLadder){
+				// Cops move 1.3 times faster, so the base 3 becomes 3.9. The role is read here, as
+				// the server pick sets it after Start.
+				m_PlayerType = GetComponent<CRPlayer>().m_Playertype;
+				float speed = (m_PlayerType == CRPlayerType.PlayerCop) ? moveSpeed * 1.3f : moveSpeed;
 				if (axisPress.y > axisPress.x) {
-					movement *= (moveSpeed*axisPress.y); 
+					movement *= (speed*axisPress.y); 
 					actionState = playerActionState.walk;
 				} else {
-					movement *= (moveSpeed*axisPress.x);
+					movement *= (speed*axisPress.x);
 					actionState = playerActionState.walk;
 				}
 				if (axisPress.y > axisPress.x && fireFlag) {
@@ -103,7 +101,9 @@ public class CRJoyStickController : MonoBehaviour {
 				// Climb speed is the absolute vertical axis, and its sign follows the raw AxisY.
 				climbDir *= ((mJoystick.AxisY > 0) ? 1 : -1);
 				
-				lateralMove = new Vector3(axisPress.x, 0,axisPress.y);
+				// The up axis only climbs: pushed forward as well, the climber went through the
+				// ladder before its top.
+				lateralMove = new Vector3(axisPress.x, 0, 0);
 				
 				lateralMove = transform.TransformDirection(lateralMove);
 				ladderMovement = (climbDir + lateralMove);

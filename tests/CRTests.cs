@@ -143,7 +143,9 @@ namespace Game.Tests
 				r.Portal();
 				Assert.Equal(new Vector3(0, 1, 30), CRPlayer.mInstance.transform.position);
 				Assert.Equal(60, Round.Position(r.Other.Run("find ExampleCharacter")).z);
-				Assert.Contains(Hud + "Label(Time): label \"14 : 5", r.Me.Run("wait 2", "show " + Hud + "Label(Time)")[0]);
+				// The cop walks 1.3 times as fast as a robber.
+				Assert.Contains(Hud + "Label(Time): label \"14 : 5", r.Me.Run("stick 0 1", "wait 1", "stick 0 0", "wait 1", "show " + Hud + "Label(Time)")[0]);
+				Assert.Equal(33.9f, CRPlayer.mInstance.transform.position.z, 3);
 			}
 		}
 
@@ -153,7 +155,7 @@ namespace Game.Tests
 			using (Round r = new Round(true))
 			{
 				string[] finds = { "find PropClub(Clone)", "find PropSword(Clone)", "find PropLadder(Clone)", "find PropValve(Clone)" };
-				Assert.Equal(16, CRGameInfo.mInstance.props.Count);
+				Assert.Equal(17, CRGameInfo.mInstance.props.Count);
 				r.Frames(3);
 				Assert.Equal(r.Me.Run(finds), r.Other.Run(finds));
 			}
@@ -225,6 +227,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheRobberTakesTheRoomBowFromEveryDevice()
+		{
+			using (Round r = new Round(false))
+			{
+				r.Me.Run("move ExampleCharacter -3 0 0");
+				r.Until(() => r.Me.Run("find startroom/Bow")[0].StartsWith("error") && r.Other.Run("find startroom/Bow")[0].StartsWith("error"));
+			}
+		}
+
+		[Fact]
 		public void KnockingAValveOpensItsDoorOnBothDevices()
 		{
 			using (Round r = new Round(false))
@@ -240,7 +252,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AValveAndALadderFitTheirSocketsAndTheLadderClimbs()
+		public void AValveAndALadderFitTheirSocketsTheValveOpensDoor2AndTheLadderClimbs()
 		{
 			using (Round r = new Round(false))
 			{
@@ -252,12 +264,18 @@ namespace Game.Tests
 				r.MoveMeTo(new Vector3(10, 1, 98.2f));
 				r.Me.Run("click " + Ctrl + "RightTap)");
 				r.Until(() => Player.Lookup("ValveStaticBox/ValvePositioner1/Valve").GetComponent<MeshRenderer>().enabled);
+				r.Me.Run("click " + Ctrl + "RightTap)");
+				string leaf = "find Skookum-house1/doors/Door2/Leaf";
+				r.Until(() => r.Me.Run(leaf)[0].Contains("(6.0, 1.5, 100.0)") && r.Other.Run(leaf)[0].Contains("(6.0, 1.5, 100.0)"));
 				r.Me.Run(slot(CRPropType.PropLadder), "frames 1");
 				r.MoveMeTo(new Vector3(20, 1, 98.2f));
 				r.Me.Run("click " + Ctrl + "RightTap)");
 				r.Until(() => Player.Lookup("LadderStaticBox/Ladder1").GetComponent<CRLadder>().isVisible);
 				r.MoveMeTo(new Vector3(20, 1, 100));
-				Assert.True(Round.Position(r.Me.Run("stick 0 1", "frames 2", "stick 0 0", "find ExampleCharacter")).y > 2);
+				// Held up, the stick climbs to the ladder's top, then off it and down.
+				Assert.True(Round.Position(r.Me.Run("stick 0 1", "wait 2.1", "find ExampleCharacter")).y > 6.5f);
+				Vector3 off = Round.Position(r.Me.Run("wait 3", "find ExampleCharacter"));
+				Assert.True(off.y == 1 && off.z > 101);
 			}
 		}
 
