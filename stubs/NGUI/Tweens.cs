@@ -4,7 +4,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+	public enum Method { Linear, EaseOut }
 
 	public Method method = Method.Linear;
 	public float duration = 1f;
@@ -27,9 +27,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mFactor = duration > 0 ? Mathf.Clamp01(mFactor + Time.deltaTime / duration) : 1;
 		float f = mFactor;
-		if (method == Method.EaseIn) f = f * f;
-		else if (method == Method.EaseOut) f = 1 - (1 - f) * (1 - f);
-		else if (method == Method.EaseInOut) f = f < 0.5f ? 2 * f * f : 1 - 2 * (1 - f) * (1 - f);
+		if (method == Method.EaseOut) f = 1 - (1 - f) * (1 - f);
 		Apply(f);
 		if (mFactor >= 1) enabled = false;
 	}

@@ -23,7 +23,6 @@ namespace Photon
 
 namespace ExitGames.Client.Photon
 {
-	public class Hashtable : System.Collections.Hashtable { }
 }
 
 public enum PhotonTargets { Others }

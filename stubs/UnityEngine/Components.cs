@@ -15,10 +15,7 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(string name) { this.name = name; }
-		public void Apply() { }
 
 		/// <summary>A blank (transparent) PNG of the texture's size: there is no renderer.</summary>
 		public byte[] EncodeToPNG()
@@ -70,7 +67,7 @@ namespace UnityEngine
 	}
 
 	public class Mesh : Object { public void Clear() { } }
-	public class AnimationClip : Object { public float length = 1f; }
+	public class AnimationClip : Object { }
 	public class AudioClip : Object { public float length = 1f; }
 
 	public class Renderer : Component
@@ -88,7 +85,6 @@ namespace UnityEngine
 			}
 			set { sharedMaterial = value; mOwnMaterial = true; }
 		}
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -96,27 +92,18 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = Color.white;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake;
-		float mEnd = float.MinValue;
 
-		public bool isPlaying { get { return loop ? mEnd != float.MinValue : Time.time < mEnd; } }
 		public void Play()
 		{
 			if (clip == null) return;
-			mEnd = Time.time + clip.length;
 			Engine.Sounds.Add(new KeyValuePair<string, string>(gameObject.name, clip.name));
 		}
 		public void PlayOneShot(AudioClip c) { if (c != null) Engine.Sounds.Add(new KeyValuePair<string, string>(gameObject.name, c.name)); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
-		public void Stop() { mEnd = float.MinValue; }
-		public void Pause() { mEnd = float.MinValue; }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -125,17 +112,14 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
-		public float speed = 1f, weight = 1f, time, length = 1f;
-		public int layer;
+		public float speed = 1f, length = 1f;
 		public WrapMode wrapMode;
-		public bool enabled;
 	}
 
 	/// <summary>Keeps which clip plays and until when; a clip lasts its state's length over its speed.</summary>
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
-		public AnimationClip clip;
 		public WrapMode wrapMode;
 		string mPlaying;
 		float mEnd;
@@ -157,18 +141,14 @@ namespace UnityEngine
 			mEnd = (s.wrapMode == WrapMode.Loop || wrapMode == WrapMode.Loop) ? float.MaxValue : Time.time + s.length / Math.Max(0.01f, Math.Abs(s.speed));
 			return true;
 		}
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool IsPlaying(string name) { return mPlaying == name && Time.time < mEnd; }
-		public bool isPlaying { get { return mPlaying != null && Time.time < mEnd; } }
-		public void Stop() { mPlaying = null; }
-		public void Stop(string name) { if (mPlaying == name) mPlaying = null; }
 	}
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag;
-		public bool useGravity = true, isKinematic, freezeRotation;
+		public Vector3 velocity;
+		public float mass = 1f;
+		public bool freezeRotation;
 		/// <summary>Kept, not simulated: the force becomes velocity as if applied for one step.</summary>
 		public void AddForce(Vector3 force) { velocity += force / Math.Max(mass, 0.0001f) * Engine.Step; }
 	}
@@ -177,7 +157,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		internal bool Live { get { return enabled && !mDestroyed && gameObject.activeInHierarchy; } }
 	}
@@ -195,7 +174,7 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
-		public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f;
+		public float radius = 0.5f, height = 2f;
 		public Vector3 velocity;
 		public bool isGrounded;
 		readonly HashSet<Collider> mInside = new HashSet<Collider>();
@@ -225,17 +204,11 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out RaycastHit h, float.PositiveInfinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Raycast(origin, direction, out RaycastHit h, distance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity); }
 
 		/// <summary>Against the bounds of the enabled colliders; as in Unity a collider that the
 		/// ray starts inside is not hit.</summary>
@@ -292,7 +265,7 @@ namespace UnityEngine
 	/// <summary>A perspective camera: screen and world points convert through its transform.</summary>
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float orthographicSize = 1f;

@@ -255,11 +255,6 @@ namespace UnityEngine
 			string s = (string)value;
 			return type.IsEnum ? Enum.Parse(type, s) : Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
-
-		internal static Type FindType(string name)
-		{
-			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
-		}
 	}
 
 	public class YieldInstruction { }

@@ -48,7 +48,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -59,7 +58,6 @@ namespace UnityEngine
 			foreach (Type c in components) AddComponent(c);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)mComponents[0]; } }
 		public bool activeSelf { get { return mActiveSelf; } }
 		public bool activeInHierarchy
@@ -93,11 +91,9 @@ namespace UnityEngine
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 
 		public Component GetComponent(Type type) { return mComponents.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.mDestroyed); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string className) { Type t = Engine.FindType(className); return t == null ? null : GetComponent(t); }
 		public Component[] GetComponents(Type type) { return mComponents.Where(c => type.IsInstanceOfType(c) && !c.mDestroyed).ToArray(); }
 		public T[] GetComponents<T>() where T : Component { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 
@@ -128,7 +124,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -139,8 +134,6 @@ namespace UnityEngine
 			if (!Engine.Deliver(this, method, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver on " + name + "!");
 		}
-		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions options)
 		{
 			bool any = false;
@@ -187,21 +180,11 @@ namespace UnityEngine
 		public AudioSource audio { get { return mGameObject.audio; } }
 		public Collider collider { get { return mGameObject.collider; } }
 		public Rigidbody rigidbody { get { return mGameObject.rigidbody; } }
-		public Camera camera { get { return mGameObject.camera; } }
-		public Animation animation { get { return mGameObject.animation; } }
-		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(string className) { return mGameObject.GetComponent(className); }
-		public T[] GetComponents<T>() where T : Component { return mGameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return mGameObject.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type type) { return mGameObject.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return mGameObject.GetComponentsInChildren(type, includeInactive); }
 		public void SendMessage(string method) { mGameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { mGameObject.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions o) { mGameObject.SendMessage(method, value, o); }
-		public void BroadcastMessage(string method) { mGameObject.BroadcastMessage(method); }
-		public void BroadcastMessage(string method, object value) { mGameObject.BroadcastMessage(method, value); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions o) { mGameObject.BroadcastMessage(method, value, o); }
 	}
 
@@ -232,13 +215,6 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, value);
-			object r = m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null);
-			return StartCoroutine((IEnumerator)r);
-		}
 		public void StopAllCoroutines() { foreach (Coroutine c in mCoroutines.ToList()) c.Stop(); }
 	}
 
@@ -268,7 +244,6 @@ namespace UnityEngine
 				rotation = rot;
 			}
 		}
-		public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
 		public int childCount { get { return mChildren.Count; } }
 		public Transform GetChild(int i) { return mChildren[i]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToList().GetEnumerator(); }
@@ -304,10 +279,7 @@ namespace UnityEngine
 			get { return mParent == null ? localPosition : mParent.TransformPoint(localPosition); }
 			set { localPosition = mParent == null ? value : mParent.InverseTransformPoint(value); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -323,11 +295,6 @@ namespace UnityEngine
 			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z, Space space = Space.Self) { Rotate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 axis, float angle, Space space = Space.Self)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 target) { if (target != position) rotation = Quaternion.LookRotation(target - position); }
 	}

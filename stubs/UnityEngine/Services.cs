@@ -39,12 +39,10 @@ namespace UnityEngine
 	{
 		/// <summary>Touches for the next frame only.</summary>
 		public static readonly List<Touch> Touches = new List<Touch>();
-		public static Vector3 mousePosition;
 
 		public static float GetAxis(string name) { return 0; } // a touch device has no mouse or keyboard axes
 		public static int touchCount { get { return Touches.Count; } }
 		public static Touch GetTouch(int i) { return Touches[i]; }
-		public static Touch[] touches { get { return Touches.ToArray(); } }
 		internal static void EndFrame() { Touches.Clear(); }
 		internal static void Clear() { Touches.Clear(); }
 	}
