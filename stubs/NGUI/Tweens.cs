@@ -15,7 +15,8 @@ public abstract class UITweener : MonoBehaviour
 
 	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
-		T tw = go.GetComponent<T>() ?? go.AddComponent<T>();
+		T tw = go.GetComponent<T>();
+		if (tw == null) tw = go.AddComponent<T>();
 		tw.duration = duration;
 		tw.mFactor = 0;
 		tw.enabled = true;
@@ -62,7 +63,8 @@ public class TweenAlpha : UITweener
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
-		TweenAlpha tw = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
+		TweenAlpha tw = go.GetComponent<TweenAlpha>();
+		if (tw == null) tw = go.AddComponent<TweenAlpha>();
 		tw.from = tw.alpha;
 		tw.to = alpha;
 		return Begin<TweenAlpha>(go, duration);
@@ -77,7 +79,8 @@ public class TweenPosition : UITweener
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		TweenPosition tw = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
+		TweenPosition tw = go.GetComponent<TweenPosition>();
+		if (tw == null) tw = go.AddComponent<TweenPosition>();
 		tw.from = go.transform.localPosition;
 		tw.to = pos;
 		return Begin<TweenPosition>(go, duration);
