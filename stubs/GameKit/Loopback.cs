@@ -57,8 +57,9 @@ public static class Loopback
 		lock (Lock)
 		{
 			sTimer.Dispose();
-			sSocket.Dispose();
+			UdpClient socket = sSocket;
 			sSocket = null;
+			socket.Dispose();
 			sHeard.Clear();
 		}
 		Engine.FrameStart.Remove(Deliver);
