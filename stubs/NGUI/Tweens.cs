@@ -4,7 +4,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+	public enum Method { Linear, EaseOut }
 
 	public Method method = Method.Linear;
 	public float duration = 1f;
@@ -15,7 +15,8 @@ public abstract class UITweener : MonoBehaviour
 
 	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
-		T tw = go.GetComponent<T>() ?? go.AddComponent<T>();
+		T tw = go.GetComponent<T>();
+		if (tw == null) tw = go.AddComponent<T>();
 		tw.duration = duration;
 		tw.mFactor = 0;
 		tw.enabled = true;
@@ -27,9 +28,7 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mFactor = duration > 0 ? Mathf.Clamp01(mFactor + Time.deltaTime / duration) : 1;
 		float f = mFactor;
-		if (method == Method.EaseIn) f = f * f;
-		else if (method == Method.EaseOut) f = 1 - (1 - f) * (1 - f);
-		else if (method == Method.EaseInOut) f = f < 0.5f ? 2 * f * f : 1 - 2 * (1 - f) * (1 - f);
+		if (method == Method.EaseOut) f = 1 - (1 - f) * (1 - f);
 		Apply(f);
 		if (mFactor >= 1) enabled = false;
 	}
@@ -64,7 +63,8 @@ public class TweenAlpha : UITweener
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
-		TweenAlpha tw = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
+		TweenAlpha tw = go.GetComponent<TweenAlpha>();
+		if (tw == null) tw = go.AddComponent<TweenAlpha>();
 		tw.from = tw.alpha;
 		tw.to = alpha;
 		return Begin<TweenAlpha>(go, duration);
@@ -79,7 +79,8 @@ public class TweenPosition : UITweener
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		TweenPosition tw = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
+		TweenPosition tw = go.GetComponent<TweenPosition>();
+		if (tw == null) tw = go.AddComponent<TweenPosition>();
 		tw.from = go.transform.localPosition;
 		tw.to = pos;
 		return Begin<TweenPosition>(go, duration);
