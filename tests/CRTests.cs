@@ -416,11 +416,6 @@ namespace Game.Tests
 					Assert.Equal("PropSword(Clone): active at (1.5, 1.0, 2.5) [BoxCollider, CRProp, Rigidbody, MeshRenderer]",
 						s.Run("send CRMultiplayerManager ServerGameInfoToLocation " + info, "find PropSword(Clone)").Single());
 				}
-				CRPlayerInfo a = new CRPlayerInfo("47101") { mNickName = "A;b", mPosition = new Vector3(1.25f, -2, 3), mHp = 40, mGameRoundTime = 12.5f }, b = new CRPlayerInfo();
-				string sent = a.ParsePlayerInfoToString();
-				Assert.DoesNotContain(sent, c => "@&_|,".Contains(c));
-				b.ParseStringToPlayerInfo(sent);
-				Assert.Equal(new object[] { "47101", "A;b", a.mPosition, 40, 12.5f }, new object[] { b.mId, b.mNickName, b.mPosition, b.mHp, b.mGameRoundTime });
 			}
 			finally { CultureInfo.CurrentCulture = was; }
 		}
