@@ -84,11 +84,18 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 		UIMenuDirector.OnSendMsg += OnSendMsg;
 	}
 
-	/// <summary>
-	/// Players are put in teams as they join: a cop when an even number of the players already here
-	/// have a lower id, else a robber.
-	/// </summary>
 	void Start()
+	{
+		PickTeam();
+		StartCoroutine(SendMyPlayerInfoToPeer());
+	}
+
+	/// <summary>
+	/// Players are put in teams by id, lowest first: a cop when an even number of the players here
+	/// have a lower id, else a robber. Picked again whenever a player is heard, as GameKit peers are
+	/// heard after the session starts.
+	/// </summary>
+	void PickTeam()
 	{
 		int before = 0;
 		foreach (PlayerInfo p in otherPlayersInfoList)
@@ -99,7 +106,6 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 			}
 		}
 		myPlayerInfo.mTeam = before % 2 == 0 ? TeamType.Cop : TeamType.Robber;
-		StartCoroutine(SendMyPlayerInfoToPeer());
 	}
 
 	void OnDisable()
@@ -130,6 +136,7 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 	void onPeerConnected(string peerId)
 	{
 		AddPlayer(peerId);
+		PickTeam();
 		sendMessageToAllAdapt("OtherPlayersInfoToLocation", myPlayerInfo.ParsePlayerInfoToString());
 	}
 

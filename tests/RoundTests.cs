@@ -151,10 +151,12 @@ namespace Game.Tests
 		[Fact]
 		public void ALethalHitCreditsTheKillerEverywhereAndATeammateDoesNoHarm()
 		{
-			using (Session a = Me("FreeRun3"))
+			using (Session a = Me("FreeRun4"))
 			using (OtherPlayer b = new OtherPlayer("FreeRun3", "Bob"))
 			using (OtherPlayer c = new OtherPlayer("FreeRun3", "Carol"))
 			{
+				// Alice, of the lowest id, comes in last: Bob and Carol are dealt their teams again.
+				a.Run("load FreeRun3");
 				Step(a, b, c);
 				Assert.Contains(Hud + "Label(Team): label \"-Robber-\"", b.Run("show " + Hud));
 				Assert.Contains(Hud + "Label(Team): label \"-Cop-\"", c.Run("show " + Hud));
