@@ -301,9 +301,8 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 			// stop keepalives
 			StopAllCoroutines();
 			keepSendingFlag = false;
-			
-			ServerDisconnet(peerId);
 		}
+		ServerDisconnet(peerId);
 	}
 
 	public void ServerDisconnet(string peerId) {
@@ -313,6 +312,8 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 			if (CRGame.mInstance.m_Gamestate == CRGameState.InGame) {
 				mInstance.SetRobberWinOrLoseState(true);
 				mInstance.SetCopWinOrLoseState(false);
+				// The server left, so this player is a robber, and no message reaches its sender.
+				mWinOrLose = 0;
 			}
 		}
 	}

@@ -328,6 +328,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void WhenTheHostLeavesTheRobbersWin()
+		{
+			using (Round r = new Round(false, 2))
+			{
+				r.Portal();
+				// The others took the ports after Me's, in order.
+				CRMultiplayerManager m = CRMultiplayerManager.mInstance;
+				r.Others[int.Parse(m.serverPeerId) - int.Parse(m.myPlayerInfo.mId) - 1].Vanish();
+				// Me is still connected to the other robber, which runs no frame here.
+				for (int i = 0; !r.Me.Run("frames 1", "show UIRoot/Panel(YouWin)").Contains("UIRoot/Panel(YouWin)/Label(YouWin): label \"You Win!\""); i++)
+				{
+					Assert.True(i < 300, "timed out");
+					Thread.Sleep(20);
+				}
+			}
+		}
+
+		[Fact]
 		public void WhenTheRoundTimeRunsOutTheCopWinsAndRestartBeginsANewRound()
 		{
 			float full = CRMultiplayerManager.CR_MAX_GAME_ROUND_TIME;
