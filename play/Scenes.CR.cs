@@ -118,7 +118,7 @@ namespace Play
 			player.Add<AudioSource>();
 			player.Add<CRPlayerInfo>();
 			player.Add<CRPlayer>();
-			player.Add<CRJoyStickController>().climbSpeed = 0.1f; // a frame: 3 units a second up the ladder
+			player.Add<CRJoyStickController>().climbSpeed = 3; // units a second up the ladder
 			player.Add<CRLadderPlayer>();
 			player.Add<Sliderotate>();
 			CRExampleSkin skin = player.Add<CRExampleSkin>();

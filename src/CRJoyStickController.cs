@@ -107,7 +107,7 @@ public class CRJoyStickController : MonoBehaviour {
 				
 				lateralMove = transform.TransformDirection(lateralMove);
 				ladderMovement = (climbDir + lateralMove);
-				ladderMovement *= climbSpeed;
+				ladderMovement *= climbSpeed * Time.deltaTime;
 			}
 			
 

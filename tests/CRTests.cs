@@ -273,7 +273,8 @@ namespace Game.Tests
 				r.Until(() => Player.Lookup("LadderStaticBox/Ladder1").GetComponent<CRLadder>().isVisible);
 				r.MoveMeTo(new Vector3(20, 1, 100));
 				// Held up, the stick climbs to the ladder's top, then off it and down.
-				Assert.True(Round.Position(r.Me.Run("stick 0 1", "wait 2.1", "find ExampleCharacter")).y > 6.5f);
+				Assert.Equal(4, Round.Position(r.Me.Run("stick 0 1", "wait 1", "find ExampleCharacter")).y);
+				Assert.True(Round.Position(r.Me.Run("wait 1.1", "find ExampleCharacter")).y > 6.5f);
 				Vector3 off = Round.Position(r.Me.Run("wait 3", "find ExampleCharacter"));
 				Assert.True(off.y == 1 && off.z > 101);
 			}
