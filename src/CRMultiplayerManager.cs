@@ -213,7 +213,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 			Debug.Log("client: begin OnPropCreateProcess");
 			string[] peerIds = new string[] { serverPeerId };
 			if (serverPeerId != "null") {
-				sendMessageToPeersAdapt(peerIds, name, "OnPropCreateProcessStr", (((int)prop.m_Proptype).ToString() + '@' + prop.transform.position + '@' + myPlayerInfo.mId), false);
+				sendMessageToPeersAdapt(peerIds, name, "OnPropCreateProcessStr", (((int)prop.m_Proptype).ToString() + '@' + string.Format(CultureInfo.InvariantCulture, "({0:R}, {1:R}, {2:R})", prop.transform.position.x, prop.transform.position.y, prop.transform.position.z) + '@' + myPlayerInfo.mId), false);
 			}
 			Destroy(prop.gameObject);
 			Debug.Log("client: end OnPropCreateProcess");

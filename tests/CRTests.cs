@@ -187,6 +187,22 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ADropOnAClientLiesOnTheHostWhereItFell()
+		{
+			using (Round r = new Round(true))
+			{
+				r.Portal();
+				Vector3 robber = Round.Position(r.Other.Run("find ExampleCharacter"));
+				Vector3 d = PropOf(CRPropType.PropSword).transform.position - robber + new Vector3(0.25f, 0, 0);
+				r.Other.Run(string.Format(CultureInfo.InvariantCulture, "move ExampleCharacter {0} 0 {1}", d.x, d.z), "frames 2", "click " + Hud + "Image Button(Prop1)", "click " + Ctrl + "RightTap)");
+				// The robber's copy goes, and the host's lies 1.5 ahead of the robber.
+				Vector3 at = robber + d + new Vector3(0, 0, 1.5f);
+				r.Until(() => CRGameInfo.mInstance.props.Last().transform.position.z == at.z);
+				Assert.Equal(at, CRGameInfo.mInstance.props.Last().transform.position);
+			}
+		}
+
 		static string Heart(List<string> shown, int n)
 		{
 			return shown.Single(l => l.StartsWith(Hud + "Hearts/Sprite (blood" + n + "):")).Split(' ').Last();
