@@ -761,7 +761,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 
 	[RPC]
 	public void TransOnlineMessageToObject(string[] peerIds, string gameObjectStr, string method, string param, bool reliably) {
-		if (peerIds[0] == myPlayerInfo.mId) {
+		if (System.Array.IndexOf(peerIds, myPlayerInfo.mId) >= 0) {
 			GameObject.Find(gameObjectStr).SendMessage(method, param, SendMessageOptions.DontRequireReceiver);
 		}
 	}

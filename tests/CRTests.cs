@@ -439,6 +439,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APhotonMessageActsOnEveryPeerItNames()
+		{
+			using (Session s = new Session("CRScene1"))
+			{
+				CRMultiplayerManager m = CRMultiplayerManager.mInstance;
+				m.TransOnlineMessageToObject(new string[0], m.name, "SetEntranceDoorOpenOrClose", "null", false);
+				Assert.Equal(255, m.mEDoorOpenOrClose);
+				m.TransOnlineMessageToObject(new[] { "1", m.myPlayerInfo.mId }, m.name, "SetEntranceDoorOpenOrClose", "null", false);
+				Assert.Equal(1, m.mEDoorOpenOrClose);
+			}
+		}
+
+		[Fact]
 		public void SyncStringsReadBackUnderACommaCulture()
 		{
 			CultureInfo was = CultureInfo.CurrentCulture;
