@@ -7,7 +7,7 @@ using System.Collections;
 public class CRUIEventInteract : MonoBehaviour {
 
 	// Use this for initialization
-    void Awake()
+    void OnEnable()
     {
         UIMenuDirector.OnFire += OnFire;
         UIMenuDirector.OnJump += OnJump;

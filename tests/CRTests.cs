@@ -420,6 +420,10 @@ namespace Game.Tests
 				Assert.Equal(new Vector3(0, 1, 3), at(new[] { "stick 0 1", "wait 1", "stick 0 0", "frames 1" }));
 				Assert.Equal(3.1f, at(new[] { "stick 0 1", "click " + Ctrl + "Fire)", "stick 0 0" }).z, 3);
 				Assert.True(at(new[] { "drag 100 0", "stick 0 1", "wait 1", "stick 0 0", "frames 1" }).x > 1);
+				// The buttons work again once their script is enabled again.
+				CRUIEventInteract buttons = (CRUIEventInteract)UnityEngine.Object.FindObjectOfType(typeof(CRUIEventInteract));
+				buttons.enabled = false;
+				buttons.enabled = true;
 				Assert.Equal(1.4f, at(new[] { "click " + Ctrl + "Jump)" }).y, 3);
 				Assert.True(at(new[] { "click " + Ctrl + "Jump)" }).y < 1.4f);
 				Assert.Equal(1, at(new[] { "frames 3" }).y);
