@@ -297,9 +297,8 @@ public class UIDataReader : MonoBehaviour
                     }
                     if (num3 == 0)
                     {
-                        // The null check covers only the branch below. This branch dereferences
-                        // TextBackSprite directly when no lines are visible.
-                        TextBackSprite.GetComponent<UISprite>().alpha = 0;
+                        if (TextBackSprite != null)
+                            TextBackSprite.GetComponent<UISprite>().alpha = 0;
                     }
                     else
                     {
@@ -438,7 +437,8 @@ public class UIDataReader : MonoBehaviour
                     }
                     if (num3 == 0)
                     {
-                        TextBackSprite.GetComponent<UISprite>().alpha = 0;
+                        if (TextBackSprite != null)
+                            TextBackSprite.GetComponent<UISprite>().alpha = 0;
                     }
                     else
                     {
