@@ -26,6 +26,7 @@ public class Sliderotate : MonoBehaviour
 
     float rotationY = 0F;
     int touchCount = 0;
+    int lastTouchCount = 0;
     //锁定
     public bool rotationDisabled = false;
     public bool isRotating = false;
@@ -49,6 +50,14 @@ public class Sliderotate : MonoBehaviour
     }
 	void Update (){
 
+        // A lifted finger moves the fingers after it down one index, so their last positions
+        // start over.
+        if (Input.touchCount < lastTouchCount)
+        {
+            preX = curX = preY = curY = 0;
+            preX1 = curX1 = preY1 = curY1 = 0;
+        }
+        lastTouchCount = Input.touchCount;
         isRotating = false;
         isRotating1 = false;
 		for (int i =0;i<Input.touchCount;i++) {

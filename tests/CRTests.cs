@@ -420,6 +420,18 @@ namespace Game.Tests
 				Assert.Equal(new Vector3(0, 1, 3), at(new[] { "stick 0 1", "wait 1", "stick 0 0", "frames 1" }));
 				Assert.Equal(3.1f, at(new[] { "stick 0 1", "click " + Ctrl + "Fire)", "stick 0 0" }).z, 3);
 				Assert.True(at(new[] { "drag 100 0", "stick 0 1", "wait 1", "stick 0 0", "frames 1" }).x > 1);
+				// Of two dragging fingers the first lifts: the second goes on from its own place.
+				Transform body = CRPlayer.mInstance.transform;
+				foreach (int x in new[] { 600, 610 })
+				{
+					UnityEngine.Input.Touches.Add(new Touch { phase = TouchPhase.Moved, position = new Vector2(x, 100) });
+					UnityEngine.Input.Touches.Add(new Touch { phase = TouchPhase.Moved, position = new Vector2(x + 200, 100) });
+					s.Run("frames 1");
+				}
+				float turned = body.localEulerAngles.y;
+				UnityEngine.Input.Touches.Add(new Touch { phase = TouchPhase.Moved, position = new Vector2(820, 100) });
+				s.Run("frames 1");
+				Assert.Equal(turned, body.localEulerAngles.y);
 				// The buttons work again once their script is enabled again.
 				CRUIEventInteract buttons = (CRUIEventInteract)UnityEngine.Object.FindObjectOfType(typeof(CRUIEventInteract));
 				buttons.enabled = false;
