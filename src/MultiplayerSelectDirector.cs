@@ -44,7 +44,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	
 	public GrowthGameModeTag curModeSet = GrowthGameModeTag.tTeamDeathMatch;
 	
-	void Awake()
+	void OnEnable()
 	{
 		mInstance = this;
 	}
@@ -52,14 +52,15 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	void OnDisable()
 	{
 		// The instance is cleared on disable as well as destroy, so mInstance is null whenever
-		// this screen is inactive.
-		mInstance = null;
+		// this screen is inactive; a newer instance is left in place.
+		if( this == mInstance )
+			mInstance = null;
 	}
 	
 	void OnDestroy()
 	{
 		// This only clears the instance if it is still this object, so a newer instance that set
-		// itself in Awake is left in place.
+		// itself in OnEnable is left in place.
 		if( this == mInstance )
 		{
 			mInstance = null;

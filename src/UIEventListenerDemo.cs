@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIEventListenerDemo : MonoBehaviour {
 
     // Use this for initialization
-    void Start()
+    void OnEnable()
     {
         // Static events hold a reference to this component. That is why OnDisable must remove each
         // handler, or destroyed instances would still be called.
@@ -21,8 +21,7 @@ public class UIEventListenerDemo : MonoBehaviour {
     void OnDisable()
     {
         // Delegate removal matches by target and method, so a new delegate instance removes the
-        // handler added in Start. Because subscription is in Start, re-enabling this component
-        // does not subscribe it again.
+        // handler added in OnEnable.
         UIMenuDirector.OnGamePaused -= new UIMenuDirector.GamePauseEventHandler(OnGamePaused);
         UIMenuDirector.OnGameMenu -= new UIMenuDirector.GameMenuEventHandler(OnGameMenu);
         UIMenuDirector.OnGamePlay -= new UIMenuDirector.GamePlayEventHandler(OnGamePlay);

@@ -1139,8 +1139,8 @@ public class UIMenuDirector : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("CionNotEnough",0);
 			PopPanel(UIMenuDirector.PanelTag.AddBulletTipsPanel);
-			// Unlike the spend branch above, this line does not check addBulletTipsLabel for null.
-			addBulletTipsLabel.GetComponent<UILabel>().text="  Lack";		       
+			if(addBulletTipsLabel!=null)
+				addBulletTipsLabel.GetComponent<UILabel>().text="  Lack";		       
 			StartCoroutine(PushAddBulletTipsPanel(1.0f));
 			if(switchBtn!=null)
 			{
