@@ -11,7 +11,7 @@ public class ExportSkin : MonoBehaviour {
   public UIImageButton exportBtn;
   public UILabel exportStatus;
 
-	#region  性功࿄
+	#region iOS plug-in
 	/// <summary>
 	/// Native iOS function linked into the app; the call exists only in a build with that plugin.
 	/// </summary>
@@ -29,7 +29,7 @@ public class ExportSkin : MonoBehaviour {
 		}
 	}
 
-	#region  集织性功
+	#region Export to album
 	public static void ExportSkinToAlbum(string path){
 		Debug.Log("ExportSkinToAlbum ExportSkinToAlbum");
 		_PngWriteToAlbum(path);
@@ -37,14 +37,14 @@ public class ExportSkin : MonoBehaviour {
 	#endregion
 	
 	/// <summary>
-	/// tag indexes skinTex (28 slots), so it must be 0–27 with a texture set. Each export
+	/// skinIndex indexes skinTex (28 slots), so it must be 0–27 with a texture set. Each export
 	/// overwrites the same CurSkin.png.
 	/// </summary>
-	public void ExportCurSkin (int tag)
+	public void ExportCurSkin (int skinIndex)
 	{	
-		Debug.Log("tag = " + tag);
+		Debug.Log("tag = " + skinIndex);
 		string CurSkinPath = Application.persistentDataPath + "/CurSkin.png";
-		byte[] CurSkinBytes = skinTex[tag].EncodeToPNG();
+		byte[] CurSkinBytes = skinTex[skinIndex].EncodeToPNG();
 
 		File.WriteAllBytes(CurSkinPath, CurSkinBytes);
     exportBtn.GetComponent<UIImageButton>().isEnabled = false;

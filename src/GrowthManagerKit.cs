@@ -74,10 +74,10 @@ public static class GrowthManagerKit
 	}
 
 	/// <summary>Coins earned are also prompted to whoever shows prompts.</summary>
-	public static void AddCoins(int num)
+	public static void AddCoins(int coins)
 	{
-		PlayerPrefs.SetInt("Coins", GetCoins() + num);
-		if (num > 0) GenGrowthPromptEvent(GrowthPrometType.Coin, num, "+" + num);
+		PlayerPrefs.SetInt("Coins", GetCoins() + coins);
+		if (coins > 0) GenGrowthPromptEvent(GrowthPrometType.Coin, coins, "+" + coins);
 	}
 
 	public static int GetCharacterLevel()
@@ -251,12 +251,12 @@ public static class GrowthManagerKit
 
 	private static int GetLevelUnlockedSlotNum()
 	{
-		int num = 0;
-		while (num < Max_EquipLimited_Num && GetCharacterLevel() >= mSlotUnlockLevel[num])
+		int slotNum = 0;
+		while (slotNum < Max_EquipLimited_Num && GetCharacterLevel() >= mSlotUnlockLevel[slotNum])
 		{
-			num++;
+			slotNum++;
 		}
-		return num;
+		return slotNum;
 	}
 
 	/// <summary>

@@ -158,8 +158,8 @@ public class ResultInfoListDataReader : MonoBehaviour {
 		robberResFillAmount = robberResourceNum*100/resourceTotalNum;
 		// The percentages above use integer division, so the fill is cut to a whole percent: 37 of
 		// 120 gives 3700/120 = 30, then 0.30. A MAX_RESOURCES of 0 throws.
-		copResFillAmount = (float)copResFillAmount/100; //换算成浮点数
-		robberResFillAmount = (float)robberResFillAmount/100;
+		copResFillAmount = copResFillAmount/100; //换算成浮点数
+		robberResFillAmount = robberResFillAmount/100;
 		copResSprite.GetComponent<UISprite>().fillAmount = copResFillAmount;
 		robberResSprite.GetComponent<UISprite>().fillAmount = robberResFillAmount;
 

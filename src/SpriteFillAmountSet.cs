@@ -18,8 +18,8 @@ public class SpriteFillAmountSet : MonoBehaviour
     /// Passes the value straight to the sprite's fillAmount without clamping, so callers should
     /// supply 0 to 1.
     /// </summary>
-    public void SetFillAmount(float fTemp)
+    public void SetFillAmount(float fillAmount)
     {
-        transform.GetComponent<UISprite>().fillAmount = fTemp;
+        transform.GetComponent<UISprite>().fillAmount = fillAmount;
     }
 }

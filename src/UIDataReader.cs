@@ -96,7 +96,7 @@ public class UIDataReader : MonoBehaviour
 
     public GameObject TextBackSprite;
     /// <summary>
-    /// Not read or written in the shown code.
+    /// Not read or written anywhere.
     /// </summary>
     private int msgCount;
 
@@ -218,37 +218,37 @@ public class UIDataReader : MonoBehaviour
                         // appears one frame apart.
                         string msg = CRMultiplayerManager.mInstance.mMessageList[0];
                         // This is the number of 30-character chunks, rounded up. For example, a
-                        // 65-character message gives num = 2 and num2 = 5, so num becomes 3.
-                        int num = msg.Length / 30;
-                        int num2 = msg.Length % 30;
-                        if (num2 != 0) num++;
+                        // 65-character message gives lineCount = 2 and lastLineLength = 5, so lineCount becomes 3.
+                        int lineCount = msg.Length / MSG_MAX_LINELENGTH;
+                        int lastLineLength = msg.Length % MSG_MAX_LINELENGTH;
+                        if (lastLineLength != 0) lineCount++;
                         for (int i = 0; i < MSG_MAX_LINE; i++)
                         {
-                            // Shifts existing lines up by num slots, dropping the oldest. When num
+                            // Shifts existing lines up by lineCount slots, dropping the oldest. When lineCount
                             // is 0 (an empty message), every line is copied onto itself.
-                            if (i + 1 > num)
+                            if (i + 1 > lineCount)
                             {
-                                // If a message needs more than 8 chunks, i - num is negative for
+                                // If a message needs more than 8 chunks, i - lineCount is negative for
                                 // every i, so nothing is shifted. The write loop below still stops
                                 // at 8 lines.
-                                msgLineCacheList[i - num] = msgLineCacheList[i];
-                                msgCountList[i - num] = msgCountList[i];
+                                msgLineCacheList[i - lineCount] = msgLineCacheList[i];
+                                msgCountList[i - lineCount] = msgCountList[i];
                             }
                         }
                         // Fills from the bottom slot upward with the message's last chunk first,
                         // so the text reads top to bottom. In the 65-character example, slot 7
                         // gets characters 60–64, slot 6 gets 30–59 and slot 5 gets 0–29.
-                        for (int i = 0; i < num && i < MSG_MAX_LINE; i++)
+                        for (int i = 0; i < lineCount && i < MSG_MAX_LINE; i++)
                         {
                             if (i == 0)
                             {
-                                // Only the last chunk can be short, and its length is num2 when
-                                // num2 is non-zero.
-                                msgLineCacheList[MSG_MAX_LINE - i - 1] = msg.Substring((num - i - 1) * MSG_MAX_LINELENGTH, num2 != 0 ? num2 : MSG_MAX_LINELENGTH);
+                                // Only the last chunk can be short, and its length is lastLineLength when
+                                // lastLineLength is non-zero.
+                                msgLineCacheList[MSG_MAX_LINE - i - 1] = msg.Substring((lineCount - i - 1) * MSG_MAX_LINELENGTH, lastLineLength != 0 ? lastLineLength : MSG_MAX_LINELENGTH);
                             }
                             else
                             {
-                                msgLineCacheList[MSG_MAX_LINE - i - 1] = msg.Substring((num - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
+                                msgLineCacheList[MSG_MAX_LINE - i - 1] = msg.Substring((lineCount - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
                             }
                             // A zero count restarts the 256-frame lifetime for the new lines only.
                             // Shifted lines keep their age.
@@ -285,17 +285,17 @@ public class UIDataReader : MonoBehaviour
 
 
 
-                    // num3 counts the visible lines after expiry. It drives whether the backdrop
+                    // visibleLineCount counts the visible lines after expiry. It drives whether the backdrop
                     // is shown and how tall it is.
-                    int num3 = 0;
+                    int visibleLineCount = 0;
                     for (int i = 0; i < MSG_MAX_LINE; i++)
                     {
                         if (msgLineCacheList[i] != string.Empty)
                         {
-                            num3++;
+                            visibleLineCount++;
                         }
                     }
-                    if (num3 == 0)
+                    if (visibleLineCount == 0)
                     {
                         if (TextBackSprite != null)
                             TextBackSprite.GetComponent<UISprite>().alpha = 0;
@@ -309,7 +309,7 @@ public class UIDataReader : MonoBehaviour
                             // lines give a Y scale of 96.
                             TextBackSprite.transform.localScale = new Vector3(
                                 TextBackSprite.transform.localScale.x,
-                                32 * num3,
+                                32 * visibleLineCount,
                                 TextBackSprite.transform.localScale.z);
                         }
                     }
@@ -379,26 +379,26 @@ public class UIDataReader : MonoBehaviour
                         }
                         // Layout and expiry match the IntData_CRMsg case, but run on the fps
                         // arrays and use only the extracted content.
-                        int num = msg.Length / MSG_MAX_LINELENGTH;
-                        int num2 = msg.Length % MSG_MAX_LINELENGTH;
-                        if (num2 != 0) num++;
+                        int lineCount = msg.Length / MSG_MAX_LINELENGTH;
+                        int lastLineLength = msg.Length % MSG_MAX_LINELENGTH;
+                        if (lastLineLength != 0) lineCount++;
                         for (int i = 0; i < FPS_MSG_MAX_LINE; i++)
                         {
-                            if (i + 1 > num)
+                            if (i + 1 > lineCount)
                             {
-                                fpsMsgLineCacheList[i - num] = fpsMsgLineCacheList[i];
-                                fpsMsgCountList[i - num] = fpsMsgCountList[i];
+                                fpsMsgLineCacheList[i - lineCount] = fpsMsgLineCacheList[i];
+                                fpsMsgCountList[i - lineCount] = fpsMsgCountList[i];
                             }
                         }
-                        for (int i = 0; i < num && i < FPS_MSG_MAX_LINE; i++)
+                        for (int i = 0; i < lineCount && i < FPS_MSG_MAX_LINE; i++)
                         {
                             if (i == 0)
                             {
-                                fpsMsgLineCacheList[FPS_MSG_MAX_LINE - i - 1] = msg.Substring((num - i - 1) * MSG_MAX_LINELENGTH, num2 != 0 ? num2 : MSG_MAX_LINELENGTH);
+                                fpsMsgLineCacheList[FPS_MSG_MAX_LINE - i - 1] = msg.Substring((lineCount - i - 1) * MSG_MAX_LINELENGTH, lastLineLength != 0 ? lastLineLength : MSG_MAX_LINELENGTH);
                             }
                             else
                             {
-                                fpsMsgLineCacheList[FPS_MSG_MAX_LINE - i - 1] = msg.Substring((num - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
+                                fpsMsgLineCacheList[FPS_MSG_MAX_LINE - i - 1] = msg.Substring((lineCount - i - 1) * MSG_MAX_LINELENGTH, MSG_MAX_LINELENGTH);
                             }
                             fpsMsgCountList[FPS_MSG_MAX_LINE - i - 1] = 0;
                         }
@@ -427,15 +427,15 @@ public class UIDataReader : MonoBehaviour
 
 
 
-                    int num3 = 0;
+                    int visibleLineCount = 0;
                     for (int i = 0; i < FPS_MSG_MAX_LINE; i++)
                     {
                         if (fpsMsgLineCacheList[i] != string.Empty)
                         {
-                            num3++;
+                            visibleLineCount++;
                         }
                     }
-                    if (num3 == 0)
+                    if (visibleLineCount == 0)
                     {
                         if (TextBackSprite != null)
                             TextBackSprite.GetComponent<UISprite>().alpha = 0;
@@ -447,7 +447,7 @@ public class UIDataReader : MonoBehaviour
                             TextBackSprite.GetComponent<UISprite>().alpha = 1;
                             TextBackSprite.transform.localScale = new Vector3(
                                 TextBackSprite.transform.localScale.x,
-                                32 * num3,
+                                32 * visibleLineCount,
                                 TextBackSprite.transform.localScale.z);
                         }
                     }

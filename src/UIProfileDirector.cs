@@ -133,10 +133,10 @@ public class UIProfileDirector : MonoBehaviour {
 	{
 		rewardTipPanel.SetActive(true);
 		
-		RewardUnitInfo tempInfo = GrowthManagerKit.GetRewardUnitInfo(tag);
-		rewardName.text = tempInfo.rewardHonorName;
-		rewardLevel.text = "Honor Level - " + tempInfo.rewardLv.ToString();
-		rewardCoin.text = "Coins + " + tempInfo.rewardCoins.ToString();
+		RewardUnitInfo rewardInfo = GrowthManagerKit.GetRewardUnitInfo(tag);
+		rewardName.text = rewardInfo.rewardHonorName;
+		rewardLevel.text = "Honor Level - " + rewardInfo.rewardLv.ToString();
+		rewardCoin.text = "Coins + " + rewardInfo.rewardCoins.ToString();
 		
 		nickNameTip.text = GrowthManagerKit.GetMyNickName();
 		int Level = GrowthManagerKit.GetCharacterLevel();
@@ -144,8 +144,8 @@ public class UIProfileDirector : MonoBehaviour {
 		rankTip.spriteName = "Rank_" + Level.ToString();
 		rankTip.MarkAsChanged();
 
-		facebookTextStr = "I got a " + tempInfo.rewardHonorName + " Reward in #Cops N Robbers(FPS) - Mine Mini Game#.  Come on! Challenge to me now!";
-		twitterTextStr = "I got a " + tempInfo.rewardHonorName + " Reward. Come on! Challenge to me now! https://store.example/app/game";
+		facebookTextStr = "I got a " + rewardInfo.rewardHonorName + " Reward in #Cops N Robbers(FPS) - Mine Mini Game#.  Come on! Challenge to me now!";
+		twitterTextStr = "I got a " + rewardInfo.rewardHonorName + " Reward. Come on! Challenge to me now! https://store.example/app/game";
 
 		// The short delay lets the panel filled in above render before the screenshot is taken.
 		StartCoroutine(Screenshot(0.1f));
@@ -474,9 +474,7 @@ public class UIProfileDirector : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		float t = 0.35f;
-
-		((SpriteFillAmountSet)levelSprite.GetComponent<SpriteFillAmountSet>()).SetFillAmount(t);
+		levelSprite.GetComponent<SpriteFillAmountSet>().SetFillAmount(0.35f);
 		skinPageBtn.GetComponent<UIImageButton>().normalSprite = "ProfileInfo_S";
 		skinPageBtn.GetComponentInChildren<UISprite>().spriteName = "ProfileInfo_S";
 		
@@ -529,7 +527,7 @@ public class UIProfileDirector : MonoBehaviour {
 				
 				if (gItemInfo[i] != null)
 				{
-					((UIProfileWeaponPrefab)newWeaponObj[i].GetComponent<UIProfileWeaponPrefab>()).gItemInfo = gItemInfo[i];
+					newWeaponObj[i].GetComponent<UIProfileWeaponPrefab>().gItemInfo = gItemInfo[i];
 				}
 				else
 				{
@@ -692,9 +690,9 @@ public class UIProfileDirector : MonoBehaviour {
 		body6.transform.renderer.material = bodyMat;
 	}
 	
-	private void setMaterial(int iTemp)
+	private void setMaterial(int skinIndex)
 	{			
-		ChangeMaterial(hatSkin[iTemp], bodySkin[iTemp]);
+		ChangeMaterial(hatSkin[skinIndex], bodySkin[skinIndex]);
 	}
 
 	private void ActivateWebView()
