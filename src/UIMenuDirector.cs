@@ -451,9 +451,9 @@ public class UIMenuDirector : MonoBehaviour
 	/// True fades the chat text out and false fades it back in. The GameObject stays active in both
 	/// cases.
 	/// </summary>
-	public void PushChatTextEvent(bool bTemp)
+	public void PushChatTextEvent(bool hide)
 	{
-		if(bTemp)
+		if(hide)
 		{
 			TweenAlpha.Begin(chatTextPanel,0.05f,0f);	
 		}
@@ -616,7 +616,7 @@ public class UIMenuDirector : MonoBehaviour
                     ctrlPanel.SetActiveRecursively(true);	                    
                 }
 				break;
-			// The upgrade price text depends on the weapon chosen through GetWeaponType and its
+			// The upgrade price text depends on the weapon chosen through SetWeaponType and its
 			// current level. Levels other than 1 and 2, or other weapon types, leave the label
 			// text unchanged.
 			case PanelTag.VerifyPanel:
@@ -940,7 +940,7 @@ public class UIMenuDirector : MonoBehaviour
 		}
 	}
 	
-	public void GetWeaponType(UserDataKit.Weapon_Type mtag)
+	public void SetWeaponType(UserDataKit.Weapon_Type mtag)
 	{
 		wTag=mtag;
 	}
@@ -1111,14 +1111,14 @@ public class UIMenuDirector : MonoBehaviour
 	{
 		
 		// Coins spent since the last frame: preCoins holds the previous frame's balance, so a drop
-		// from 1200 to 1000 gives nGet = 200 and shows " - 200". A rise gives a negative nGet and
+		// from 1200 to 1000 gives coinsSpent = 200 and shows " - 200". A rise gives a negative coinsSpent and
 		// shows nothing.
 		curCoins=UserDataKit.GetCoins();
-		int nGet=preCoins-curCoins;
-		if(nGet > 0 && addBulletTipsLabel!=null)
+		int coinsSpent=preCoins-curCoins;
+		if(coinsSpent > 0 && addBulletTipsLabel!=null)
 		{		
 			PopPanel(UIMenuDirector.PanelTag.AddBulletTipsPanel);
-			addBulletTipsLabel.GetComponent<UILabel>().text=" - "+nGet;		       
+			addBulletTipsLabel.GetComponent<UILabel>().text=" - "+coinsSpent;		       
 			// Each tip starts its own timer. If two tips come less than a second apart, the first
 			// timer hides the second tip early and turns the switch button back on.
 			StartCoroutine(PushAddBulletTipsPanel(1.0f));
@@ -1227,8 +1227,8 @@ public class UIMenuDirector : MonoBehaviour
 	{
 		if(resultInfoList != null)
 		{
-			ResultInfoListDataReader piler = resultInfoList.GetComponent<ResultInfoListDataReader>();
-			piler.ShowStrongholdModeResult(winTeam, myPInfo, myRating, copRatingList, robberRatingList, copRankInfoList, robberRankInfoList);
+			ResultInfoListDataReader resultReader = resultInfoList.GetComponent<ResultInfoListDataReader>();
+			resultReader.ShowStrongholdModeResult(winTeam, myPInfo, myRating, copRatingList, robberRatingList, copRankInfoList, robberRankInfoList);
 		}
 	}
 	

@@ -166,11 +166,11 @@ public class UIMenuDirectorExt : MonoBehaviour {
         {
             if (UserDataKit.GetWeaponLevel(mtag) == 1)
             {
-                if ((UserDataKit.GetCoins() >= 800))
+                if (UserDataKit.GetCoins() >= 800)
                 {
                     // The weapon must be recorded before the verify panel appears, so that
                     // confirming applies to this weapon.
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -181,9 +181,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
             }
             else if (UserDataKit.GetWeaponLevel(mtag) == 2)
             {
-                if ((UserDataKit.GetCoins() >= 3000))
+                if (UserDataKit.GetCoins() >= 3000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -197,9 +197,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
         {
             if (UserDataKit.GetWeaponLevel(mtag) == 1)
             {
-                if ((UserDataKit.GetCoins() >= 2000))
+                if (UserDataKit.GetCoins() >= 2000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -210,9 +210,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
             }
             else if (UserDataKit.GetWeaponLevel(mtag) == 2)
             {
-                if ((UserDataKit.GetCoins() >= 10000))
+                if (UserDataKit.GetCoins() >= 10000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -226,9 +226,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
         {
             if (UserDataKit.GetWeaponLevel(mtag) == 1)
             {
-                if ((UserDataKit.GetCoins() >= 4000))
+                if (UserDataKit.GetCoins() >= 4000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -239,9 +239,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
             }
             else if (UserDataKit.GetWeaponLevel(mtag) == 2)
             {
-                if ((UserDataKit.GetCoins() >= 20000))
+                if (UserDataKit.GetCoins() >= 20000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -255,9 +255,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
         {
             if (UserDataKit.GetWeaponLevel(mtag) == 1)
             {
-                if ((UserDataKit.GetCoins() >= 1000))
+                if (UserDataKit.GetCoins() >= 1000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
@@ -268,9 +268,9 @@ public class UIMenuDirectorExt : MonoBehaviour {
             }
             else if (UserDataKit.GetWeaponLevel(mtag) == 2)
             {
-                if ((UserDataKit.GetCoins() >= 5000))
+                if (UserDataKit.GetCoins() >= 5000)
                 {
-                    UIMenuDirector.mInstance.GetWeaponType(mtag);
+                    UIMenuDirector.mInstance.SetWeaponType(mtag);
                     UIMenuDirector.mInstance.PopPanel(UIMenuDirector.PanelTag.VerifyPanel);
                 } 
                 else
