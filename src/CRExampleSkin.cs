@@ -31,7 +31,7 @@ public class CRExampleSkin : MonoBehaviour {
 	void Update () {
 		// Checks every frame until a cop or robber texture has been applied once. characterChoose
 		// then stops further checks.
-		if (characterChoose == false && CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1) {
+		if (characterChoose == false && CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Close) {
 			Debug.Log("skin: CRPlayer.mInstance.m_Playertype: " + CRPlayer.mInstance.m_Playertype);
 			if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop) {
 					handmaterial.mainTexture = cop;

@@ -17,7 +17,7 @@ public class CRMillorPlayerAnimationControl : MonoBehaviour {
 	public GameObject arrow;
 	Transform firePoint;
 
-	int i;
+	int roll;
 	// Use this for initialization
 	void Start () {
 		bodyAnimation = transform.Find("Capsule/handother").GetComponent<Animation>();
@@ -36,8 +36,8 @@ public class CRMillorPlayerAnimationControl : MonoBehaviour {
 			if (!bodyAnimation.IsPlaying("Idle") && !bodyAnimation.IsPlaying("Idle_yotate")) {
 				// Random.Range with int bounds excludes 50, so Idle_yotate plays with a 1 in 50
 				// chance.
-				i = Random.Range(0,50);
-				if (i >0)
+				roll = Random.Range(0,50);
+				if (roll >0)
 				{
 					
 				bodyAnimation.Play("Idle");
@@ -51,8 +51,8 @@ public class CRMillorPlayerAnimationControl : MonoBehaviour {
 				if (crPlayerInfo.mTeam == CRTeamType.Robber){
 					// Robbers get Walk_obscene 1 time in 10. Cops always use Walk, and other team
 					// types start no walk clip.
-					i = Random.Range(0,10);
-					if (i >0)
+					roll = Random.Range(0,10);
+					if (roll >0)
 				{
 					bodyAnimation.Play("Walk");
 				}
@@ -82,12 +82,12 @@ public class CRMillorPlayerAnimationControl : MonoBehaviour {
 					// An arrow spawns only when BowAttack starts, so there is at most one arrow
 					// per clip play.
 					handAnimation.Play("BowAttack");
-					GameObject temp;
-					temp = Instantiate(arrow,firePoint.position, firePoint.rotation) as GameObject;
+					GameObject instantiatedArrow;
+					instantiatedArrow = Instantiate(arrow,firePoint.position, firePoint.rotation) as GameObject;
 					// 160 units per second for 0.5 seconds gives about 80 units of travel before
 					// the arrow is destroyed.
-					temp.rigidbody.velocity = transform.TransformDirection(new Vector3(0,0,160));
-					Destroy(temp,0.5f);
+					instantiatedArrow.rigidbody.velocity = transform.TransformDirection(new Vector3(0,0,160));
+					Destroy(instantiatedArrow,0.5f);
 				}
 			} else {
 				if (!handAnimation.IsPlaying("Attack_1")) {
@@ -111,12 +111,12 @@ public class CRMillorPlayerAnimationControl : MonoBehaviour {
 			} else if (millorPlayerWeaponSelect.weaponSelectName.Equals("bow")) {
 				if (!handAnimation.IsPlaying("BowAttack")) {
 					handAnimation.Play("BowAttack");
-					GameObject temp;
+					GameObject instantiatedArrow;
 					// While walking, the arrow is turned -90 degrees about Y and moves at 20 units
 					// per second, about 10 units before removal.
-					temp = Instantiate(arrow,firePoint.position, firePoint.rotation*Quaternion.Euler(new Vector3(0,-90,0))) as GameObject;
-					temp.rigidbody.velocity = (transform.TransformDirection(new Vector3(0,0,20))) ;
-					Destroy(temp,0.5f);
+					instantiatedArrow = Instantiate(arrow,firePoint.position, firePoint.rotation*Quaternion.Euler(new Vector3(0,-90,0))) as GameObject;
+					instantiatedArrow.rigidbody.velocity = (transform.TransformDirection(new Vector3(0,0,20))) ;
+					Destroy(instantiatedArrow,0.5f);
 				}
 			} else {
 				if (!handAnimation.IsPlaying("Attack_1")) {

@@ -36,8 +36,8 @@ public class CRSpwan : MonoBehaviour {
 		
 		// The upper bound is exclusive, giving 1..20, one per spawn object, so the default case is
 		// only a guard.
-		int nVal		= Random.Range(1, 21);
-		switch (nVal) {
+		int index		= Random.Range(1, 21);
+		switch (index) {
 			case 1:
 				// Each call searches the scene by path, so an object missing under SpawnPosition
 				// makes this throw.

@@ -55,7 +55,7 @@ public class CRWeaponPickUp:MonoBehaviour
 	
 	RaycastHit hit;
 	
-	AudioSource toosAudioSource;
+	AudioSource audioSource;
 	
 	/// <summary>
 	/// Each flag is set once its prop type has been offered to the weapon manager, so it is not
@@ -85,7 +85,7 @@ public class CRWeaponPickUp:MonoBehaviour
 	
 	void Awake()
 	{	
-		toosAudioSource = GetComponent<AudioSource> ();
+		audioSource = GetComponent<AudioSource> ();
 		
 		// Awake needs a tagged WeaponManager object and a CharacterController on this object.
 		// Without them these lookups throw before Update ever runs.
@@ -322,8 +322,8 @@ public class CRWeaponPickUp:MonoBehaviour
 				if(layer == 15)
 				{
 					CRSynEvent.mInstance.GenValveKnockEvent(hit.collider.gameObject.GetComponentInChildren<CRValve>().m_ValveID);
-					toosAudioSource.clip = doorSound;
-					toosAudioSource.Play();
+					audioSource.clip = doorSound;
+					audioSource.Play();
 				}
 				else if (layer == 16)
 				{

@@ -352,8 +352,7 @@ public class CRWeaponScript :  MonoBehaviour
     {
 		// firePoint is moved to the screen centre on the near plane before each melee swing; the
 		// bow path reads firePoint without moving it.
-		Vector3 tempfirePointPos = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
-		firePoint.position = tempfirePointPos;
+		firePoint.position = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
     }
     #endregion
 
@@ -378,7 +377,7 @@ public class CRWeaponScript :  MonoBehaviour
             audio.Play();
             attackAnimation.Play("Attack_1");
 
-			RaycastHit sword_hit;
+			RaycastHit hit;
             Vector3 headDire = firePoint.rotation.eulerAngles;
 			// The ray starts at the screen centre on the near clip plane and follows the Direction
 			// object's forward axis, so hits line up with the crosshair and not with firePoint's
@@ -386,45 +385,45 @@ public class CRWeaponScript :  MonoBehaviour
 			Vector3 planraycastPoint = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 direction = goDirection.transform.TransformDirection(Vector3.forward);
 			// Sword reach is 3.5 units; club and ladder use 2.5, valve 2, hand 1.5, and bow 30.
-			if (Physics.Raycast(planraycastPoint, direction, out sword_hit, 3.5f))
+			if (Physics.Raycast(planraycastPoint, direction, out hit, 3.5f))
             {
-                Debug.Log("hit.collider.gameObject.tag: " + sword_hit.collider.gameObject.tag);
+                Debug.Log("hit.collider.gameObject.tag: " + hit.collider.gameObject.tag);
                 // A hit on a Cop counts only when the local player is a robber; cop-on-cop hits
                 // send nothing.
-                if (sword_hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
+                if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
                     // Robber on cop with the sword: 60 × 0.2 = 12 damage.
-                    float temdamage = sword.damage * robberToCopDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    float damage = sword.damage * robberToCopDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
                     Debug.Log(" robber sword attack cop");
-                    damageOnline(tempId, temdamage);
+                    damageOnline(targetId, damage);
                 }
-                if (sword_hit.collider.gameObject.tag.Equals("Robber"))
+                if (hit.collider.gameObject.tag.Equals("Robber"))
                 {
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                     {
                         // Robber on robber with the sword: 60 × 0.5 = 30 damage.
-                        float temdamage = sword.damage * robberToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        float damage = sword.damage * robberToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
                         Debug.Log("robber sword attack robber ");
-                        damageOnline(tempId, temdamage);
+                        damageOnline(targetId, damage);
                     }
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
                     {
                         // Cop on robber takes full weapon damage: 60 × 1.0 = 60.
-                        float temdamage = sword.damage * copToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        float damage = sword.damage * copToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
                         Debug.Log("cop sword attack robber ");
-                        damageOnline(tempId, temdamage);
+                        damageOnline(targetId, damage);
                     }
                 }
-                Debug.Log("hit.collider.gameObject.layer: " + sword_hit.collider.gameObject.layer);
+                Debug.Log("hit.collider.gameObject.layer: " + hit.collider.gameObject.layer);
                 // Layer 18 marks prop boxes; any collider on that layer must carry a CRPropBox, or
                 // GetComponent yields null here. This check runs separately from the tag checks,
                 // so one hit can both damage and open.
-                if (sword_hit.collider.gameObject.layer.Equals(18))
+                if (hit.collider.gameObject.layer.Equals(18))
                 {
-                    CRSynEvent.mInstance.GenProbBoxOpenEvent(sword_hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
+                    CRSynEvent.mInstance.GenProbBoxOpenEvent(hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
                 }
             }
             // The timestamp updates after every swing that passed the cooldown, hit or miss.
@@ -515,47 +514,47 @@ public class CRWeaponScript :  MonoBehaviour
         // ray below.
         StartCoroutine(initArrow(0.3f));
 
-        RaycastHit sword_hit;
+        RaycastHit hit;
         Vector3 headDire = firePoint.rotation.eulerAngles;
 		Vector3 planraycastPoint = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
         Vector3 direction = goDirection.transform.TransformDirection(Vector3.forward);
 		
-        if (Physics.Raycast(planraycastPoint, direction, out sword_hit, 30f))
+        if (Physics.Raycast(planraycastPoint, direction, out hit, 30f))
         {
-            if (sword_hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
+            if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
             {
                 // Robber on cop with the bow: 60 × 0.2 = 12 damage.
-                float temdamage = bow.damage * robberToCopDamageRate;
-                string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                Debug.Log("bow robber kill cop: " + temdamage);
-                damageOnline(tempId, temdamage);
+                float damage = bow.damage * robberToCopDamageRate;
+                string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                Debug.Log("bow robber kill cop: " + damage);
+                damageOnline(targetId, damage);
             }
-            if (sword_hit.collider.gameObject.tag.Equals("Robber"))
+            if (hit.collider.gameObject.tag.Equals("Robber"))
             {
                 if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
-                    float temdamage = bow.damage * robberToRobberDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                    Debug.Log("bow robber kill robber: " + temdamage);
-                    damageOnline(tempId, temdamage);
+                    float damage = bow.damage * robberToRobberDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    Debug.Log("bow robber kill robber: " + damage);
+                    damageOnline(targetId, damage);
                 }
                 if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
                 {
-                    float temdamage = bow.damage * copToRobberDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                    Debug.Log("bow cop kill robber: " + temdamage);
-                    damageOnline(tempId, temdamage);
+                    float damage = bow.damage * copToRobberDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    Debug.Log("bow cop kill robber: " + damage);
+                    damageOnline(targetId, damage);
                 }
             }
-            if (sword_hit.collider.gameObject.layer.Equals(18))
+            if (hit.collider.gameObject.layer.Equals(18))
             {
-                CRSynEvent.mInstance.GenProbBoxOpenEvent(sword_hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
+                CRSynEvent.mInstance.GenProbBoxOpenEvent(hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
             }
         }
         lastShot = Time.time;
-        // Ammo is spent only while the manager's mEDoorOpenOrClose equals 1; with any other value
+        // Ammo is spent only while the manager's mEDoorOpenOrClose is Close; with any other value
         // arrows are unlimited and the label stays at its current count.
-        if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1)
+        if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Close)
 		{
 			bow.ammoCount--;
 		}
@@ -607,41 +606,41 @@ public class CRWeaponScript :  MonoBehaviour
             audio.Play();
             attackAnimation.Play("Attack_1");
 
-            RaycastHit sword_hit;
+            RaycastHit hit;
 
             Vector3 headDire = firePoint.rotation.eulerAngles;
 			Vector3 planraycastPoint = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 direction = goDirection.transform.TransformDirection(Vector3.forward);
 
-            if (Physics.Raycast(planraycastPoint, direction, out sword_hit, 2.5f))
+            if (Physics.Raycast(planraycastPoint, direction, out hit, 2.5f))
             {
-                if (sword_hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
+                if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
-                    float temdamage = club.damage * robberToCopDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                    Debug.Log("club robber kill cop: " + temdamage);
-                    damageOnline(tempId, temdamage);
+                    float damage = club.damage * robberToCopDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    Debug.Log("club robber kill cop: " + damage);
+                    damageOnline(targetId, damage);
                 }
-                if (sword_hit.collider.gameObject.tag.Equals("Robber"))
+                if (hit.collider.gameObject.tag.Equals("Robber"))
                 {
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                     {
-                        float temdamage = club.damage * robberToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("club robber kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = club.damage * robberToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("club robber kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
                     {
-                        float temdamage = club.damage * copToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("club cop kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = club.damage * copToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("club cop kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                 }
-                if (sword_hit.collider.gameObject.layer.Equals(18))
+                if (hit.collider.gameObject.layer.Equals(18))
                 {
-                    CRSynEvent.mInstance.GenProbBoxOpenEvent(sword_hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
+                    CRSynEvent.mInstance.GenProbBoxOpenEvent(hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
                 }
             }
             lastShot = Time.time;
@@ -668,42 +667,42 @@ public class CRWeaponScript :  MonoBehaviour
             audio.Play();
             attackAnimation.Play("Attack");
 
-            RaycastHit sword_hit;
+            RaycastHit hit;
 
             Vector3 headDire = firePoint.rotation.eulerAngles;
 			Vector3 planraycastPoint = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 direction = goDirection.transform.TransformDirection(Vector3.forward);
 
-            if (Physics.Raycast(planraycastPoint, direction, out sword_hit, 1.5f))
+            if (Physics.Raycast(planraycastPoint, direction, out hit, 1.5f))
             {
-                if (sword_hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
+                if (hit.collider.gameObject.tag.Equals("Cop") && CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                 {
                     // Hand: robber on cop deals 20 × 0.2 = 4, and robber on robber 20 × 0.5 = 10.
-                    float temdamage = hand.damage * robberToCopDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                    Debug.Log("hand roobber kill cop: " + temdamage);
-                    damageOnline(tempId, temdamage);
+                    float damage = hand.damage * robberToCopDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    Debug.Log("hand roobber kill cop: " + damage);
+                    damageOnline(targetId, damage);
                 }
-                if (sword_hit.collider.gameObject.tag.Equals("Robber"))
+                if (hit.collider.gameObject.tag.Equals("Robber"))
                 {
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                     {
-                        float temdamage = hand.damage * robberToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("hand robber kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = hand.damage * robberToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("hand robber kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
                     {
-                        float temdamage = hand.damage * copToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("hand cop kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = hand.damage * copToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("hand cop kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                 }
-                if (sword_hit.collider.gameObject.layer.Equals(18))
+                if (hit.collider.gameObject.layer.Equals(18))
                 {
-                    CRSynEvent.mInstance.GenProbBoxOpenEvent(sword_hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
+                    CRSynEvent.mInstance.GenProbBoxOpenEvent(hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
                 }
             }
             lastShot = Time.time;
@@ -730,41 +729,41 @@ public class CRWeaponScript :  MonoBehaviour
             audio.Play();
             attackAnimation.Play("Attack_1");
 
-            RaycastHit sword_hit;
+            RaycastHit hit;
 
             Vector3 headDire = firePoint.rotation.eulerAngles;
 			Vector3 planraycastPoint = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 direction = goDirection.transform.TransformDirection(Vector3.forward);
 
-            if (Physics.Raycast(planraycastPoint, direction, out sword_hit, 2.5f))
+            if (Physics.Raycast(planraycastPoint, direction, out hit, 2.5f))
             {
-                if (sword_hit.collider.gameObject.tag.Equals("Cop") && (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber))
+                if (hit.collider.gameObject.tag.Equals("Cop") && (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber))
                 {
-                    float temdamage = ladder.damage * robberToCopDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                    Debug.Log("ladder roobber kill cop: " + temdamage);
-                    damageOnline(tempId, temdamage);
+                    float damage = ladder.damage * robberToCopDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    Debug.Log("ladder roobber kill cop: " + damage);
+                    damageOnline(targetId, damage);
                 }
-                if (sword_hit.collider.gameObject.tag.Equals("Robber"))
+                if (hit.collider.gameObject.tag.Equals("Robber"))
                 {
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                     {
-                        float temdamage = ladder.damage * robberToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("ladder robber kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = ladder.damage * robberToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("ladder robber kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
                     {
-                        float temdamage = ladder.damage * copToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("hand cop kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = ladder.damage * copToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("hand cop kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                 }
-                if (sword_hit.collider.gameObject.layer.Equals(18))
+                if (hit.collider.gameObject.layer.Equals(18))
                 {
-                    CRSynEvent.mInstance.GenProbBoxOpenEvent(sword_hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
+                    CRSynEvent.mInstance.GenProbBoxOpenEvent(hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
                 }
             }
             lastShot = Time.time;
@@ -791,41 +790,41 @@ public class CRWeaponScript :  MonoBehaviour
             audio.Play();
             attackAnimation.Play("Attack_1");
 
-            RaycastHit sword_hit;
+            RaycastHit hit;
 
             Vector3 headDire = firePoint.rotation.eulerAngles;
 			Vector3 planraycastPoint = mainCamera.camera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, mainCamera.camera.nearClipPlane));
             Vector3 direction = goDirection.transform.TransformDirection(Vector3.forward);
 
-            if (Physics.Raycast(planraycastPoint, direction, out sword_hit, 2f))
+            if (Physics.Raycast(planraycastPoint, direction, out hit, 2f))
             {
-                if (sword_hit.collider.gameObject.tag.Equals("Cop") && (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber))
+                if (hit.collider.gameObject.tag.Equals("Cop") && (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber))
                 {
-                    float temdamage = valve.damage * robberToCopDamageRate;
-                    string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                    Debug.Log("valve roobber kill cop: " + temdamage);
-                    damageOnline(tempId, temdamage);
+                    float damage = valve.damage * robberToCopDamageRate;
+                    string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                    Debug.Log("valve roobber kill cop: " + damage);
+                    damageOnline(targetId, damage);
                 }
-                if (sword_hit.collider.gameObject.tag.Equals("Robber"))
+                if (hit.collider.gameObject.tag.Equals("Robber"))
                 {
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerRobber)
                     {
-                        float temdamage = valve.damage * robberToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("valve robber kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = valve.damage * robberToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("valve robber kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                     if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
                     {
-                        float temdamage = valve.damage * copToRobberDamageRate;
-                        string tempId = sword_hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
-                        Debug.Log("valve cop kill robber: " + temdamage);
-                        damageOnline(tempId, temdamage);
+                        float damage = valve.damage * copToRobberDamageRate;
+                        string targetId = hit.collider.gameObject.GetComponent<CRPlayerInfo>().mId;
+                        Debug.Log("valve cop kill robber: " + damage);
+                        damageOnline(targetId, damage);
                     }
                 }
-                if (sword_hit.collider.gameObject.layer.Equals(18))
+                if (hit.collider.gameObject.layer.Equals(18))
                 {
-                    CRSynEvent.mInstance.GenProbBoxOpenEvent(sword_hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
+                    CRSynEvent.mInstance.GenProbBoxOpenEvent(hit.collider.gameObject.GetComponent<CRPropBox>().PropBoxID);
                 }
             }
             lastShot = Time.time;

@@ -39,8 +39,8 @@ public class PropLogic : MonoBehaviour {
         {
             mOldTime = mCurTime ;
             //道具子弹生成
-            int currentScene = Random.Range(1, 5);
-            switch (currentScene)
+            int positionIndex = Random.Range(1, 5);
+            switch (positionIndex)
             {
                 case 1:
                     GameObject go1 = Instantiate(goPropBullet, go1Position.transform.position, go1Position.transform.rotation) as GameObject;
