@@ -116,7 +116,7 @@ public class CRGame : MonoBehaviour {
         // Respawn always uses a robber spawn point, whatever the local player type.
         CRPlayer.mInstance.transform.position       = CRSpwan.mInstance.GetSpawnRobberPosition();
         CRPlayer.mInstance.setBlood(100);
-        CRPlayer.mInstance.setLiftState(CRLifeState.Live);
+        CRPlayer.mInstance.setLifeState(CRLifeState.Live);
 
         CRExampleSkin.mInstance.characterChoose     = false;
 
@@ -144,7 +144,7 @@ public class CRGame : MonoBehaviour {
 	void Update () {
 
         // update edoor state from mEDoorOpenOrClose
-        if (!bDisplayEdoor && CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 0)
+        if (!bDisplayEdoor && CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Open)
         {
             // bDisplayEdoor makes this move happen only once per scene load, even though the state
             // stays 0.
@@ -154,7 +154,7 @@ public class CRGame : MonoBehaviour {
 
         // bColliderDoor makes this placement happen once; without it the player would be pinned to
         // the start point every frame.
-        if (!bColliderDoor && CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 1)
+        if (!bColliderDoor && CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Close)
         {
             if (CRPlayer.mInstance.m_Playertype == CRPlayerType.PlayerCop)
             {
@@ -178,8 +178,7 @@ public class CRGame : MonoBehaviour {
 
             // Values other than 0 and 1 are ignored, so any other value means the round is still
             // open.
-            int use = CRMultiplayerManager.mInstance.mWinOrLose;
-            switch (use)
+            switch (CRMultiplayerManager.mInstance.mWinOrLose)
             {
                 case 0:
                     Debug.Log("0: you win");

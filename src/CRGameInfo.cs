@@ -323,23 +323,23 @@ public class CRGameInfo : MonoBehaviour {
             i++;
         }
 
-        // isExist stays true when a local prop's index is missing from the message, and that prop
+        // isMissing stays true when a local prop's index is missing from the message, and that prop
         // is queued for removal. An empty prop section splits into one empty string that never
         // parses, so every local prop is removed.
         List<int> lstToBeDeleted = new List<int>();
         for(int k=0; k < props.Count; ++k)
         {
-            bool isExist = true;
+            bool isMissing = true;
             for (i = 0; i < sArrPropswhich.Length; ++i)
             {
                 string[] items = sArrPropswhich[i].Split('&');
                 if(int.TryParse(items[0], out value) && value == props[k].m_DynamicIndex)
                 {
-                    isExist = false;
+                    isMissing = false;
                     break;
                 }
             }
-            if(isExist == true)
+            if(isMissing == true)
             {
                 lstToBeDeleted.Add(k);
             }

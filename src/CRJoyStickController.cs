@@ -59,14 +59,14 @@ public class CRJoyStickController : MonoBehaviour {
 		if (CRPlayer.mInstance.getLifeState() == CRLifeState.Died) {
 			return ;
 		}
-		VCAnalogJoystickBase mJoystick = VCAnalogJoystickBase.GetInstance("stick"); 
-		if (mJoystick != null) { 
+		VCAnalogJoystickBase joystick = VCAnalogJoystickBase.GetInstance("stick"); 
+		if (joystick != null) { 
 			
 			// The stick direction is normalized, then scaled by the larger absolute axis. For
 			// example, AxisX 0.2 and AxisY -0.8 give a length of moveSpeed*0.8.
-			movement = transform.TransformDirection(new Vector3(mJoystick.AxisX,0,mJoystick.AxisY)); 
+			movement = transform.TransformDirection(new Vector3(joystick.AxisX,0,joystick.AxisY)); 
 			movement.Normalize(); 
-			Vector2 axisPress = new Vector2(Mathf.Abs(mJoystick.AxisX),Mathf.Abs(mJoystick.AxisY));
+			Vector2 axisPress = new Vector2(Mathf.Abs(joystick.AxisX),Mathf.Abs(joystick.AxisY));
 			
 			if (!ladderPlayer.latchedToLadder){
 				// Cops move 1.3 times faster, so the base 3 becomes 3.9. The role is read here, as
@@ -99,7 +99,7 @@ public class CRJoyStickController : MonoBehaviour {
 				Vector3 climbDir = ladderPlayer.climbDirection.normalized;
 				climbDir *= axisPress.y;
 				// Climb speed is the absolute vertical axis, and its sign follows the raw AxisY.
-				climbDir *= ((mJoystick.AxisY > 0) ? 1 : -1);
+				climbDir *= ((joystick.AxisY > 0) ? 1 : -1);
 				
 				// The up axis only climbs: pushed forward as well, the climber went through the
 				// ladder before its top.

@@ -492,7 +492,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 	}
 
 	public void SynGameRoundTimeLocal() {
-		if (mEDoorOpenOrClose == 1) {
+		if (mEDoorOpenOrClose == (int)EDoorOpenOrClose.Close) {
 			if (myPlayerInfo.mConnnectStatus != CRConnectStatus.InGame) {
 				myPlayerInfo.mGameRoundTime = 0;
 				mGameRoundTimeStart = Time.time;
@@ -522,10 +522,10 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 		}
 	}
 
-	public void SetMyNickName(string name)
+	public void SetMyNickName(string nickName)
 	{
-		myPlayerInfo.mNickName = name;
-		PlayerPrefs.SetString("LocalMultiplayerNickName", name);
+		myPlayerInfo.mNickName = nickName;
+		PlayerPrefs.SetString("LocalMultiplayerNickName", nickName);
 	}
 
 	public string GetMyNickName()
@@ -574,7 +574,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 
 	[RPC]
 	public void SetEntranceDoorOpenOrClose(string strdoorstate) {
-		mEDoorOpenOrClose = 1;
+		mEDoorOpenOrClose = (int)EDoorOpenOrClose.Close;
 		Debug.Log("set other mEDoorOpenOrClose 1");
 	}
 	public void SetEntranceDoorState(bool bopenorclose) {
@@ -582,7 +582,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 		string [] peerIds = new string [tmpPlayerList.Count];
 		tmpPlayerList.CopyTo(peerIds);
 		sendMessageToPeersAdapt(peerIds, name, "SetEntranceDoorOpenOrClose", "null", false);
-		mEDoorOpenOrClose = 1;
+		mEDoorOpenOrClose = (int)EDoorOpenOrClose.Close;
 		Debug.Log("set mEDoorOpenOrClose 1");
 	}
 
@@ -622,18 +622,18 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 	}
 
 	public void SetCopWinOrLoseState(bool bwinorlose) {
-		string tmpPlayer = string.Empty;
+		string copId = string.Empty;
 		for (int i=0; i<CR_MAX_PLAYER_NUM; ++i) {
 			if (otherPlayersInfoList[i].mId != "null" && otherPlayersInfoList[i].mTeam == CRTeamType.Cop) {
-				tmpPlayer = otherPlayersInfoList[i].mId;
+				copId = otherPlayersInfoList[i].mId;
 				break;
 			}
 		}
 		if (myPlayerInfo.mId != string.Empty && myPlayerInfo.mTeam == CRTeamType.Cop) {
-			tmpPlayer = myPlayerInfo.mId;	
+			copId = myPlayerInfo.mId;	
 		}
 
-		string [] peerIds = new string[]{tmpPlayer};
+		string [] peerIds = new string[]{copId};
 		if (bwinorlose) {
 			sendMessageToPeersAdapt(peerIds, name, "SetCopWinOrLose", "win", false);
 		} else {
@@ -671,7 +671,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 					myPlayerInfo.mTeam = CRTeamType.Robber;
 					CRPlayer.mInstance.m_Playertype = CRPlayerType.PlayerRobber;
 					CRPlayer.mInstance.InitProp();
-					mEDoorOpenOrClose = 0;
+					mEDoorOpenOrClose = (int)EDoorOpenOrClose.Open;
 
 					mAutoSelectServer = false;
 					serverPeerId = otherPlayersInfoList[i].mId;
@@ -707,7 +707,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 					myPlayerInfo.mTeam = CRTeamType.Cop;
 					CRPlayer.mInstance.m_Playertype = CRPlayerType.PlayerCop;
 					CRPlayer.mInstance.InitProp();
-					mEDoorOpenOrClose = 0;
+					mEDoorOpenOrClose = (int)EDoorOpenOrClose.Open;
 	            } else {
 					Debug.Log("____________________Set Client success!");
 					myPlayerInfo.mServerOrClient = CRServerOrClient.Client;
@@ -719,7 +719,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 					myPlayerInfo.mTeam = CRTeamType.Robber;
 					CRPlayer.mInstance.m_Playertype = CRPlayerType.PlayerRobber;
 					CRPlayer.mInstance.InitProp();
-					mEDoorOpenOrClose = 0;
+					mEDoorOpenOrClose = (int)EDoorOpenOrClose.Open;
 	            }
 	            serverPeerId = playerId;
 	            mAutoSelectServer = false;
@@ -731,7 +731,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 						myPlayerInfo.mServerOrClient = CRServerOrClient.Client;
 						CRPlayer.mInstance.m_Playertype = CRPlayerType.PlayerRobber;
 						CRPlayer.mInstance.InitProp();
-						mEDoorOpenOrClose = 0;
+						mEDoorOpenOrClose = (int)EDoorOpenOrClose.Open;
 						break;
 					}
 				}
@@ -743,7 +743,7 @@ public class CRMultiplayerManager : Photon.MonoBehaviour  {
 					CRPlayer.mInstance.InitProp();
 
 					mAutoSelectServer = false;
-					mEDoorOpenOrClose = 0;
+					mEDoorOpenOrClose = (int)EDoorOpenOrClose.Open;
 					serverPeerId = myPlayerInfo.mId;
 				}
 			}

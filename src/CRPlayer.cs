@@ -67,7 +67,7 @@ public class CRPlayer : MonoBehaviour
 
 		m_PlayerInfo.mPosition = transform.position;
 		m_PlayerInfo.mBodyRotation = transform.rotation;
-		m_PlayerInfo.mActionStatus = (CRActionStatus)(int)m_JoyStick.actionState;
+		m_PlayerInfo.mActionStatus = (CRActionStatus)m_JoyStick.actionState;
 		if (m_WeaponManager.SelectedWeapon != null) {
 			m_PlayerInfo.mWeaponType = (CRHandheldStatus)Enum.Parse(typeof(CRHandheldStatus), m_WeaponManager.SelectedWeapon.weaponName, true);
 		}
@@ -94,7 +94,7 @@ public class CRPlayer : MonoBehaviour
 	/// A change of life state is told to the weapon manager and the weapon in hand (PlayerDie,
 	/// PlayerRebirth), which then stop or resume attacks and switches.
 	/// </summary>
-	public void setLiftState(CRLifeState lifeState)
+	public void setLifeState(CRLifeState lifeState)
 	{
 		if (lifeState != m_Lifestate) {
 			BroadcastMessage(lifeState == CRLifeState.Died ? "PlayerDie" : "PlayerRebirth", null, SendMessageOptions.DontRequireReceiver);
@@ -122,7 +122,7 @@ public class CRPlayer : MonoBehaviour
 		m_Blood -= int.Parse(param.Split('@')[1], CultureInfo.InvariantCulture);
 		if (m_Blood <= 0) {
 			m_Blood = 0;
-			setLiftState(CRLifeState.Died);
+			setLifeState(CRLifeState.Died);
 			UIMenuDirectorExt.mInstance.CRGameOverEvent(2);
 		}
 	}

@@ -75,19 +75,19 @@ public class CRPlayerInfo : MonoBehaviour
 	public void ParseStringToPlayerInfo(string str)
 	{
 		CultureInfo c = CultureInfo.InvariantCulture;
-		string[] f = str.Split(new char[] { SEPARATOR }, FIELD_COUNT);
-		mId = f[0];
-		mTeam = (CRTeamType)int.Parse(f[1], c);
-		mConnnectStatus = (CRConnectStatus)int.Parse(f[2], c);
-		mServerOrClient = (CRServerOrClient)int.Parse(f[3], c);
-		mPosition = new Vector3(float.Parse(f[4], c), float.Parse(f[5], c), float.Parse(f[6], c));
-		mBodyRotation = new Quaternion(float.Parse(f[7], c), float.Parse(f[8], c), float.Parse(f[9], c), float.Parse(f[10], c));
-		mHp = int.Parse(f[11], c);
-		mStatus = (CRSurvivalStatus)int.Parse(f[12], c);
-		mActionStatus = (CRActionStatus)int.Parse(f[13], c);
-		mWeaponType = (CRHandheldStatus)int.Parse(f[14], c);
-		mGameRoundTime = float.Parse(f[15], c);
-		mNickName = f[16];
+		string[] fields = str.Split(new char[] { SEPARATOR }, FIELD_COUNT);
+		mId = fields[0];
+		mTeam = (CRTeamType)int.Parse(fields[1], c);
+		mConnnectStatus = (CRConnectStatus)int.Parse(fields[2], c);
+		mServerOrClient = (CRServerOrClient)int.Parse(fields[3], c);
+		mPosition = new Vector3(float.Parse(fields[4], c), float.Parse(fields[5], c), float.Parse(fields[6], c));
+		mBodyRotation = new Quaternion(float.Parse(fields[7], c), float.Parse(fields[8], c), float.Parse(fields[9], c), float.Parse(fields[10], c));
+		mHp = int.Parse(fields[11], c);
+		mStatus = (CRSurvivalStatus)int.Parse(fields[12], c);
+		mActionStatus = (CRActionStatus)int.Parse(fields[13], c);
+		mWeaponType = (CRHandheldStatus)int.Parse(fields[14], c);
+		mGameRoundTime = float.Parse(fields[15], c);
+		mNickName = fields[16];
 	}
 
 	/// <summary>

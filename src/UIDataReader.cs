@@ -699,7 +699,7 @@ public class UIDataReader : MonoBehaviour
 
 
             case IntDataName.IntData_8:
-                if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == 0)
+                if (CRMultiplayerManager.mInstance.mEDoorOpenOrClose == (int)EDoorOpenOrClose.Open)
                 {
                     GetComponent<UILabel>().text = "Enter the portal to start the game.";
                 }
