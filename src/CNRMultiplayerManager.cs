@@ -350,14 +350,14 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 	{
 		if (isRoundOver)
 			return;
-		string[] f = param.Split('@');
+		string[] fields = param.Split('@');
 		CultureInfo c = CultureInfo.InvariantCulture;
 		StrongholdInfo s = myModeInfo.mStrongholdInfo;
-		s.holdState_1 = (StrongholdHoldState)int.Parse(f[0], c);
-		s.holdState_2 = (StrongholdHoldState)int.Parse(f[1], c);
-		s.copResource = int.Parse(f[2], c);
-		s.robberResource = int.Parse(f[3], c);
-		s.StrongholdNum = int.Parse(f[4], c);
+		s.holdState_1 = (StrongholdHoldState)int.Parse(fields[0], c);
+		s.holdState_2 = (StrongholdHoldState)int.Parse(fields[1], c);
+		s.copResource = int.Parse(fields[2], c);
+		s.robberResource = int.Parse(fields[3], c);
+		s.StrongholdNum = int.Parse(fields[4], c);
 	}
 
 	/// <summary>Each second every point held adds one to its team's resources; the first team at the top wins.</summary>
@@ -405,13 +405,13 @@ public class CNRMultiplayerManager : Photon.MonoBehaviour
 		if (isRoundOver)
 			return;
 		isRoundOver = true;
-		string[] f = param.Split('|');
-		TeamType winTeam = (TeamType)int.Parse(f[0], CultureInfo.InvariantCulture);
+		string[] fields = param.Split('|');
+		TeamType winTeam = (TeamType)int.Parse(fields[0], CultureInfo.InvariantCulture);
 		List<PlayerInfo> copRankInfoList = new List<PlayerInfo>();
 		List<PlayerInfo> robberRankInfoList = new List<PlayerInfo>();
-		for (int i = 1; i < f.Length; i++)
+		for (int i = 1; i < fields.Length; i++)
 		{
-			PlayerInfo p = PlayerInfo.ParseStringToPlayerInfo(f[i]);
+			PlayerInfo p = PlayerInfo.ParseStringToPlayerInfo(fields[i]);
 			if (p.mId == myPlayerInfo.mId)
 				p = myPlayerInfo;
 			(p.mTeam == TeamType.Cop ? copRankInfoList : robberRankInfoList).Add(p);

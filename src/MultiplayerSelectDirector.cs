@@ -374,7 +374,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	public void WWMaxPlayersAdd()
 	{
 		// Room size is held between 2 and 12 players, starting at 8.
-		if(mWWMaxPlayersNum<12)
+		if(mWWMaxPlayersNum<MAX_PLAYER_NUM)
 		mWWMaxPlayersNum++;
 	}
 	
@@ -387,7 +387,7 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 	public void WWJoinRoomNQuickStart()
 	{
 		RoomInfo[] roomlist = PhotonNetwork.GetRoomList();
-		List<RoomInfo> list = new List<RoomInfo>();
+		List<RoomInfo> joinableRooms = new List<RoomInfo>();
 		for(int i=0; i<roomlist.Length; ++i)
 		{
 			// Full rooms are skipped. Rooms whose "version" property is missing or differs from
@@ -395,25 +395,25 @@ public class MultiplayerSelectDirector : Photon.MonoBehaviour {
 			// version string.
 			if(roomlist[i].maxPlayers==roomlist[i].playerCount)	continue;
 			if((string)roomlist[i].customProperties["version"]!=UserDataController.GetStrVersion())	continue;
-			list.Add(roomlist[i]);
+			joinableRooms.Add(roomlist[i]);
 		}
 		
-		if(list.Count>0)
+		if(joinableRooms.Count>0)
 		{
 			// The integer overload of Random.Range excludes the upper bound, so the index is
 			// always valid while the list is non-empty.
-			int index = Random.Range(0,list.Count);
+			int index = Random.Range(0,joinableRooms.Count);
 			ToSubScene( MSD_SubScene.Loading );
 			PhotonNetwork.playerName=GrowthManagerKit.GetMyNickName();
-			PhotonNetwork.JoinRoom(list[index].name);
+			PhotonNetwork.JoinRoom(joinableRooms[index].name);
 			// The map comes from the room's properties and not from the local picker. OnJoinedRoom
 			// loads whatever is stored here.
-			mCurWWMapSelect = (string)list[index].customProperties["map"];
+			mCurWWMapSelect = (string)joinableRooms[index].customProperties["map"];
 			// Any earlier timeout or tip coroutine is stopped first, so only one timeout can fire
 			// and switch scenes.
 			StopAllCoroutines();
 			StartCoroutine(WWRoomJoinTimeOutChk());
-			list.Clear();
+			joinableRooms.Clear();
 		}
 		else
 		{

@@ -8,7 +8,7 @@ public class NGUI : MonoBehaviour {
 
 	public static NGUI mInstance;
 
-	GameObject go;
+	GameObject goBullets;
 
 	UISprite goGunName;
 
@@ -33,7 +33,7 @@ public class NGUI : MonoBehaviour {
 	void Start () {
 		if(GameObject.Find("Bullets")!=null)
 		{
-			go = GameObject.Find("Bullets");
+			goBullets = GameObject.Find("Bullets");
 		}
 
 		if(GameObject.Find("SwitchButtonBackground") != null)
@@ -149,9 +149,9 @@ public class NGUI : MonoBehaviour {
 
 	void receiveBullets(string strbullets)
 	{
-		if(go != null)
+		if(goBullets != null)
 		{
-			go.GetComponent<UILabel>().text = strbullets;
+			goBullets.GetComponent<UILabel>().text = strbullets;
 		}
 
 		// Text with a bar must start with the clip count and a space, e.g. "0 | 30" sets noClips.

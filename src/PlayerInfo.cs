@@ -28,14 +28,14 @@ public class PlayerInfo
 	public static PlayerInfo ParseStringToPlayerInfo(string str)
 	{
 		CultureInfo c = CultureInfo.InvariantCulture;
-		string[] f = str.Split(new char[] { SEPARATOR }, 6);
+		string[] fields = str.Split(new char[] { SEPARATOR }, 6);
 		PlayerInfo info = new PlayerInfo();
-		info.mId = f[0];
-		info.mTeam = (TeamType)int.Parse(f[1], c);
-		info.mStatus = (PlayerStatus)int.Parse(f[2], c);
-		info.mKillNum = int.Parse(f[3], c);
-		info.mDeadNum = int.Parse(f[4], c);
-		info.mNickName = f[5];
+		info.mId = fields[0];
+		info.mTeam = (TeamType)int.Parse(fields[1], c);
+		info.mStatus = (PlayerStatus)int.Parse(fields[2], c);
+		info.mKillNum = int.Parse(fields[3], c);
+		info.mDeadNum = int.Parse(fields[4], c);
+		info.mNickName = fields[5];
 		return info;
 	}
 }

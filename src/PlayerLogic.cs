@@ -18,7 +18,7 @@ public class PlayerLogic : MonoBehaviour
     //怪物位置分布
     public Transform playerBot;
     private Vector3 playerPositon;
-    private GameObject go ;
+    private GameObject goSeconds ;
     //判断玩家是否死亡
     public bool bDied = false;
     //死亡图片层
@@ -54,10 +54,10 @@ public class PlayerLogic : MonoBehaviour
         blood = 100;
         killedNum = 0;
         killNumNoDie = 0;
-        go = GameObject.Find("Seconds");
+        goSeconds = GameObject.Find("Seconds");
         bDied = false;
 
-        go.GetComponent<UILabel>().text = string.Empty;
+        goSeconds.GetComponent<UILabel>().text = string.Empty;
         lastDateTime = System.DateTime.Now;
         
         audioEnemyDie = GameObject.Find("EnemyDieAudio").GetComponent<AudioSource>();
@@ -226,27 +226,27 @@ public class PlayerLogic : MonoBehaviour
         System.TimeSpan ts = ts2.Subtract(ts1).Duration();
 
         if (ts.Seconds >= 5)
-        { go.GetComponent<UILabel>().text = string.Empty; return; }
+        { goSeconds.GetComponent<UILabel>().text = string.Empty; return; }
 
         if (ts.Seconds == 0)
         {
-            go.GetComponent<UILabel>().text = "5";
+            goSeconds.GetComponent<UILabel>().text = "5";
         }
         else if (ts.Seconds == 1)
         {
-            go.GetComponent<UILabel>().text = "4";
+            goSeconds.GetComponent<UILabel>().text = "4";
         }
         else if (ts.Seconds == 2)
         {
-            go.GetComponent<UILabel>().text = "3";
+            goSeconds.GetComponent<UILabel>().text = "3";
         }
         else if (ts.Seconds == 3)
         {
-            go.GetComponent<UILabel>().text = "2";
+            goSeconds.GetComponent<UILabel>().text = "2";
         }
         else if (ts.Seconds == 4)
         {
-            go.GetComponent<UILabel>().text = "1";
+            goSeconds.GetComponent<UILabel>().text = "1";
         }
     }
 
@@ -286,7 +286,7 @@ public class PlayerLogic : MonoBehaviour
         bDied = false;
         goDied.renderer.enabled = bDied;
         //去除倒计时
-        go.GetComponent<UILabel>().text = string.Empty;
+        goSeconds.GetComponent<UILabel>().text = string.Empty;
     }
     
     public void RandomPosition()

@@ -9,8 +9,8 @@ public class StrongholdModeLogic : MonoBehaviour {
 	public int copResource;
 	public int robberResource;
 	public GameObject strongholdList;
-	private GameObject Stronghold1;
-	private GameObject Stronghold2;
+	private GameObject goStronghold1;
+	private GameObject goStronghold2;
 	private Stronghold Stronghold_1;
 	private Stronghold Stronghold_2;
 	private bool isStrongholdMode;
@@ -22,14 +22,14 @@ public class StrongholdModeLogic : MonoBehaviour {
 			// The prefab must hold children named Stronghold_1 and Stronghold_2. The Find calls
 			// run after Instantiate so they see them.
 			Instantiate(strongholdList, new Vector3(0f, 0f, 0f) , Quaternion.identity);
-			Stronghold1 = GameObject.Find("Stronghold_1");
-			Stronghold2 = GameObject.Find("Stronghold_2");
+			goStronghold1 = GameObject.Find("Stronghold_1");
+			goStronghold2 = GameObject.Find("Stronghold_2");
 			// The scene must contain stronghold1Position and stronghold2Position, or these lines
 			// throw.
-			Stronghold1.transform.position = GameObject.Find("stronghold1Position").transform.position;
-			Stronghold2.transform.position = GameObject.Find("stronghold2Position").transform.position;
-			Stronghold1.transform.rotation = GameObject.Find("stronghold1Position").transform.rotation;
-			Stronghold2.transform.rotation = GameObject.Find("stronghold2Position").transform.rotation;
+			goStronghold1.transform.position = GameObject.Find("stronghold1Position").transform.position;
+			goStronghold2.transform.position = GameObject.Find("stronghold2Position").transform.position;
+			goStronghold1.transform.rotation = GameObject.Find("stronghold1Position").transform.rotation;
+			goStronghold2.transform.rotation = GameObject.Find("stronghold2Position").transform.rotation;
 			Stronghold_1 = GameObject.Find("Stronghold_1").GetComponent<Stronghold>();
 			Stronghold_2 = GameObject.Find("Stronghold_2").GetComponent<Stronghold>();
 

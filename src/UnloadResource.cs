@@ -16,19 +16,19 @@ public class UnloadResource : MonoBehaviour {
 	{
 		 
         UnityEngine.Object[] objectsAudio = Resources.FindObjectsOfTypeAll( typeof(AudioClip));  
-        foreach ( UnityEngine.Object go in objectsAudio ){
-             Resources.UnloadAsset(go);
+        foreach ( UnityEngine.Object asset in objectsAudio ){
+             Resources.UnloadAsset(asset);
         }  
 		
 		UnityEngine.Object[] objectsMesh = Resources.FindObjectsOfTypeAll( typeof(Mesh));  
-        foreach ( UnityEngine.Object go in objectsMesh ){
-			((Mesh)(System.Object)go).Clear();
-            Resources.UnloadAsset(go);
+        foreach ( UnityEngine.Object asset in objectsMesh ){
+			((Mesh)asset).Clear();
+            Resources.UnloadAsset(asset);
         }  
 		
 		UnityEngine.Object[] objectsAnimationClip = Resources.FindObjectsOfTypeAll( typeof(AnimationClip));  
-        foreach ( UnityEngine.Object go in objectsAnimationClip ){
-            Resources.UnloadAsset(go);
+        foreach ( UnityEngine.Object asset in objectsAnimationClip ){
+            Resources.UnloadAsset(asset);
         }  
         
   
