@@ -60,7 +60,7 @@ namespace Play
 		public static Texture2D Tex(string name) { return new Texture2D(64, 64) { name = name }; }
 		public static AudioClip Clip(string name, float length = 1f) { return new AudioClip { name = name, length = length }; }
 
-		/// <summary>The UI camera of a scene's UI root.</summary>
+		/// <summary>A scene's UI root, with its UI camera.</summary>
 		public static GameObject UIRoot(string name = "UIRoot")
 		{
 			GameObject root = Obj(name);

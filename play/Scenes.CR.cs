@@ -201,8 +201,7 @@ namespace Play
 			}
 			Hud(root, UIDataReader.IntDataName.IntData_CRMsg, UIButtonEventKit.ButtonName.Fire, UIButtonEventKit.ButtonName.RightTap);
 
-			GameObject net = Kit.Obj("CRMultiplayerManager");
-			CRMultiplayerManager mm = net.Add<CRMultiplayerManager>();
+			CRMultiplayerManager mm = Kit.Obj("CRMultiplayerManager").Add<CRMultiplayerManager>();
 			mm.copPrefab = CRMirror("Cop", arrow);
 			mm.robberPrefab = CRMirror("Robber", arrow);
 			mm.mLobbyPanel = lobby;

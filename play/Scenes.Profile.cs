@@ -44,7 +44,7 @@ namespace Play
 
 			GameObject model = d.roleModel = Kit.Obj("RoleModel");
 			GameObject[] parts = new GameObject[7];
-			for (int i = 0; i < 7; i++) (parts[i] = Kit.Obj(i == 0 ? "Hat" : "Body" + i, model)).Add<MeshRenderer>();
+			for (int i = 0; i < parts.Length; i++) (parts[i] = Kit.Obj(i == 0 ? "Hat" : "Body" + i, model)).Add<MeshRenderer>();
 			d.hat = parts[0]; d.body1 = parts[1]; d.body2 = parts[2]; d.body3 = parts[3]; d.body4 = parts[4]; d.body5 = parts[5]; d.body6 = parts[6];
 			for (int i = 0; i < 28; i++)
 			{

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
 	public class HudTests : IDisposable
 	{
-		const string Ctrl = "UIRoot/Panel(Control)/Image Button(", Pause = "UIRoot/Panel(Pause)/", Up = Pause + "Panel(Weapons)/Image Button(Upgrade_";
+		const string Ctrl = "UIRoot/Panel(Control)/Image Button(", Pause = "UIRoot/Panel(Pause)/", Upgrade = Pause + "Panel(Weapons)/Image Button(Upgrade_";
 		const string Verify = "UIRoot/Panel(Verify)/", ChatText = "UIRoot/Panel(ChatText)/ChatText";
 
 		/// <summary>CRScene1 opens the loopback network: each test on its own ports.</summary>
@@ -67,15 +67,15 @@ namespace Game.Tests
 			using (Session s = Round(("Coins", 5000)))
 			{
 				s.Run("click " + Ctrl + "Pause)");
-				Assert.Contains(Verify + "Label(Verify): label \"Cost 800 coins to upgrade?\"", s.Run("click " + Up + "Deagle)", "show " + Verify));
+				Assert.Contains(Verify + "Label(Verify): label \"Cost 800 coins to upgrade?\"", s.Run("click " + Upgrade + "Deagle)", "show " + Verify));
 				List<string> spent = s.Run("click " + Verify + "Image Button(VerifyOK)", "show");
 				Assert.Contains("UIRoot/Panel(AddBulletTips)/Label(AddBulletTips): label \" - 800\"", spent);
 				Assert.DoesNotContain(spent, l => l.StartsWith(Verify) || l.StartsWith(Ctrl + "AddBullet)"));
 				Assert.Contains(Ctrl + "AddBullet): button enabled", s.Run("wait 1.1", "show " + Ctrl + "AddBullet)"));
-				Assert.Contains(Verify + "Label(Verify): label \"Cost 3000 coins to upgrade?\"", s.Run("click " + Up + "Deagle)", "show " + Verify));
+				Assert.Contains(Verify + "Label(Verify): label \"Cost 3000 coins to upgrade?\"", s.Run("click " + Upgrade + "Deagle)", "show " + Verify));
 				Assert.Contains("UIRoot/Panel(AddBulletTips)/Label(AddBulletTips): label \" - 3000\"", s.Run("click " + Verify + "Image Button(VerifyOK)", "show"));
 				Assert.Equal(new[] { 3, 1200 }, new[] { UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Deagle), UserDataKit.GetCoins() });
-				Assert.Empty(Show(s, Verify, "click " + Up + "Deagle)"));
+				Assert.Empty(Show(s, Verify, "click " + Upgrade + "Deagle)"));
 			}
 		}
 
@@ -85,10 +85,10 @@ namespace Game.Tests
 			using (Session s = Round(("Coins", 1999)))
 			{
 				s.Run("click " + Ctrl + "Pause)");
-				Assert.Contains("UIRoot/Panel(Tips)/Label(Tips): label \"Not enough coins!\"", s.Run("click " + Up + "M4)", "show UIRoot/Panel(Tips)"));
+				Assert.Contains("UIRoot/Panel(Tips)/Label(Tips): label \"Not enough coins!\"", s.Run("click " + Upgrade + "M4)", "show UIRoot/Panel(Tips)"));
 				Assert.Empty(Show(s, Verify));
 				Assert.Empty(Show(s, "UIRoot/Panel(Tips)", "click UIRoot/Panel(Tips)/Image Button(TipsOK)"));
-				Assert.Contains(Verify + "Label(Verify): label \"Cost 1000 coins to upgrade?\"", s.Run("click " + Up + "Rifle)", "show " + Verify));
+				Assert.Contains(Verify + "Label(Verify): label \"Cost 1000 coins to upgrade?\"", s.Run("click " + Upgrade + "Rifle)", "show " + Verify));
 				Assert.Empty(Show(s, Verify, "click " + Verify + "Image Button(Cancel)", "wait 1"));
 				Assert.Equal(new[] { 1, 1999 }, new[] { UserDataKit.GetWeaponLevel(UserDataKit.Weapon_Type.Rifle), UserDataKit.GetCoins() });
 			}

@@ -179,7 +179,7 @@ namespace Game.Tests
 			{
 				CreateRoom(creator, 0);
 				s.Run(Open);
-				string room = Room(s, out string label);
+				string room = Room(s, out _);
 				creator.Vanish();
 				s.Run("click " + room, "wait 16");
 				Assert.Equal(Loading + ": label \"Connection timeout...\"", s.Run("show " + Loading).Single());

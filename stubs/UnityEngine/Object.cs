@@ -185,7 +185,7 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string method) { mGameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { mGameObject.SendMessage(method, value); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions o) { mGameObject.BroadcastMessage(method, value, o); }
+		public void BroadcastMessage(string method, object value, SendMessageOptions options) { mGameObject.BroadcastMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -320,7 +320,7 @@ namespace UnityEngine
 					if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			});
 			Engine.Transition(copy, () => { });
-			return original is GameObject ? (Object)copy : map[original];
+			return original is GameObject ? copy : map[original];
 		}
 
 		static Transform CopyTree(Transform src, Transform parent, Dictionary<Object, Object> map)
